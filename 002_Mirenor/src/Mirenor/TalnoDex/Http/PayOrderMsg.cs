@@ -1,0 +1,14 @@
+using UnityEngine;
+using Mirenor.TalnoDex.IAP;
+using LitJson;
+using UnityEngine.Networking;
+using Rsa;
+
+namespace Mirenor.TalnoDex.Http
+{
+	/// <summary>
+	/// Declares no members and adds no behaviour to its GameObject.
+	/// </summary>
+	public class PayOrderMsg : MonoBehaviour {	
+	}
+}

@@ -1,0 +1,6 @@
+namespace Mirenor.TalnoDex.IAP
+{
+    public class MsgResponseId
+    {
+    }
+}
