@@ -1,3 +1,4 @@
+using Spine.Unity;
 public static partial class DelegateFactory 
 {
     partial class DG_Tweening_Core_DOGetter_string_Event : LuaInterface.LuaDelegate

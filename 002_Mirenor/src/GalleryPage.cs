@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Mirenor.TalnoDex;
-using RalviTor.Framework;
 using RalviTor.AssetBundles;
 using System.Collections;
 using Mirenor.TalnoDex.Hssd;
@@ -320,7 +319,7 @@ public class GalleryPage : BasePage
         }
 
 		BookDownloader downloader = SingletonComponent<BookDownloadManager>.Instance.getDownLoader(bookID);
-		if ((downloader != null) && downloader.IsDownloading() && downloader.Type == BookDownloadType.Addition)
+		if ((downloader != null) && downloader.IsDownloading() && downloader.Type == DownloadType.Role)
 		{           
 	        FairyGUIUtils.ShowConfirmTipsPanel(LocalLanguage.DownloadInProgress);
 	        return false;

@@ -42,6 +42,8 @@ public class IAPNetWorkUri
 	/** 根据环境获取购买服务器根url */
 	public static string GetPurchaseBaseUri()
 	{
+		if (GlobalData.ServerAddress != null)
+		    return GlobalData.ServerAddress;
 		// Envionment is public and static, so any caller can switch every address builder at once;
 		// set it before the first request, since no result is cached.
 		if(Envionment == ServerEnvionment.DEV) {

@@ -1,6 +1,5 @@
 #region
 
-using Mirenor.PT;
 using UnityEngine;
 using RalviTor.Core;
 using Mirenor.TalnoDex;
@@ -43,7 +42,7 @@ public class NetWorkAddress : Singleton<NetWorkAddress>
     private const string AppId = "YOUR_APP_ID";
 
 
-    private const string dataSeverBaseUrl = "https://upload.example/";
+    private static readonly string dataSeverBaseUrl = GlobalData.ServerAddress != null ? GlobalData.ServerAddress + "/" : "https://upload.example/";
 
     private string _baseUrl = string.Empty;
 
@@ -76,6 +75,8 @@ public class NetWorkAddress : Singleton<NetWorkAddress>
             // _baseUrl stays empty in this branch, so every purchase URI comes out as a bare path.
             Debug.Log("ServerEnvionment error! default Dev"  );
         }
+        if (GlobalData.ServerAddress != null)
+            _baseUrl = GlobalData.ServerAddress;
     }
 
     #region 市场 URL
@@ -86,6 +87,8 @@ public class NetWorkAddress : Singleton<NetWorkAddress>
     {
         get
         {
+            if (GlobalData.ServerAddress != null)
+                return GlobalData.ServerAddress;
             if (Envionment == ServerEnvionment.Dev)
                 return MarketBaseUrl_DEV;
             else if (Envionment == ServerEnvionment.Test)

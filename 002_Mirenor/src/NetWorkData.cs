@@ -1,6 +1,5 @@
 #region
 
-using Mirenor.PT;
 using RalviTor.Core;
 
 #endregion

@@ -2,6 +2,7 @@ using Mirenor.TalnoDex.Http;
 using Mirenor.Passport;
 using UnityEngine;
 using RalviTor.Core;
+using Mirenor.TalnoDex;
 
 public class NetWorkDataForm : Singleton<NetWorkDataForm>
 {

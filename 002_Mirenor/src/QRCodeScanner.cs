@@ -131,7 +131,7 @@ public class QRCodeScanner:BasePage
         else
         {
             QRCodeBindDeviceTipsPanel panel = PageMgr.Instance.ShowPage<QRCodeBindDeviceTipsPanel>(
-            "QRCode", pageName:"QRCodeBindDeviceTipsPanel");
+            "QRCode", resName:"QRCodeBindDeviceTipsPanel");
 
             panel.SetRemainBindDevice(parser.RemainDeviceNum);
             // Confirm sends the verify request for the same code; decline closes the tips panel
@@ -184,7 +184,7 @@ public class QRCodeScanner:BasePage
             else
             {
                 QRCodeVerifyFailed verifiedFailedPanel = PageMgr.Instance.ShowPage<QRCodeVerifyFailed>(
-                    "QRCode", pageName:"QRCodeVerifyFailed");
+                    "QRCode", resName:"QRCodeVerifyFailed");
                 verifiedFailedPanel.CloseEventCallback = BackBtnEvent;
             }
         }
@@ -194,7 +194,7 @@ public class QRCodeScanner:BasePage
             if (parser.ErrorMsg == LocalLanguage.SOURCE_NOT_ENOUGHT)
             {
                 QRCodeVerifyFailed verifiedFailedPanel = PageMgr.Instance.ShowPage<QRCodeVerifyFailed>(
-                    "QRCode", pageName:"QRCodeVerifyFailed");
+                    "QRCode", resName:"QRCodeVerifyFailed");
                 verifiedFailedPanel.CloseEventCallback = BackBtnEvent;
             }
         }

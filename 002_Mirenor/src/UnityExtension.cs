@@ -4,6 +4,11 @@ using UnityEngine;
 
 public static class UnityExtension
 {
+    public static RectTransform rectTransform(this Transform target)
+    {
+        return target as RectTransform;
+    }
+
     public static void SetLayerRecursively(this GameObject go, int newLayer)
     {
         // A null object is ignored, and so are null children.

@@ -1,6 +1,5 @@
 using RalviTor.Core;
 using RalviTor.Event;
-using RalviTor.NetMessage;
 using UnityEngine;
 using LitJson;
 using RalviTor.SDK;
@@ -128,7 +127,7 @@ namespace RalviTor.WeiDu
             CustomResume(true);
             MessageManager.AddListener<int, int, int>("EVENT_LOGIN_PLAYINFO", GetPlayInfoCallbackNew);
 
-            PTAssist.Instance.LoginWeidu();
+            PTAssist.Instance.LoginWeidu(null);
             // The theme is registered five seconds after start, not at once.
             Invoke("SetThemeId", 5f);
         }

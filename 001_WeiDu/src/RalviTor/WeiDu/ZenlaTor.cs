@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using RalviTor.Core;
 using RalviTor.Event;
-using RalviTor.NetMessage;
 using UnityEngine;
 using System;
 using System.Security.Cryptography;

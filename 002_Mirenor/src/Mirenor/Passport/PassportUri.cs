@@ -47,6 +47,8 @@ namespace Mirenor.Passport
 
         private static string GetPassportBaseUri()
         {
+            if (GlobalData.ServerAddress != null)
+                return GlobalData.ServerAddress;
             if (Envionment == ServerEnvionment.DEV)
             {
                 return passportDevBaseUri;

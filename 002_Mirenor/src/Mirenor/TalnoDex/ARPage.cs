@@ -3,6 +3,7 @@ using DG.Tweening;
 using FairyGUI;
 using Mirenor.TalnoDex.FairyGUIEx;
 using UnityEngine;
+using UnityStandardAssets.ImageEffects;
 using Mirenor.TalnoDex.Hssd;
 using System;
 

@@ -325,7 +325,7 @@ namespace Mirenor.TalnoDex
             {
                 PayChannelsUIPanel payChannelPanel;
                 payChannelPanel = PageMgr.Instance.ShowPage<PayChannelsUIPanel>("StoryAlbum",
-                    pageName: "AOSPayChannelPanel");
+                    resName: "AOSPayChannelPanel");
                 payChannelPanel.SetGoodsId(_freshGoodsInfo.id);
             }
         }

@@ -1,4 +1,5 @@
 using FairyGUI;
+using Mirenor.TalnoDex.FairyGUIEx;
 using Mirenor.TalnoDex.Http;
 using Mirenor.TalnoDex.IAP.Content;
 using UnityEngine;

@@ -236,7 +236,7 @@ namespace Mirenor.TalnoDex
                     GyroControllerStandard gyc1 = camobj.GetComponent<GyroControllerStandard>();
                     if (gyc1 != null)
                     {
-                        Destroy(gyc1);
+                        UnityEngine.Object.Destroy(gyc1);
                     }
                     SingletonComponent<VuforiaARHandler>.Instance.ARCamera.transform.localPosition = new Vector3(0, 0, 0);
                     SingletonComponent<VuforiaARHandler>.Instance.ARCamera.transform.localRotation = Quaternion.Euler(0, 0, 0);
@@ -324,11 +324,11 @@ namespace Mirenor.TalnoDex
 
             GameObject camobj = SingletonComponent<VuforiaARHandler>.Instance.ARMainCamera.gameObject;
             var gyc = camobj.GetComponent<GyroControllerStandard>();
-            Destroy(gyc);
+            UnityEngine.Object.Destroy(gyc);
 
             if (model != null)
             {
-                Destroy(model);
+                UnityEngine.Object.Destroy(model);
                 // The bundle is unloaded only if a model was made; true also unloads objects
                 // loaded from it.
                 PTResourceManager.UnloadAssetBundle(modelBundleName, true);
@@ -337,7 +337,7 @@ namespace Mirenor.TalnoDex
             if ( _bindTexture)
             {
                 // Destroys the bound texture passed in through setData.
-                DestroyImmediate(_bindTexture);
+                UnityEngine.Object.DestroyImmediate(_bindTexture);
                 _bindTexture = null;
             }
             _sdData = null;
@@ -353,7 +353,7 @@ namespace Mirenor.TalnoDex
 		{
 			// Hidden while the photo capture runs; Show is called back to restore it.
 			Hide();
-            CapturePage.ShowPhotoCapture(Show);
+            CapturePage.ShowPhotoCapture(() => Show());
 		}
     }
 }

@@ -44,7 +44,7 @@ namespace Mirenor.TalnoDex {
         /// true.
         /// </summary>
         public bool IsBookDownloaded(int bookId) {
-            var book = Hssd.HssdManager.Instance.getBookSDByBookId (bookId);
+            var book = HssdManager.Instance.getBookSDByBookId (bookId);
             foreach (var page in book.ArPages) {
                 if (!_downloadPages.ContainsKey (page)) {
                     return false;
@@ -62,7 +62,7 @@ namespace Mirenor.TalnoDex {
             TrackableEventHandler.OnBookDelete(bookId);
             var book = getDownLoader(bookId);
             book.DeleteBookAsset();
-            var book_sd = Hssd.HssdManager.Instance.getBookSDByBookId(bookId);
+            var book_sd = HssdManager.Instance.getBookSDByBookId(bookId);
             foreach (var page in book_sd.ArPages) {
                 if (_downloadPages.ContainsKey(page)) {
                     _downloadPages.Remove(page);
@@ -75,7 +75,7 @@ namespace Mirenor.TalnoDex {
         /// </summary>
         public void SetBookDownloaded(int bookId) {
             bool isDirty = false;
-            var book = Hssd.HssdManager.Instance.getBookSDByBookId(bookId);
+            var book = HssdManager.Instance.getBookSDByBookId(bookId);
             foreach (var page in book.ArPages) {
                 if (!_downloadPages.ContainsKey(page)) {
                     _downloadPages[page] = true;
@@ -140,7 +140,7 @@ namespace Mirenor.TalnoDex {
             // it is only logged.
             var cleaned = Caching.CleanCache();
             Debug.Log("Caching.CleanCache() " + cleaned);
-            foreach (var kv in Hssd.HssdManager.Instance.Data.Books){
+            foreach (var kv in HssdManager.Instance.Data.Books){
 				var book = kv.Value;
                 // Only published books with a positive visible slot are checked. The result of
                 // each check is ignored here.
@@ -184,7 +184,7 @@ namespace Mirenor.TalnoDex {
             _downloaders.TryGetValue(bookId, out loader);
             if(loader == null)
             {
-                var book = Hssd.HssdManager.Instance.getBookSDByBookId(bookId);
+                var book = HssdManager.Instance.getBookSDByBookId(bookId);
                 loader =  CreatDownlorder(book);
             }
             return loader;
@@ -250,7 +250,7 @@ namespace Mirenor.TalnoDex {
             }
 
             bookId = BookManager.Instance.CurBookID;
-            bookCfg = Hssd.HssdManager.Instance.getBookSDByBookId(bookId);
+            bookCfg = HssdManager.Instance.getBookSDByBookId(bookId);
             downloader = BookDownloadManager.Instance.getDownLoader(bookId);
             var isDownloaded = BookDownloadManager.Instance.IsBookDownloaded(bookId);
             _downloadBtn.onClick.Set(() =>

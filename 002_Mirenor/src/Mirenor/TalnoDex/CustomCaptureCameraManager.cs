@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using RalviTor.Core;
-using RalviTor.UnitySystem;
 using UnityEngine;
 
 namespace Mirenor.TalnoDex

@@ -76,7 +76,7 @@ namespace Mirenor.TalnoDex
             SingletonComponent<NetWorkOperation>.Instance.LoadFile(imageInfoPath,
                 (result, infos) =>
                 {
-                if(result != NetWorkOperation.eOperation.eFailed ){
+                if(result != NetWorkOperation.eOperation.ERROR ){
                     Debug.Log("infos = "+infos);
                     _clientGalleryImageInfos = JsonUtility.FromJson<ClientGalleryImageInfos>(infos);
                     if(_clientGalleryImageInfos == null)

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using fastJSON;
 using FairyGUI;
 using Mirenor.TalnoDex;
 using Mirenor.TalnoDex.GuideStructs;

@@ -1,6 +1,7 @@
 using System;
 using FairyGUI;
 using Spine;
+using Spine.Unity;
 using UnityEngine;
 
 

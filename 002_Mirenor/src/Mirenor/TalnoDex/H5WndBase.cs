@@ -3,11 +3,9 @@ using Mirenor.TalnoDex.Http;
 using Mirenor.TalnoDex.FairyGUIEx;
 using UnityEngine;
 using FairyGUI;
-using Mirenor.TalnoDex.HttpTool;
 using Mirenor.Passport;
 using Mirenor.TalnoDex.IAP;
 using DG.Tweening;
-using Mirenor.TalnoDex.SDK;
 
 namespace Mirenor.TalnoDex
 {

@@ -1,6 +1,6 @@
 using System;
 using FairyGUI;
-using Mirenor.TalnoDex.HttpTool;
+using Mirenor.TalnoDex.FairyGUIEx;
 using UnityEngine;
 
 namespace Mirenor.TalnoDex

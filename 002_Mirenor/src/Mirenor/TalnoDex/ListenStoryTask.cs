@@ -4,7 +4,6 @@ using UnityEngine;
 using Mirenor.TalnoDex;
 using Mirenor.TalnoDex.Hssd;
 using LitJson;
-using Charts;
 using Mirenor.TalnoDex.FairyGUIEx;
 
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Mirenor.TalnoDex.Page;
 using FairyGUI;
 using UnityEngine;
 using System.Collections.Generic;
@@ -102,20 +101,20 @@ namespace Mirenor.TalnoDex
             sourceFileDir = Application.streamingAssetsPath +
                             "/AssetBundles/" + ABUtility.GetPlatformName() + "/";
 
-            StartCoroutine(Mirenor.TalnoDex.ZipManager.Instance.GetResConfigContentByWWW(sourceFileDir, xmlDocument =>
+            StartCoroutine(ZipManager.Instance.GetResConfigContentByWWW(sourceFileDir, xmlDocument =>
             {
 
-                if (!Mirenor.TalnoDex.ZipManager.Instance.CheckMd5(xmlDocument,sourceFileDir , fileName))
+                if (!ZipManager.Instance.CheckMd5(xmlDocument,sourceFileDir , fileName))
                 {
                     // From here on this holds the full zip path. CheckMd5 above took the directory
                     // and the file name separately.
                     sourceFileDir += fileName;
 
-                    StartCoroutine(Mirenor.TalnoDex.ZipManager.Instance.GetMd5(xmlDocument, fileName, (md5) =>
+                    StartCoroutine(ZipManager.Instance.GetMd5(xmlDocument, fileName, (md5) =>
                     {
                         if (md5 != null)
                         {
-                            Mirenor.TalnoDex.ZipManager.Instance.UnzipFileToPath(sourceFileDir, Application.persistentDataPath + "/Lua", md5,finish);
+                            ZipManager.Instance.UnzipFileToPath(sourceFileDir, Application.persistentDataPath + "/Lua", md5,finish);
                         }
                         else
                         {
@@ -261,7 +260,7 @@ namespace Mirenor.TalnoDex
         {
             _loadingView.visible = false;
             UGUIContent.Instance.StopTaotaoSpineAnim();
-            PageMgr.Instance.FadeSwitch();
+            PageMgr.Instance.FadeSwitch(null);
 
             // With no cached passport data, the AR camera is switched on for exactly one frame and
             // then off again.

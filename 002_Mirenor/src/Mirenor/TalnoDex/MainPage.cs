@@ -6,9 +6,7 @@ using UnityEngine.SceneManagement;
 using Mirenor.TalnoDex.FairyGUIEx;
 using Mirenor.TalnoDex.Hssd;
 using Mirenor.TalnoDex.I18n;
-using Mirenor.TalnoDex.Magic.AsyncScene;
 using Mirenor;
-using Debugger;
 using Mirenor.Passport;
 namespace Mirenor.TalnoDex
 {

@@ -1,7 +1,6 @@
 using System;
 using Mirenor.TalnoDex.FairyGUIEx;
 using UnityEngine;
-using Mirenor.TalnoDex.HttpTool;
 using UnityEngine.Networking;
 
 namespace Mirenor.TalnoDex

@@ -1,7 +1,6 @@
 using FairyGUI;
 using Mirenor.TalnoDex.IAP;
 using Mirenor.TalnoDex.I18n;
-using PT.Debugger;
 
 namespace Mirenor.TalnoDex
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using DG.Tweening;
 using FairyGUI;
-using Mirenor.AssetsLoad;
 using UnityEngine;
 using Mirenor.TalnoDex;
 using Mirenor.TalnoDex.FairyGUIEx;
@@ -62,7 +61,7 @@ namespace Mirenor.TalnoDex
             var btnDownload = _rootCom.GetChild("button_download").asButton;
             var btnDelete = _rootCom.GetChild("button_delete").asButton;
             var imgDownlaodProgress = _rootCom.GetChild("download_progress").asCom.GetChild("progress").asImage;
-            bookDownloadUI = new BookDownloadUI(btnDownload, btnDelete, imgDownlaodProgress);
+            bookDownloadUI = new BookDownloadUI(btnDownload, btnDelete, imgDownlaodProgress, null);
 
             _photoList = _rootCom.GetChild("photo_list").asList;
             _waitingMask = _rootCom.GetChild("waiting_mask");
@@ -392,7 +391,7 @@ namespace Mirenor.TalnoDex
                         creationObject = null;
                     }
 
-                    LuaHelperFunc.FromCreationSceneTo(nameof(PhotoStudioPage));
+                    LuaHelperFunc.FromCreationSceneTo(nameof(PhotoStudioPage), null);
                 }
             });
 

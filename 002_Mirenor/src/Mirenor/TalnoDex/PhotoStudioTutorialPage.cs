@@ -1,6 +1,5 @@
 using DG.Tweening;
 using FairyGUI;
-using Mirenor.TalnoDex.Global;
 using UnityEngine;
 using Mirenor.TalnoDex.FairyGUIEx;
 using DranoTec;

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DG.Tweening;
 using FairyGUI;
-using PT_UIGraph;
 using RalviTor.AssetBundles;
-using Mirenor.AssetsLoad;
 using UnityEngine;
 using Mirenor.TalnoDex;
 using Mirenor.TalnoDex.FairyGUIEx;
@@ -49,7 +47,7 @@ namespace Mirenor.TalnoDex
             // newestId 0.
             SingletonComponent<NetWorkOperation>.Instance.LoadFile(noticeInfoPath, (result, infos) =>
             {
-                if (result != NetWorkOperation.eOperation.failure)
+                if (result != NetWorkOperation.eOperation.ERROR)
                 {
                     Debug.Log("notice infos = " + infos);
                     _noticeInfo = JsonUtility.FromJson<PhotoStudioUVNoticeInfo>(infos);

@@ -4,7 +4,6 @@ using RalviTor.Core;
 using Mirenor.TalnoDex.Hssd;
 using UnityEngine;
 using UnityEngine.Events;
-using Mirenor.PT;
 
 namespace Mirenor.TalnoDex
 {

@@ -1,7 +1,7 @@
 using FairyGUI;
+using Mirenor.TalnoDex.FairyGUIEx;
 using UnityEngine;
 using System.Collections;
-using Everyplay;
 using System;
 using UnityEngine.Events;
 

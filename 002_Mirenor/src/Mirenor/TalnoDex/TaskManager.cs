@@ -6,7 +6,6 @@ using Mirenor.TalnoDex;
 using Mirenor.TalnoDex.FairyGUIEx;
 using Mirenor.TalnoDex.Hssd;
 using Mirenor.TalnoDex.Http;
-using Charts;
 using UnityEngine;
 using Mirenor.Passport;
 

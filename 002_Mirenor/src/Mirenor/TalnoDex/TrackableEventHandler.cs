@@ -1,4 +1,3 @@
-using Mirenor.TalnoDex.AssetBundle;
 using Mirenor.TalnoDex.FairyGUIEx;
 using Mirenor.TalnoDex.Hssd;
 using System;
@@ -532,7 +531,7 @@ namespace Mirenor.TalnoDex
                 // download gets a modal notice; any other download shows the progress view.
                 if (downloader != null && downloader.IsDownloading())
                 {
-                    if (downloader.Type == BookDownloader.DownloadType.Search)
+                    if (downloader.Type == DownloadType.Page)
                     {
                         IsConfirmPanelShow = true;
                         FairyGUIUtils.ShowConfirmTipsPanel(LocalLanguage.DownloadInProgress, () =>

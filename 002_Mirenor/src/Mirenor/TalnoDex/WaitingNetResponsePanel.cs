@@ -55,7 +55,7 @@ namespace Mirenor.TalnoDex
             this.Create(ShowType.Connect, tips, null, null);
         }
 
-        public void InitToNormalConfirmPanel(string tips, Action confirm)
+        public void InitToNormalConfirmPanel(string tips, Action confirm = null)
         {
             this.Create(ShowType.Confirm, tips, confirm, null);
         }

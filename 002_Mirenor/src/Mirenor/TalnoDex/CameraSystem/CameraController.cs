@@ -1,5 +1,4 @@
 using UnityEngine;
-using Ruler.Config;
 using FairyGUI;
 using DG.Tweening;
 using Mirenor.TalnoDex.Hssd;

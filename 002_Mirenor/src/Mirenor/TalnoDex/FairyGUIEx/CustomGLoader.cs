@@ -201,7 +201,7 @@ namespace Mirenor.TalnoDex.FairyGUIEx
                         return;
                     }
 
-                    if (result == NetWorkOperation.eOperation.Operation_Fail)
+                    if (result == NetWorkOperation.eOperation.ERROR)
                     {
                         onExternalLoadFailed();
                         if (_callback != null)

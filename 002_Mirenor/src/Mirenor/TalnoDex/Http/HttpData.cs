@@ -236,7 +236,7 @@ namespace Mirenor.TalnoDex.Http{
         public bool CancelTask { get; set;}
 
 
-        public HttpResponse(object target, Action<HttpResponse> callback, HttpDataType type) {    
+        public HttpResponse(object target, Action<HttpResponse> callback, HttpDataType type = HttpDataType.Text) {    
 			this.Target = target;
             this.rspCallback = callback;
             DataType = type;
@@ -347,7 +347,7 @@ namespace Mirenor.TalnoDex.Http{
             if(jsonData != null) {
                 // Every reply must carry http_code; a parsed object without it is treated as a bad
                 // address.
-                if(!jsonData.Contains(NetWorkOperation.HttpCodeName)) {
+                if(!jsonData.ContainsKey(NetWorkOperation.HttpCodeName)) {
                     str = LocalLanguage.ADDRESS_ERROR;
                     jsonData = null;
                     return str;

@@ -2,7 +2,6 @@ using UnityEngine;
 using Mirenor.TalnoDex.IAP;
 using LitJson;
 using UnityEngine.Networking;
-using Rsa;
 
 namespace Mirenor.TalnoDex.Http
 {

@@ -6,7 +6,7 @@ namespace Mirenor.TalnoDex.Http
 {
 	public class QRCodeBindDevicesNumParser : HttpResponse
 	{		
-		public QRCodeBindDevicesNumParser (object target, Action<HttpResponse> callback, HttpDataType type)
+		public QRCodeBindDevicesNumParser (object target, Action<HttpResponse> callback, HttpDataType type = HttpDataType.Text)
 			: base (target, callback, type)
 		{
 		}

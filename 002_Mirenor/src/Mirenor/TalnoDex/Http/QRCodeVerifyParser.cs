@@ -14,7 +14,7 @@ namespace Mirenor.TalnoDex.Http
 	{
 		public List<GoodsInfo> FreeGoodsInfoList = new List<GoodsInfo> ();
 
-		public QRCodeVerifyParser (object target, Action<HttpResponse> callback, HttpDataType type)
+		public QRCodeVerifyParser (object target, Action<HttpResponse> callback, HttpDataType type = HttpDataType.Text)
 			: base (target, callback, type)
 		{
 		}

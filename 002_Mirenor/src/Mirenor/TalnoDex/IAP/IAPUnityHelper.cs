@@ -1,5 +1,4 @@
 using UnityEngine;
-using Mirenor.TalnoDex.Content;
 using Mirenor.TalnoDex.FairyGUIEx;
 using Mirenor.TalnoDex.Http;
 using LitJson;

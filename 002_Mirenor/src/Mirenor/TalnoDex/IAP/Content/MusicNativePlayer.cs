@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using LitJson;
-using PT.Debugger;
-using RalviTor.FrameWork;
 using Mirenor.Player;
 
 namespace Mirenor.TalnoDex.IAP.Content

@@ -1,0 +1,57 @@
+// Stand-in for MobTech ShareSDK (cn.sharesdk.unity3d): no device, so no share client is
+// installed; a share is logged and reported back as failed.
+using System.Collections;
+using UnityEngine;
+
+namespace cn.sharesdk.unity3d
+{
+    public enum PlatformType
+    {
+        SinaWeibo = 1,
+        QZone = 6,
+        WeChat = 22,
+        WeChatMoments = 23,
+        QQ = 24
+    }
+
+    public enum ResponseState
+    {
+        Begin,
+        Success,
+        Fail,
+        Cancel
+    }
+
+    public class ShareContent
+    {
+        public string Title;
+        public string Text;
+        public string ImagePath;
+
+        public void SetTitle(string title) { Title = title; }
+        public void SetText(string text) { Text = text; }
+        public void SetImagePath(string path) { ImagePath = path; }
+    }
+
+    public class ShareSDK : MonoBehaviour
+    {
+        public delegate void EventHandler(int reqID, ResponseState state, PlatformType type, Hashtable data);
+
+        public EventHandler shareHandler;
+        int reqId;
+
+        public bool IsClientValid(PlatformType type)
+        {
+            return false;
+        }
+
+        public int ShareContent(PlatformType platform, ShareContent content)
+        {
+            int id = ++reqId;
+            Debug.Log("[ShareSDK] share to " + platform + ": " + content.Title + " " + content.ImagePath);
+            if (shareHandler != null)
+                shareHandler(id, ResponseState.Fail, platform, new Hashtable { { "error", "no client installed" } });
+            return id;
+        }
+    }
+}

@@ -1,0 +1,344 @@
+// Stand-in for Apache Thrift 0.9.3 (C# library): the binary protocol. Every number is big-endian;
+// a field is its type byte and i16 id, a struct ends with a Stop byte; lists and sets are an
+// element type byte and an i32 count, maps a key type, a value type and an i32 count; strings and
+// binaries are an i32 length and the bytes (UTF-8 for strings); bool is one byte; double is the
+// i64 of its IEEE bits. A strict message header is the i32 VERSION_1 | type, the name and seqid.
+using System;
+using Thrift.Transport;
+
+namespace Thrift.Protocol
+{
+    public class TBinaryProtocol : TProtocol
+    {
+        protected const uint VERSION_MASK = 0xffff0000;
+        protected const uint VERSION_1 = 0x80010000;
+
+        protected bool strictRead_ = false;
+        protected bool strictWrite_ = true;
+
+        private readonly byte[] buf = new byte[8];
+
+        public class Factory : TProtocolFactory
+        {
+            protected bool strictRead_;
+            protected bool strictWrite_;
+
+            public Factory()
+                : this(false, true)
+            {
+            }
+
+            public Factory(bool strictRead, bool strictWrite)
+            {
+                strictRead_ = strictRead;
+                strictWrite_ = strictWrite;
+            }
+
+            public TProtocol GetProtocol(TTransport trans)
+            {
+                return new TBinaryProtocol(trans, strictRead_, strictWrite_);
+            }
+        }
+
+        public TBinaryProtocol(TTransport trans)
+            : this(trans, false, true)
+        {
+        }
+
+        public TBinaryProtocol(TTransport trans, bool strictRead, bool strictWrite)
+            : base(trans)
+        {
+            strictRead_ = strictRead;
+            strictWrite_ = strictWrite;
+        }
+
+        #region write
+
+        public override void WriteMessageBegin(TMessage message)
+        {
+            if (strictWrite_)
+            {
+                WriteI32((int)(VERSION_1 | (uint)message.Type));
+                WriteString(message.Name);
+                WriteI32(message.SeqID);
+            }
+            else
+            {
+                WriteString(message.Name);
+                WriteByte((sbyte)message.Type);
+                WriteI32(message.SeqID);
+            }
+        }
+
+        public override void WriteMessageEnd()
+        {
+        }
+
+        public override void WriteStructBegin(TStruct struc)
+        {
+        }
+
+        public override void WriteStructEnd()
+        {
+        }
+
+        public override void WriteFieldBegin(TField field)
+        {
+            WriteByte((sbyte)field.Type);
+            WriteI16(field.ID);
+        }
+
+        public override void WriteFieldEnd()
+        {
+        }
+
+        public override void WriteFieldStop()
+        {
+            WriteByte((sbyte)TType.Stop);
+        }
+
+        public override void WriteMapBegin(TMap map)
+        {
+            WriteByte((sbyte)map.KeyType);
+            WriteByte((sbyte)map.ValueType);
+            WriteI32(map.Count);
+        }
+
+        public override void WriteMapEnd()
+        {
+        }
+
+        public override void WriteListBegin(TList list)
+        {
+            WriteByte((sbyte)list.ElementType);
+            WriteI32(list.Count);
+        }
+
+        public override void WriteListEnd()
+        {
+        }
+
+        public override void WriteSetBegin(TSet set)
+        {
+            WriteByte((sbyte)set.ElementType);
+            WriteI32(set.Count);
+        }
+
+        public override void WriteSetEnd()
+        {
+        }
+
+        public override void WriteBool(bool b)
+        {
+            WriteByte(b ? (sbyte)1 : (sbyte)0);
+        }
+
+        public override void WriteByte(sbyte b)
+        {
+            buf[0] = (byte)b;
+            trans.Write(buf, 0, 1);
+        }
+
+        public override void WriteI16(short s)
+        {
+            WriteBigEndian((ulong)(ushort)s, 2);
+        }
+
+        public override void WriteI32(int i32)
+        {
+            WriteBigEndian((ulong)(uint)i32, 4);
+        }
+
+        public override void WriteI64(long i64)
+        {
+            WriteBigEndian((ulong)i64, 8);
+        }
+
+        public override void WriteDouble(double d)
+        {
+            WriteI64(BitConverter.DoubleToInt64Bits(d));
+        }
+
+        public override void WriteBinary(byte[] b)
+        {
+            WriteI32(b.Length);
+            trans.Write(b, 0, b.Length);
+        }
+
+        private void WriteBigEndian(ulong value, int size)
+        {
+            for (int i = size - 1; i >= 0; i--)
+            {
+                buf[i] = (byte)value;
+                value >>= 8;
+            }
+            trans.Write(buf, 0, size);
+        }
+
+        #endregion
+
+        #region read
+
+        public override TMessage ReadMessageBegin()
+        {
+            TMessage message = new TMessage();
+            int size = ReadI32();
+            if (size < 0)
+            {
+                uint version = (uint)size & VERSION_MASK;
+                if (version != VERSION_1)
+                {
+                    throw new TProtocolException(TProtocolException.BAD_VERSION, "Bad version in ReadMessageBegin: " + version);
+                }
+                message.Type = (TMessageType)(size & 0x000000ff);
+                message.Name = ReadString();
+                message.SeqID = ReadI32();
+            }
+            else
+            {
+                if (strictRead_)
+                {
+                    throw new TProtocolException(TProtocolException.BAD_VERSION, "Missing version in ReadMessageBegin, old client?");
+                }
+                message.Name = ReadStringBody(size);
+                message.Type = (TMessageType)ReadByte();
+                message.SeqID = ReadI32();
+            }
+            return message;
+        }
+
+        public override void ReadMessageEnd()
+        {
+        }
+
+        public override TStruct ReadStructBegin()
+        {
+            return new TStruct();
+        }
+
+        public override void ReadStructEnd()
+        {
+        }
+
+        public override TField ReadFieldBegin()
+        {
+            TField field = new TField();
+            field.Type = (TType)ReadByte();
+            if (field.Type != TType.Stop)
+            {
+                field.ID = ReadI16();
+            }
+            return field;
+        }
+
+        public override void ReadFieldEnd()
+        {
+        }
+
+        public override TMap ReadMapBegin()
+        {
+            TMap map = new TMap();
+            map.KeyType = (TType)ReadByte();
+            map.ValueType = (TType)ReadByte();
+            map.Count = ReadSize();
+            return map;
+        }
+
+        public override void ReadMapEnd()
+        {
+        }
+
+        public override TList ReadListBegin()
+        {
+            TList list = new TList();
+            list.ElementType = (TType)ReadByte();
+            list.Count = ReadSize();
+            return list;
+        }
+
+        public override void ReadListEnd()
+        {
+        }
+
+        public override TSet ReadSetBegin()
+        {
+            TSet set = new TSet();
+            set.ElementType = (TType)ReadByte();
+            set.Count = ReadSize();
+            return set;
+        }
+
+        public override void ReadSetEnd()
+        {
+        }
+
+        public override bool ReadBool()
+        {
+            return ReadByte() == 1;
+        }
+
+        public override sbyte ReadByte()
+        {
+            trans.ReadAll(buf, 0, 1);
+            return (sbyte)buf[0];
+        }
+
+        public override short ReadI16()
+        {
+            return (short)ReadBigEndian(2);
+        }
+
+        public override int ReadI32()
+        {
+            return (int)ReadBigEndian(4);
+        }
+
+        public override long ReadI64()
+        {
+            return (long)ReadBigEndian(8);
+        }
+
+        public override double ReadDouble()
+        {
+            return BitConverter.Int64BitsToDouble(ReadI64());
+        }
+
+        public override byte[] ReadBinary()
+        {
+            int size = ReadSize();
+            byte[] b = new byte[size];
+            trans.ReadAll(b, 0, size);
+            return b;
+        }
+
+        private string ReadStringBody(int size)
+        {
+            byte[] b = new byte[size];
+            trans.ReadAll(b, 0, size);
+            return System.Text.Encoding.UTF8.GetString(b, 0, size);
+        }
+
+        private int ReadSize()
+        {
+            int size = ReadI32();
+            if (size < 0)
+            {
+                throw new TProtocolException(TProtocolException.NEGATIVE_SIZE, "Negative length: " + size);
+            }
+            return size;
+        }
+
+        private ulong ReadBigEndian(int size)
+        {
+            trans.ReadAll(buf, 0, size);
+            ulong value = 0;
+            for (int i = 0; i < size; i++)
+            {
+                value = (value << 8) | buf[i];
+            }
+            return value;
+        }
+
+        #endregion
+    }
+}

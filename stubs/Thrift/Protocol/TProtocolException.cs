@@ -1,0 +1,27 @@
+// Stand-in for Apache Thrift 0.9.3 (C# library): error raised by a protocol on bad input.
+namespace Thrift.Protocol
+{
+    public class TProtocolException : TException
+    {
+        public const int UNKNOWN = 0;
+        public const int INVALID_DATA = 1;
+        public const int NEGATIVE_SIZE = 2;
+        public const int SIZE_LIMIT = 3;
+        public const int BAD_VERSION = 4;
+        public const int NOT_IMPLEMENTED = 5;
+        public const int DEPTH_LIMIT = 6;
+
+        protected int type_ = UNKNOWN;
+
+        public TProtocolException(int type, string message)
+            : base(message)
+        {
+            type_ = type;
+        }
+
+        public int getType()
+        {
+            return type_;
+        }
+    }
+}

@@ -1,0 +1,62 @@
+// Stand-in for Apache Thrift 0.9.3 (C# library): a transport over an in-memory byte buffer.
+// Built from bytes it reads them from the start; writes append at the current position.
+using System.IO;
+
+namespace Thrift.Transport
+{
+    public class TMemoryBuffer : TTransport
+    {
+        private readonly MemoryStream byteStream;
+
+        public TMemoryBuffer()
+        {
+            byteStream = new MemoryStream();
+        }
+
+        public TMemoryBuffer(byte[] buf)
+        {
+            byteStream = new MemoryStream();
+            byteStream.Write(buf, 0, buf.Length);
+            byteStream.Position = 0;
+        }
+
+        public override bool IsOpen
+        {
+            get { return true; }
+        }
+
+        public override void Open()
+        {
+        }
+
+        public override void Close()
+        {
+        }
+
+        public override int Read(byte[] buf, int off, int len)
+        {
+            return byteStream.Read(buf, off, len);
+        }
+
+        public override void Write(byte[] buf, int off, int len)
+        {
+            byteStream.Write(buf, off, len);
+        }
+
+        /// <summary>
+        /// All bytes written to (or given to) the buffer.
+        /// </summary>
+        public byte[] GetBuffer()
+        {
+            return byteStream.ToArray();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                byteStream.Dispose();
+            }
+        }
+    }
+}

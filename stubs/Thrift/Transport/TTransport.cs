@@ -1,0 +1,56 @@
+// Stand-in for Apache Thrift 0.9.3 (C# library): the byte channel a protocol reads and writes.
+using System;
+
+namespace Thrift.Transport
+{
+    public abstract class TTransport : IDisposable
+    {
+        public abstract bool IsOpen { get; }
+
+        public abstract void Open();
+
+        public abstract void Close();
+
+        public abstract int Read(byte[] buf, int off, int len);
+
+        /// <summary>
+        /// Reads exactly len bytes, or throws EndOfFile when the transport runs dry first.
+        /// </summary>
+        public int ReadAll(byte[] buf, int off, int len)
+        {
+            int got = 0;
+            while (got < len)
+            {
+                int ret = Read(buf, off + got, len - got);
+                if (ret <= 0)
+                {
+                    throw new TTransportException(TTransportException.ExceptionType.EndOfFile,
+                        "Cannot read, Remote side has closed");
+                }
+                got += ret;
+            }
+            return got;
+        }
+
+        public virtual void Write(byte[] buf)
+        {
+            Write(buf, 0, buf.Length);
+        }
+
+        public abstract void Write(byte[] buf, int off, int len);
+
+        public virtual void Flush()
+        {
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        protected virtual void Dispose(bool disposing)
+        {
+        }
+    }
+}

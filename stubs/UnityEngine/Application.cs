@@ -1,0 +1,157 @@
+// Stand-in for the Unity engine: Application (folders, platform, quit, log events), Debug to the
+// console, Time (simulated, advanced by EngineHost.Frame).
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+    public enum RuntimePlatform
+    {
+        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, OSXWebPlayer = 3, OSXDashboardPlayer = 4, WindowsWebPlayer = 5,
+        WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17
+    }
+    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum LogType { Error, Assert, Warning, Log, Exception }
+    public enum SystemLanguage { Chinese = 6, English = 10, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
+
+    public static class Application
+    {
+        public delegate void LogCallback(string condition, string stackTrace, LogType type);
+        public delegate void AdvertisingIdentifierCallback(string advertisingId, bool trackingEnabled, string errorMsg);
+
+        public static event LogCallback logMessageReceived;
+        public static event LogCallback logMessageReceivedThreaded;
+        public static event Action quitting;
+        public static event Action<bool> focusChanged;
+
+        static string s_Root;
+        /// <summary>The repository root (env MIRENOR_ROOT, else the folder above the binaries holding Mirenor.csproj).</summary>
+        public static string projectRoot
+        {
+            get
+            {
+                if (s_Root != null) return s_Root;
+                var env = Environment.GetEnvironmentVariable("MIRENOR_ROOT");
+                if (!string.IsNullOrEmpty(env)) return s_Root = Path.GetFullPath(env);
+                for (var d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
+                    if (File.Exists(Path.Combine(d.FullName, "Mirenor.csproj"))) return s_Root = d.FullName;
+                return s_Root = Directory.GetCurrentDirectory();
+            }
+        }
+        public static string dataPath { get { return Path.Combine(projectRoot, "002_Mirenor").Replace('\\', '/'); } }
+        public static string streamingAssetsPath { get { return dataPath + "/StreamingAssets"; } }
+        internal static string resourcesPath { get { return dataPath + "/Resources"; } }
+        public static string persistentDataPath
+        {
+            get
+            {
+                var p = Environment.GetEnvironmentVariable("MIRENOR_PERSISTENT");
+                if (string.IsNullOrEmpty(p)) p = Path.Combine(Path.GetTempPath(), "mirenor-persistent");
+                p = Path.GetFullPath(p).Replace('\\', '/').TrimEnd('/');
+                Directory.CreateDirectory(p);
+                return p;
+            }
+        }
+        public static string temporaryCachePath
+        {
+            get { var p = persistentDataPath + "-cache"; Directory.CreateDirectory(p); return p; }
+        }
+
+        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
+        public static bool isPlaying { get { return true; } }
+        public static NetworkReachability internetReachability { get; set; }
+        public static int targetFrameRate { get; set; }
+        public static string version { get; set; }
+        public static string identifier { get { return bundleIdentifier; } }
+        public static string bundleIdentifier { get; set; }
+        public static string productName { get; set; }
+        public static string companyName { get; set; }
+        public static SystemLanguage systemLanguage { get; set; }
+
+        static Application() { ResetApp(); }
+        internal static void ResetApp()
+        {
+            internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+            version = "1.0.0"; bundleIdentifier = "com.mirenor.app"; productName = "Mirenor"; companyName = "Mirenor";
+            systemLanguage = SystemLanguage.ChineseSimplified; targetFrameRate = -1;
+        }
+
+        public static void Quit() { Debug.Log("Application.Quit()"); var q = quitting; if (q != null) q(); EngineHost.QuitRequested = true; }
+        public static void OpenURL(string url) { Debug.Log("Application.OpenURL: " + url); }
+        internal static void RaiseFocus(bool f) { var h = focusChanged; if (h != null) h(f); }
+
+        internal static void Emit(string condition, string stack, LogType type)
+        {
+            var h = logMessageReceived; if (h != null) h(condition, stack, type);
+            h = logMessageReceivedThreaded; if (h != null) h(condition, stack, type);
+        }
+    }
+
+    public static class Debug
+    {
+        /// <summary>Stand-in switch: false keeps Debug.Log (not warnings/errors) off the console.</summary>
+        public static bool logToConsole = Environment.GetEnvironmentVariable("MIRENOR_QUIET") == null;
+        static readonly object s_Lock = new object();
+
+        static void Write(LogType type, object message)
+        {
+            string text = message == null ? "Null" : message.ToString();
+            lock (s_Lock)
+            {
+                if (logToConsole || type != LogType.Log)
+                    Console.WriteLine(type == LogType.Log ? text : "[" + type + "] " + text);
+                try { Application.Emit(text, "", type); }
+                catch (Exception e) { Console.WriteLine("[Exception] in log handler: " + e); }
+            }
+        }
+
+        public static void Log(object message) { Write(LogType.Log, message); }
+        public static void Log(object message, Object context) { Write(LogType.Log, message); }
+        public static void LogFormat(string format, params object[] args) { Write(LogType.Log, string.Format(format, args)); }
+        public static void LogFormat(Object context, string format, params object[] args) { Write(LogType.Log, string.Format(format, args)); }
+        public static void LogWarning(object message) { Write(LogType.Warning, message); }
+        public static void LogWarning(object message, Object context) { Write(LogType.Warning, message); }
+        public static void LogWarningFormat(string format, params object[] args) { Write(LogType.Warning, string.Format(format, args)); }
+        public static void LogWarningFormat(Object context, string format, params object[] args) { Write(LogType.Warning, string.Format(format, args)); }
+        public static void LogError(object message) { Write(LogType.Error, message); }
+        public static void LogError(object message, Object context) { Write(LogType.Error, message); }
+        public static void LogErrorFormat(string format, params object[] args) { Write(LogType.Error, string.Format(format, args)); }
+        public static void LogErrorFormat(Object context, string format, params object[] args) { Write(LogType.Error, string.Format(format, args)); }
+        public static void LogException(Exception exception) { Write(LogType.Exception, exception); }
+        public static void LogException(Exception exception, Object context) { Write(LogType.Exception, exception); }
+        public static void Assert(bool condition) { if (!condition) Write(LogType.Assert, "Assertion failed"); }
+        public static void Assert(bool condition, object message) { if (!condition) Write(LogType.Assert, message); }
+        public static void DrawLine(Vector3 start, Vector3 end) { }
+        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
+        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
+        public static void DrawRay(Vector3 start, Vector3 dir) { }
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
+    }
+
+    public static class Time
+    {
+        public static float deltaTime { get; private set; }
+        public static float unscaledDeltaTime { get; private set; }
+        public static float time { get; private set; }
+        public static float unscaledTime { get; private set; }
+        public static float realtimeSinceStartup { get; private set; }
+        public static int frameCount { get; private set; }
+        public static float timeScale { get; set; }
+
+        static Time() { ResetTime(); }
+        internal static void ResetTime()
+        {
+            deltaTime = unscaledDeltaTime = time = unscaledTime = realtimeSinceStartup = 0f;
+            frameCount = 0; timeScale = 1f;
+        }
+        internal static void Advance(float dt)
+        {
+            frameCount++;
+            unscaledDeltaTime = dt;
+            deltaTime = dt * timeScale;
+            time += deltaTime;
+            unscaledTime += dt;
+            realtimeSinceStartup += dt;
+        }
+    }
+}

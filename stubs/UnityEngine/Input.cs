@@ -1,0 +1,137 @@
+// Stand-in for the Unity engine: Input (fed by EngineHost), Touch, Gyroscope, KeyCode, Screen, SystemInfo.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum KeyCode
+    {
+        None = 0, Backspace = 8, Tab = 9, Return = 13, Pause = 19, Escape = 27, Space = 32,
+        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+        Delete = 127, UpArrow = 273, DownArrow, RightArrow, LeftArrow, Insert, Home, End, PageUp, PageDown,
+        F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
+        RightShift = 303, LeftShift, RightControl, LeftControl, RightAlt, LeftAlt,
+        Menu = 319, Mouse0 = 323, Mouse1, Mouse2, Mouse3, Mouse4, Mouse5, Mouse6
+    }
+
+    public enum DeviceOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, FaceUp, FaceDown }
+    public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5, Landscape = 3 }
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+
+    public struct Touch
+    {
+        public int fingerId { get; set; }
+        public Vector2 position { get; set; }
+        public Vector2 deltaPosition { get; set; }
+        public float deltaTime { get; set; }
+        public int tapCount { get; set; }
+        public TouchPhase phase { get; set; }
+    }
+
+    public class Gyroscope
+    {
+        public bool enabled { get; set; }
+        public Quaternion attitude { get; set; }
+        public Vector3 gravity { get; set; }
+        public Vector3 rotationRate { get; set; }
+        public Gyroscope() { attitude = Quaternion.identity; gravity = new Vector3(0, -1, 0); }
+    }
+
+    public static class Input
+    {
+        static readonly HashSet<KeyCode> s_Held = new HashSet<KeyCode>(), s_Down = new HashSet<KeyCode>(), s_Up = new HashSet<KeyCode>();
+        static readonly List<KeyValuePair<KeyCode, bool>> s_Pending = new List<KeyValuePair<KeyCode, bool>>();
+        internal static readonly List<KeyCode> m_ReleaseNext = new List<KeyCode>();
+        internal static Touch[] m_Touches = new Touch[0];
+        static Gyroscope s_Gyro = new Gyroscope();
+
+        public static Gyroscope gyro { get { return s_Gyro; } }
+        public static Vector3 mousePosition { get; set; }
+        public static Vector3 acceleration { get; set; }
+        public static DeviceOrientation deviceOrientation { get; set; }
+        public static Touch[] touches { get { return (Touch[])m_Touches.Clone(); } }
+        public static int touchCount { get { return m_Touches.Length; } }
+        public static Touch GetTouch(int index) { return m_Touches[index]; }
+
+        public static bool GetKey(KeyCode key) { return s_Held.Contains(key); }
+        public static bool GetKeyDown(KeyCode key) { return s_Down.Contains(key); }
+        public static bool GetKeyUp(KeyCode key) { return s_Up.Contains(key); }
+        public static bool GetKey(string name) { return GetKey(Parse(name)); }
+        public static bool GetKeyDown(string name) { return GetKeyDown(Parse(name)); }
+        public static bool GetKeyUp(string name) { return GetKeyUp(Parse(name)); }
+        public static bool GetMouseButton(int b) { return GetKey(KeyCode.Mouse0 + b); }
+        public static bool GetMouseButtonDown(int b) { return GetKeyDown(KeyCode.Mouse0 + b); }
+        public static bool GetMouseButtonUp(int b) { return GetKeyUp(KeyCode.Mouse0 + b); }
+
+        static KeyCode Parse(string name)
+        {
+            KeyCode k;
+            return Enum.TryParse(name.Replace(" ", ""), true, out k) ? k : KeyCode.None;
+        }
+
+        internal static void Feed(KeyCode key, bool down) { s_Pending.Add(new KeyValuePair<KeyCode, bool>(key, down)); }
+
+        internal static void BeginFrame()
+        {
+            foreach (var p in s_Pending)
+            {
+                if (p.Value && s_Held.Add(p.Key)) s_Down.Add(p.Key);
+                if (!p.Value && s_Held.Remove(p.Key)) s_Up.Add(p.Key);
+            }
+            s_Pending.Clear();
+        }
+
+        internal static void EndFrame()
+        {
+            s_Down.Clear(); s_Up.Clear();
+            foreach (var k in m_ReleaseNext) Feed(k, false);
+            m_ReleaseNext.Clear();
+        }
+
+        internal static void ResetInput()
+        {
+            s_Held.Clear(); s_Down.Clear(); s_Up.Clear(); s_Pending.Clear(); m_ReleaseNext.Clear();
+            m_Touches = new Touch[0];
+            s_Gyro = new Gyroscope();
+            mousePosition = Vector3.zero; acceleration = Vector3.zero; deviceOrientation = DeviceOrientation.Portrait;
+        }
+    }
+
+    public static class Screen
+    {
+        public static int width { get; set; }
+        public static int height { get; set; }
+        static ScreenOrientation s_Orientation;
+        /// <summary>Setting a landscape (portrait) orientation swaps width and height when they are the other way round.</summary>
+        public static ScreenOrientation orientation
+        {
+            get { return s_Orientation; }
+            set
+            {
+                s_Orientation = value;
+                bool landscape = value == ScreenOrientation.LandscapeLeft || value == ScreenOrientation.LandscapeRight;
+                bool portrait = value == ScreenOrientation.Portrait || value == ScreenOrientation.PortraitUpsideDown;
+                if (landscape && width < height || portrait && width > height) { int w = width; width = height; height = w; }
+            }
+        }
+        public static bool autorotateToPortrait { get; set; }
+        public static bool autorotateToPortraitUpsideDown { get; set; }
+        public static bool autorotateToLandscapeLeft { get; set; }
+        public static bool autorotateToLandscapeRight { get; set; }
+        static Screen() { ResetScreen(); }
+        internal static void ResetScreen() { width = 1080; height = 1920; s_Orientation = ScreenOrientation.Portrait; }
+    }
+
+    public static class SleepTimeout
+    {
+    }
+
+    public static class SystemInfo
+    {
+        public static string deviceUniqueIdentifier { get { return "mirenor-standin-device-0001"; } }
+        public static string deviceName { get { return "StandInDevice"; } }
+        public static string deviceModel { get { return "StandIn Model"; } }
+        public static bool supportsGyroscope { get { return true; } }
+    }
+}
