@@ -62,18 +62,15 @@ namespace UnityEngine
         public static NetworkReachability internetReachability { get; set; }
         public static int targetFrameRate { get; set; }
         public static string version { get; set; }
-        public static string identifier { get { return bundleIdentifier; } }
-        public static string bundleIdentifier { get; set; }
-        public static string productName { get; set; }
-        public static string companyName { get; set; }
         public static SystemLanguage systemLanguage { get; set; }
 
         static Application() { ResetApp(); }
         internal static void ResetApp()
         {
             internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-            version = "1.0.0"; bundleIdentifier = "com.mirenor.app"; productName = "Mirenor"; companyName = "Mirenor";
+            version = "1.0.0";
             systemLanguage = SystemLanguage.ChineseSimplified; targetFrameRate = -1;
+            logMessageReceived = null; logMessageReceivedThreaded = null; quitting = null; focusChanged = null;
         }
 
         public static void Quit() { Debug.Log("Application.Quit()"); var q = quitting; if (q != null) q(); EngineHost.QuitRequested = true; }

@@ -89,6 +89,7 @@ namespace UnityEngine
             Screen.ResetScreen();
             PlayerPrefs.DropCache();
             Resources.DropCache();
+            AssetBundle.UnloadAll();
             SceneManagement.SceneManager.ResetScenes();
             Application.ResetApp();
             Raise(Resetting);

@@ -34,7 +34,7 @@ namespace UnityEngine
         public static object FromJson(string json, Type type)
         {
             if (string.IsNullOrEmpty(json)) return null;
-            if (typeof(Object).IsAssignableFrom(type) && !typeof(ScriptableObject).IsAssignableFrom(type) || typeof(ScriptableObject).IsAssignableFrom(type))
+            if (typeof(Object).IsAssignableFrom(type))
                 throw new ArgumentException("Cannot deserialize JSON to new instances of type '" + type.Name + ".'");
             var target = NewInstance(type);
             return Overwrite(json, target);

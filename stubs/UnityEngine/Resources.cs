@@ -10,16 +10,19 @@
 //     "layer": 5, "tag": "Untagged",        (optional)
 //     "position": [x,y,z], "rotation": [ex,ey,ez], "scale": [x,y,z],   (local, optional)
 //     "components": [ "UnityEngine.UI.Text",
-//                     { "type": "UnityEngine.UI.Button", "fields": { "interactable": true } } ],
+//                     { "type": "UnityEngine.UI.Text", "fields": { "text": "OK" } } ],
 //     "children": [ { ...same shape... } ] }
 //   Component type names are full names (or plain names) resolved across the loaded assemblies.
 //   "fields" sets fields/properties by name (also m_<name>): strings, numbers, bools, enums (name
-//   or number), [x,y(,z(,w))] for Vector2/3/4, Quaternion (Euler) and Color.
+//   or number), [x,y(,z(,w))] for Vector2/3/4, Quaternion (Euler) and Color, and references:
+//   "@a/b" is the object at path a/b under the prefab root ("@" the root itself), given as the
+//   field's type (GameObject, Transform or a component on it); an array of them for array fields.
 //   A prefab asset is an inactive template: no callbacks run on it, Find does not see it;
 //   Instantiate makes the live copy.
 //
 // AssetBundle file: a zip; each entry is one asset, named by its file name without extension
-// (case-insensitive). A GameObject asset is a blank placeholder (or built from <name>.prefab.json).
+// (case-insensitive). A GameObject asset (any entry but an image or a sound, asked as GameObject;
+// .prefab entries by default) is a blank placeholder, or is built from <name>.prefab.json.
 //
 // AssetBundleManifest: the asset "AssetBundleManifest" (e.g. entry AssetBundleManifest.txt in the
 // platform bundle "Android"): one line per bundle, `name` or `name: dep1 dep2` (direct deps,
@@ -108,7 +111,7 @@ namespace UnityEngine
             Object o = null;
             if (type == typeof(GameObject))
             {
-                if (!prefab) return null;
+                if (image || audio) return null;
                 o = ext == ".prefab.json" ? BuildPrefab(Encoding.UTF8.GetString(read()), name) : Placeholder(name);
             }
             else if (type == typeof(TextAsset)) { if (image || audio || prefab) return null; o = new TextAsset(name, read()); }
@@ -147,13 +150,15 @@ namespace UnityEngine
         {
             using (var doc = JsonDocument.Parse(json, new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true }))
             {
-                var go = BuildNode(doc.RootElement, defaultName, null, true);
+                var fields = new List<KeyValuePair<Component, JsonProperty>>();
+                var go = BuildNode(doc.RootElement, defaultName, null, fields);
+                foreach (var f in fields) SetMember(f.Key, f.Value.Name, f.Value.Value, go.transform);
                 go.MarkAsset();
                 return go;
             }
         }
 
-        static GameObject BuildNode(JsonElement e, string defaultName, Transform parent, bool root)
+        static GameObject BuildNode(JsonElement e, string defaultName, Transform parent, List<KeyValuePair<Component, JsonProperty>> deferred)
         {
             JsonElement v;
             var go = new GameObject(e.TryGetProperty("name", out v) ? v.GetString() : defaultName);
@@ -171,33 +176,46 @@ namespace UnityEngine
                     var comp = go.GetComponent(t) is Transform ? go.transform : go.AddComponent(t);
                     JsonElement fields;
                     if (c.ValueKind == JsonValueKind.Object && c.TryGetProperty("fields", out fields))
-                        foreach (var p in fields.EnumerateObject()) SetMember(comp, p.Name, p.Value);
+                        foreach (var p in fields.EnumerateObject()) deferred.Add(new KeyValuePair<Component, JsonProperty>(comp, p));
                 }
             var tr = go.transform;
-            if (e.TryGetProperty("position", out v)) tr.localPosition = (Vector3)ToValue(v, typeof(Vector3));
-            if (e.TryGetProperty("rotation", out v)) tr.localRotation = (Quaternion)ToValue(v, typeof(Quaternion));
-            if (e.TryGetProperty("scale", out v)) tr.localScale = (Vector3)ToValue(v, typeof(Vector3));
+            if (e.TryGetProperty("position", out v)) tr.localPosition = (Vector3)ToValue(v, typeof(Vector3), null);
+            if (e.TryGetProperty("rotation", out v)) tr.localRotation = (Quaternion)ToValue(v, typeof(Quaternion), null);
+            if (e.TryGetProperty("scale", out v)) tr.localScale = (Vector3)ToValue(v, typeof(Vector3), null);
             if (e.TryGetProperty("children", out v))
-                foreach (var ch in v.EnumerateArray()) BuildNode(ch, "GameObject", go.transform, false);
+                foreach (var ch in v.EnumerateArray()) BuildNode(ch, "GameObject", go.transform, deferred);
             go.m_ActiveSelf = active;
             return go;
         }
 
-        static void SetMember(object target, string name, JsonElement value)
+        static void SetMember(object target, string name, JsonElement value, Transform root)
         {
             const BindingFlags F = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
             for (var t = target.GetType(); t != null; t = t.BaseType)
             {
                 var f = t.GetField(name, F | BindingFlags.DeclaredOnly) ?? t.GetField("m_" + name, F | BindingFlags.DeclaredOnly);
-                if (f != null) { f.SetValue(target, ToValue(value, f.FieldType)); return; }
+                if (f != null) { f.SetValue(target, ToValue(value, f.FieldType, root)); return; }
                 var p = t.GetProperty(name, F | BindingFlags.DeclaredOnly);
-                if (p != null && p.CanWrite) { p.SetValue(target, ToValue(value, p.PropertyType)); return; }
+                if (p != null && p.CanWrite) { p.SetValue(target, ToValue(value, p.PropertyType, root)); return; }
             }
             Debug.LogWarning("Prefab: no member " + name + " on " + target.GetType().Name);
         }
 
-        static object ToValue(JsonElement v, Type t)
+        static object ToValue(JsonElement v, Type t, Transform root)
         {
+            if (v.ValueKind == JsonValueKind.String && v.GetString().StartsWith("@") && typeof(Object).IsAssignableFrom(t))
+            {
+                var tr = v.GetString().Length == 1 ? root : root.Find(v.GetString().Substring(1));
+                if (tr == null) { Debug.LogError("Prefab " + root.name + ": no object at " + v.GetString()); return null; }
+                return t == typeof(GameObject) ? (object)tr.gameObject : tr.GetComponent(t);
+            }
+            if (t.IsArray && v.ValueKind == JsonValueKind.Array && typeof(Object).IsAssignableFrom(t.GetElementType()))
+            {
+                var items = v.EnumerateArray().ToArray();
+                var arr = Array.CreateInstance(t.GetElementType(), items.Length);
+                for (int i = 0; i < items.Length; i++) arr.SetValue(ToValue(items[i], t.GetElementType(), root), i);
+                return arr;
+            }
             if (t == typeof(string)) return v.ValueKind == JsonValueKind.Null ? null : v.ValueKind == JsonValueKind.String ? v.GetString() : v.GetRawText();
             if (t.IsEnum) return v.ValueKind == JsonValueKind.String ? Enum.Parse(t, v.GetString(), true) : Enum.ToObject(t, v.GetInt64());
             if (t == typeof(bool)) return v.GetBoolean();
@@ -287,6 +305,8 @@ namespace UnityEngine
             r.Complete();
             return r;
         }
+
+        internal static void UnloadAll() { AssetBundle[] all; lock (s_Loaded) all = s_Loaded.ToArray(); foreach (var b in all) b.Unload(false); }
 
         static AssetBundle Open(byte[] data, string name)
         {
