@@ -51,7 +51,7 @@ public class AdjustStaticARCameraTransform : MonoBehaviour
     /// </summary>
     private void OnTrackFound(object obj)
     {
-        if (imageTarget == imageTarget)
+        if (imageTarget == obj as string)
         {
             transform.localPosition = initPosisiton;
             transform.localRotation = initRotate;
@@ -65,7 +65,7 @@ public class AdjustStaticARCameraTransform : MonoBehaviour
     /// </summary>
     private void OnTrackLost(object obj)
     {
-        if (imageTarget == imageTarget)
+        if (imageTarget == obj as string)
         {
             isTracking = false;
             transform.localPosition = initPosisiton;

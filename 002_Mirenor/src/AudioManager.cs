@@ -124,7 +124,7 @@ public class AudioManager : SingletonComponent<AudioManager>
         go.transform.SetParent(this.transform);
 
         GameObject bg = new GameObject("ExtendModelBgSound");
-        _extendModelSound = go.AddComponent<AudioSource>();
+        _extendModelSound = bg.AddComponent<AudioSource>();
         bg.transform.SetParent(this.transform);
 
         GameObject bgm = new GameObject("ModelBgMusic");

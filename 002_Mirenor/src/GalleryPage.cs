@@ -38,9 +38,6 @@ public class GalleryPage : BasePage
 
 		// 卡片排序菜单相关
 		topCom.GetChild ("sort_card_menu_btn").onClick.Add (SortCardMenuBtnEvent);
-		// The same handler is added a second time, so one click runs SortCardMenuBtnEvent twice
-		// and its visibility toggle cancels itself.
-		topCom.GetChild ("sort_card_menu_btn").onClick.Add (SortCardMenuBtnEvent);
 
 		_sortMenuPanel = topCom.GetChild ("sort_card_menu_panel").asCom;
 		_sortMenuPanel.visible = false;

@@ -70,6 +70,7 @@ public class QRCodeScanner:BasePage
     private void BackBtnEvent()
     {
         GlobalEvent.Instance.Dispatch(5002,false);
+        GlobalEvent.Instance.RemoveListener(700001, ScannerGotResult);
         SingletonComponent<VuforiaARHandler>.Instance.ReStartVuforiaDiscern();
         PageMgr.Instance.RemovePage<QRCodeScanner>();
         GameObject.Destroy(SingletonComponent<VuforiaARHandler>.Instance.ARCamera.
@@ -138,10 +139,7 @@ public class QRCodeScanner:BasePage
             // and leaves the scanner.
             panel.SelectedEventCallback = (bool confirm) =>
             {
-                // This removes QRCodeVerifyTipsPanel, while the page shown above is
-                // QRCodeBindDeviceTipsPanel; the bind panel stays open until VerifyRsp or the
-                // decline branch removes it.
-                PageMgr.Instance.RemovePage<QRCodeVerifyTipsPanel>();
+                PageMgr.Instance.RemovePage<QRCodeBindDeviceTipsPanel>();
                 if (confirm)
                 {
                     HttpRequest req = new HttpRequest(NetWorkAddress.Instance.QRCodeVerifyUrl,

@@ -61,7 +61,7 @@ namespace FairyGUI
         public void AddCapture(EventCallback1 callback) { if (callback != null && !_captures.Contains(callback)) _captures.Add(callback); }
         public void RemoveCapture(EventCallback1 callback) { _captures.Remove(callback); }
 
-        internal void AddDelegate(Delegate d) { if (d != null && !_callbacks.Contains(d)) _callbacks.Add(d); }
+        internal void AddDelegate(Delegate d) { if (d != null) _callbacks.Add(d); }
         internal void RemoveDelegate(Delegate d) { _callbacks.Remove(d); }
         internal void SetDelegate(Delegate d) { _callbacks.Clear(); AddDelegate(d); }
 

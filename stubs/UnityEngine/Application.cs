@@ -25,7 +25,8 @@ namespace UnityEngine
         public static event Action<bool> focusChanged;
 
         static string s_Root;
-        /// <summary>The repository root (env MIRENOR_ROOT, else the folder above the binaries holding Mirenor.csproj).</summary>
+        /// <summary>The repository root: env MIRENOR_ROOT, else the first folder holding Mirenor.csproj above
+        /// the binaries, above the working folder, or above this source file as it was compiled.</summary>
         public static string projectRoot
         {
             get
@@ -33,11 +34,13 @@ namespace UnityEngine
                 if (s_Root != null) return s_Root;
                 var env = Environment.GetEnvironmentVariable("MIRENOR_ROOT");
                 if (!string.IsNullOrEmpty(env)) return s_Root = Path.GetFullPath(env);
-                for (var d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
-                    if (File.Exists(Path.Combine(d.FullName, "Mirenor.csproj"))) return s_Root = d.FullName;
+                foreach (var start in new[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory(), Path.GetDirectoryName(SourceFile()) })
+                    for (var d = new DirectoryInfo(start); d != null; d = d.Parent)
+                        if (File.Exists(Path.Combine(d.FullName, "Mirenor.csproj"))) return s_Root = d.FullName;
                 return s_Root = Directory.GetCurrentDirectory();
             }
         }
+        static string SourceFile([System.Runtime.CompilerServices.CallerFilePath] string path = "") { return path; }
         public static string dataPath { get { return Path.Combine(projectRoot, "002_Mirenor").Replace('\\', '/'); } }
         public static string streamingAssetsPath { get { return dataPath + "/StreamingAssets"; } }
         internal static string resourcesPath { get { return dataPath + "/Resources"; } }

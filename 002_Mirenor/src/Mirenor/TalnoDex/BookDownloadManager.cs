@@ -193,8 +193,8 @@ namespace Mirenor.TalnoDex {
         /// Rewrites the whole page set on every call.
         /// </summary>
         private void Save() {
-            if (File.Exists(ResPathsDefine.NotificationSaveFile)) {
-                File.Delete(ResPathsDefine.NotificationSaveFile);
+            if (File.Exists(ResPathsDefine.BooksInfoFile)) {
+                File.Delete(ResPathsDefine.BooksInfoFile);
             }
             var state = new BooksSaveInfo ();
             state.downloadPages = new List<int> ();

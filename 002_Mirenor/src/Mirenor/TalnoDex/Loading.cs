@@ -104,10 +104,9 @@ namespace Mirenor.TalnoDex
             StartCoroutine(ZipManager.Instance.GetResConfigContentByWWW(sourceFileDir, xmlDocument =>
             {
 
-                if (!ZipManager.Instance.CheckMd5(xmlDocument,sourceFileDir , fileName))
+                if (!ZipManager.Instance.CheckMd5(xmlDocument,sourceFileDir + fileName, fileName))
                 {
-                    // From here on this holds the full zip path. CheckMd5 above took the directory
-                    // and the file name separately.
+                    // From here on this holds the full zip path, the key the record is kept under.
                     sourceFileDir += fileName;
 
                     StartCoroutine(ZipManager.Instance.GetMd5(xmlDocument, fileName, (md5) =>

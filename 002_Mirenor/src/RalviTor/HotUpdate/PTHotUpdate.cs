@@ -6,8 +6,8 @@ namespace RalviTor.HotUpdate
 	/// <summary>
 	/// Base of a hot-update screen. It asks the update-info server (PTUpdateInfo) whether this app
 	/// version has resources online; if so PTResUpdate compares the remote resconfig.xml with the
-	/// local one and reports what is to fetch through OnReadyToDownloadRes, where the subclass
-	/// calls resUpdater.StartDownLoadRes(). Every way out (done, nothing new, no server, no network,
+	/// local one (both in the projectTag folder) and reports what is to fetch through
+	/// OnReadyToDownloadRes, where the subclass calls resUpdater.StartDownLoadRes(). Every way out (done, nothing new, no server, no network,
 	/// an error) ends in OnHotUpdateFinished, once: the game then goes on with what it has.
 	/// The info url is MIRENOR_SERVER + "/hotupdate/info" when that variable is set, otherwise
 	/// the updateInfoUrl set on the component; with neither, no check is made.
@@ -32,6 +32,10 @@ namespace RalviTor.HotUpdate
 		public string updateInfoUrl = "";
 		public string gameId = "YOUR_GAME_ID";
 		public string appSecretKey = "YOUR_APP_SECRET_KEY";
+		/// <summary>
+		/// The resource folder under the version url and under the local bundle folders.
+		/// </summary>
+		public string projectTag = "brararix";
 
 		protected UpdateInstruction defaultInstrCN = new UpdateInstruction
 		{
@@ -110,7 +114,7 @@ namespace RalviTor.HotUpdate
 			{
 				Debug.Log("PTHotUpdate: " + updateInstruction.newAppVersion + data.version_latest);
 			}
-			resUpdater.StartUpdateResVersion(OnResUpdate);
+			resUpdater.StartUpdateResVersion(OnResUpdate, projectTag);
 		}
 
 		void OnResUpdate(PTResUpdate.UpdateResult result, object msg)
