@@ -1,5 +1,8 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
@@ -8,17 +11,36 @@ using Xunit;
 namespace Mirenor.Tests
 {
     /// <summary>
-    /// One persistent data folder for the whole run (the app's singletons keep paths they read
-    /// once), and the first-run copy of the shipped bundles, as HotUpdateHandler starts it.
+    /// One persistent data folder and one server stand-in for the whole run (the app's singletons
+    /// keep the paths and addresses they read once), and the first-run copy of the shipped
+    /// bundles, as HotUpdateHandler starts it.
     /// </summary>
     static class TestEnv
     {
         public static readonly string Persistent = Path.Combine(Path.GetTempPath(), "mirenor-tests-" + Guid.NewGuid().ToString("N"));
+        public static readonly string Server;
+        static Process server;
 
         static TestEnv()
         {
             Environment.SetEnvironmentVariable("MIRENOR_PERSISTENT", Persistent);
             Environment.SetEnvironmentVariable("MIRENOR_QUIET", "1");
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            string dll = Path.Combine(Application.dataPath, "../stubs/Server/bin/Debug/net10.0/MirenorServer.dll");
+            server = Process.Start(new ProcessStartInfo("dotnet", "\"" + dll + "\" " + port) { UseShellExecute = false, RedirectStandardOutput = true });
+            server.OutputDataReceived += (s, e) => { };
+            server.BeginOutputReadLine();
+            AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { server.Kill(); } catch (Exception) { } };
+            Server = "http://127.0.0.1:" + port;
+            Environment.SetEnvironmentVariable("MIRENOR_SERVER", Server);
+            for (int i = 0; i < 100; i++)
+            {
+                try { new WebClient().DownloadString(Server + "/bookstore/bookstore/bannerList"); break; }
+                catch (WebException e) { if (e.Response != null) break; System.Threading.Thread.Sleep(100); }
+            }
         }
 
         public static void SyncBundles()
@@ -26,6 +48,14 @@ namespace Mirenor.Tests
             bool done = false;
             RalviTor.AssetBundles.PTResourceManager.Instance.SyncResToPersistentPath(() => done = true);
             Assert.True(EngineHost.RunUntil(() => done, 3000), "bundles not copied");
+        }
+
+        /// <summary>Posts to a test-only call of the server stand-in (nothing in the app makes them).</summary>
+        public static string Post(string path, string form)
+        {
+            var client = new WebClient();
+            client.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
+            return client.UploadString(Server + path, form);
         }
     }
 }
