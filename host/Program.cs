@@ -9,16 +9,17 @@ namespace MirenorHost
 {
     static class Program
     {
-        // Frames run after each input line: about two simulated seconds. A frame also waits (a
-        // frame's length at most) for web requests in flight, so replies arrive within them.
-        const int SettleFrames = 60;
+        // After each input line: at least MinFrames, then more until nothing is pending (coroutines,
+        // timed invokes, web requests, scene loads) for QuietFrames in a row, at most MaxFrames.
+        // A frame also waits (a frame's length at most) for web requests in flight.
+        const int MinFrames = 10, QuietFrames = 5, MaxFrames = 300;
 
         static int Main(string[] args)
         {
             Console.OutputEncoding = System.Text.Encoding.UTF8;
             Scenes.Register();
             SceneManager.LoadScene(0);
-            EngineHost.RunFrames(SettleFrames);
+            Settle(3 * MaxFrames);
             string line;
             while (!EngineHost.QuitRequested && (line = Console.ReadLine()) != null)
             {
@@ -31,7 +32,7 @@ namespace MirenorHost
                 try
                 {
                     if (Do(line))
-                        EngineHost.RunFrames(SettleFrames);
+                        Settle(MaxFrames);
                 }
                 catch (Exception e)
                 {
@@ -83,6 +84,28 @@ namespace MirenorHost
                     Console.WriteLine("[host] unknown line (click, type, tap, key, track, lose, frames, tree, quit)");
                     return false;
             }
+        }
+
+        static void Settle(int max)
+        {
+            EngineHost.RunFrames(MinFrames);
+            int quiet = 0;
+            for (int i = 0; i < max && quiet < QuietFrames; i++)
+            {
+                EngineHost.Frame();
+                quiet = Pending() == 0 ? quiet + 1 : 0;
+            }
+        }
+
+        // TODO(host): EngineHost.Pending once the engine stand-in offers it (requested).
+        static int Pending()
+        {
+            System.Reflection.BindingFlags bf = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
+            Func<string, object> f = n => typeof(EngineHost).GetField(n, bf).GetValue(null);
+            int n0 = 0;
+            foreach (object inv in (System.Collections.IList)f("s_Invokes"))
+                if ((float)inv.GetType().GetField("Repeat").GetValue(inv) <= 0f) n0++;
+            return n0 + ((System.Collections.IList)f("s_Coroutines")).Count + (int)f("s_InFlight");
         }
 
         static void Report(string refused)

@@ -1,8 +1,8 @@
 #!/usr/bin/env bash
 # Plays the Unity player's part: builds the server stand-in and the host, starts the server on a
 # free loopback port, points the app at it (MIRENOR_SERVER), runs the host with this script's
-# standard input, and stops the server at the end. Build output and the server's log stay off
-# standard output, which carries the app's log only.
+# standard input, and stops the server at the end. Standard output carries the app's log only;
+# the server's log (requests, the SMS verify codes it "sends") goes to standard error.
 set -e
 ROOT="$(cd "$(dirname "${BASH_SOURCE[0]}")/.." && pwd)"
 ART="${MIRENOR_ARTIFACTS:-${TMPDIR:-/tmp}/mirenor-artifacts}"
@@ -18,15 +18,15 @@ free() { ! (exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev/null; }
 PORT="${MIRENOR_PORT:-18080}"
 while ! free "$PORT"; do PORT=$((PORT + 1)); done
 
-dotnet "$ART/bin/Server/debug/MirenorServer.dll" "$PORT" >"$RUN/server.log" 2>&1 &
+dotnet "$ART/bin/Server/debug/MirenorServer.dll" "$PORT" >&2 &
 SERVER=$!
 stop() {
     kill "$SERVER" 2>/dev/null && wait "$SERVER" 2>/dev/null
-    case "$MIRENOR_PERSISTENT" in "$RUN"/*) rm -rf "$RUN" ;; *) echo "server log: $RUN/server.log" >&2 ;; esac
+    rm -rf "$RUN"
 }
 trap stop EXIT
 for _ in $(seq 100); do ! free "$PORT" && break; sleep 0.1; done
-free "$PORT" && { echo "server stand-in did not start:" >&2; cat "$RUN/server.log" >&2; exit 1; }
+free "$PORT" && { echo "server stand-in did not start" >&2; exit 1; }
 
 export MIRENOR_SERVER="http://127.0.0.1:$PORT"
 dotnet "$ART/bin/Host/debug/MirenorHost.dll"

@@ -60,7 +60,7 @@ namespace MirenorServer
                 port = 18080;
             resRoot = Environment.GetEnvironmentVariable("MIRENOR_SERVER_RES");
             if (string.IsNullOrEmpty(resRoot))
-                resRoot = Path.Combine(FindRepoRoot() ?? ".", "002_Mirenor", "StreamingAssets", "AssetBundles", "Android");
+                resRoot = Path.Combine(FindRepoRoot() ?? ".", "stubs", "Server", "res");
             resRoot = Path.GetFullPath(resRoot);
             Backends.Init(resRoot);
 

@@ -26,7 +26,7 @@ namespace Mirenor.Tests
             var http = SingletonComponent<HttpManager>.Instance;
             HttpResponse answer = null;
             http.Enable = false;
-            new HttpRequest(TestEnv.Server + "/res/resconfig.xml", new HttpResponse(this, r => answer = r, HttpDataType.Bytes)).SendRequest();
+            new HttpRequest(TestEnv.Server + "/res/books/1/resconfig.xml", new HttpResponse(this, r => answer = r, HttpDataType.Bytes)).SendRequest();
             EngineHost.RunFrames(30);
             Assert.Null(answer);
             http.Enable = true;

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 namespace RalviTor.HotUpdate
@@ -7,10 +6,11 @@ namespace RalviTor.HotUpdate
 	/// Base of a hot-update screen. It asks the update-info server (PTUpdateInfo) whether this app
 	/// version has resources online; if so PTResUpdate compares the remote resconfig.xml with the
 	/// local one (both in the projectTag folder) and reports what is to fetch through
-	/// OnReadyToDownloadRes, where the subclass calls resUpdater.StartDownLoadRes(). Every way out (done, nothing new, no server, no network,
-	/// an error) ends in OnHotUpdateFinished, once: the game then goes on with what it has.
-	/// The info url is MIRENOR_SERVER + "/hotupdate/info" when that variable is set, otherwise
-	/// the updateInfoUrl set on the component; with neither, no check is made.
+	/// OnReadyToDownloadRes, where the subclass calls resUpdater.StartDownLoadRes(). Every way out
+	/// (done, nothing new, no server, no network, an error) ends in OnHotUpdateFinished, once: the
+	/// game then goes on with what it has.
+	/// The info url is GlobalData.ServerAddress (MIRENOR_SERVER) + "/hotupdate/info" when that is
+	/// set, otherwise the updateInfoUrl set on the component; with neither, no check is made.
 	/// </summary>
 	public abstract class PTHotUpdate : MonoBehaviour
 	{
@@ -56,7 +56,7 @@ namespace RalviTor.HotUpdate
 		{
 			get
 			{
-				string server = Environment.GetEnvironmentVariable("MIRENOR_SERVER");
+				string server = GlobalData.ServerAddress;
 				if (!string.IsNullOrEmpty(server))
 				{
 					return server.TrimEnd('/') + ServerPath;
