@@ -285,7 +285,6 @@ namespace FairyGUI
                 c.parent = null;
                 c.Dispose();
             }
-            _children.Clear();
             base.Dispose();
         }
 

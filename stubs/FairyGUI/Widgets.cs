@@ -202,7 +202,7 @@ namespace FairyGUI
         public override string icon { get { return url; } set { url = value; } }
         public override string text { get { return _url; } set { } }
 
-        /// <summary>The image shown (null once disposed).</summary>
+        /// <summary>The image shown (kept, without texture, once disposed).</summary>
         public NImage image { get { return _image; } }
         public MovieClip movieClip { get { return _movieClip; } }
         public GComponent component { get { return _component; } }
@@ -309,7 +309,6 @@ namespace FairyGUI
             ClearContent();
             _url = null;
             base.Dispose();
-            _image = null;
             _movieClip = null;
         }
 
@@ -409,6 +408,7 @@ namespace FairyGUI
             {
                 GObject o = q.Dequeue();
                 o.visible = true;
+                o.displayObject.gameObject.SetActive(true);
                 return o;
             }
             GObject obj = UIPackage.CreateObjectFromURL(url);
@@ -423,6 +423,8 @@ namespace FairyGUI
             Queue<GObject> q;
             if (!_pool.TryGetValue(url, out q))
                 _pool[url] = q = new Queue<GObject>();
+            // Off the stage, the item's engine object is inactive (components on it get OnDisable).
+            obj.displayObject.gameObject.SetActive(false);
             q.Enqueue(obj);
         }
 

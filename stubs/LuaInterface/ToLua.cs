@@ -84,7 +84,6 @@ namespace LuaInterface
         internal static object CheckValue(object v, Type t, int pos)
         {
             if (v == null || t.IsInstanceOfType(v)) return v;
-            if (v is double && t.IsEnum) return Enum.ToObject(t, (long)(double)v);
             if (v is double && t.IsPrimitive && t != typeof(bool)) return Convert.ChangeType(v, t);
             throw ArgError(pos, LuaMisc.GetTypeName(t), v);
         }

@@ -32,6 +32,8 @@ namespace UnityEngine
         static readonly AutoResetEvent s_NetSignal = new AutoResetEvent(false);
 
         public static int FrameCount { get { return Time.frameCount; } }
+        /// <summary>What will still happen by itself: running coroutines, one-shot invokes, web requests in flight.</summary>
+        public static int Pending { get { return s_Coroutines.Count + s_Invokes.Count(i => i.Repeat <= 0f && !i.Owner.m_Destroyed) + Volatile.Read(ref s_InFlight); } }
 
         public static void Frame()
         {
@@ -55,6 +57,8 @@ namespace UnityEngine
             foreach (var mb in s_Behaviours.ToArray())
                 if (mb.m_Started && !mb.m_Destroyed && mb.isActiveAndEnabled) CallMethod(mb, "LateUpdate", null, false);
             Raise(LateUpdating);
+            foreach (var mb in s_Behaviours.ToArray())
+                if (mb.m_Started && !mb.m_Destroyed && mb.isActiveAndEnabled) CallMethod(mb, "OnGUI", null, false);
             RunCoroutines(true);
             Raise(EndOfFrame);
             foreach (var d in s_DestroyQueue.ToArray())

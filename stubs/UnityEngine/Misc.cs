@@ -193,9 +193,11 @@ namespace UnityEngine
 
     public static class GUI
     {
-        public static bool Button(Rect position, string text) { return false; }
+        /// <summary>Stand-in API, fed by the host: the text typed into the next TextField and the label of the Button pressed next.</summary>
+        public static string TypedText, PressedButton;
+        public static bool Button(Rect position, string text) { if (text != PressedButton) return false; PressedButton = null; return true; }
         public static void Label(Rect position, string text) { }
-        public static string TextField(Rect position, string text) { return text; }
+        public static string TextField(Rect position, string text) { string t = TypedText ?? text; TypedText = null; return t; }
     }
 
     public static class Caching

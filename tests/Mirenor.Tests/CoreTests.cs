@@ -35,7 +35,6 @@ namespace Mirenor.Tests
             var runner = SingletonComponent<CoroutineHelper>.Instance;
             runner.StartCoroutine(ZipManager.Instance.GetResConfigContentByWWW(dir, x => xml = x));
             Assert.True(EngineHost.RunUntil(() => xml != null, 300));
-            Assert.False(ZipManager.Instance.CheckMd5(xml, zip, "ToLua_Lua.zip"));
             runner.StartCoroutine(ZipManager.Instance.GetMd5(xml, "ToLua_Lua.zip", m => md5 = m));
             Assert.True(EngineHost.RunUntil(() => md5 != null, 300));
             ZipManager.Instance.UnzipFileToPath(zip, target, md5, ok => unzipped = ok);

@@ -1,0 +1,376 @@
+using System;
+using System.Reflection;
+using FairyGUI;
+using Mirenor.TalnoDex;
+using Mirenor.TalnoDex.Hssd;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Vuforia;
+using Xunit;
+
+namespace Mirenor.Tests
+{
+    public class ARTests : IDisposable
+    {
+        // Each test leaves through the AR page's back button, so no AR scene stays open.
+        public void Dispose()
+        {
+            if (PageMgr.Instance != null && PageMgr.Instance.GetPage<ARPage>() != null)
+                PageMgr.Instance.GetPage<ARPage>().Back();
+            EngineHost.RunFrames(30);
+        }
+
+        // The main scene as the player loads it (host/Scenes.cs): the loading panel with Loading,
+        // and the objects the AR code finds, their serialized fields set as the scene file would.
+        static void Boot()
+        {
+            TestEnv.SyncBundles();
+            if (UnityEngine.Object.FindObjectOfType<VuforiaARHandler>() == null)
+            {
+                GameObject canvas = new GameObject("Canvas");
+                canvas.SetActive(false);
+                canvas.AddComponent<Canvas>();
+                UGUIContent content = canvas.AddComponent<UGUIContent>();
+                GameObject taotao = new GameObject("taotao");
+                taotao.transform.SetParent(canvas.transform, false);
+                taotao.AddComponent<RectTransform>();
+                taotao.AddComponent<Spine.Unity.SkeletonGraphic>();
+                Set(content, "taotaoSpineAnim", taotao);
+                GameObject arCamera = new GameObject("ARCamera");
+                arCamera.SetActive(false);
+                arCamera.AddComponent<VuforiaBehaviour>();
+                GameObject camera = new GameObject("Camera");
+                camera.transform.SetParent(arCamera.transform, false);
+                GameObject region = new GameObject("Region_Capture");
+                region.transform.SetParent(arCamera.transform, false);
+                region.SetActive(false);
+                region.AddComponent<Region_Capture>();
+                region.AddComponent<RenderTextureCamera>();
+                GameObject handler = new GameObject("VuforiaARHandler");
+                handler.SetActive(false);
+                UVCaptureHandler uv = handler.AddComponent<UVCaptureHandler>();
+                Set(uv, "_regionCaptureObj", region);
+                VuforiaARHandler ar = handler.AddComponent<VuforiaARHandler>();
+                Set(ar, "_arCamera", arCamera);
+                Set(ar, "_arMainCamera", camera.AddComponent<Camera>());
+                Set(ar, "_uvCaptureHandler", uv);
+                canvas.SetActive(true);
+                handler.SetActive(true);
+            }
+            if (UnityEngine.Object.FindObjectOfType<EasyTouch>() == null)
+                new GameObject("EasyTouch").AddComponent<EasyTouch>();
+            if (GameObject.Find("EventSystem") == null)
+                new GameObject("EventSystem").AddComponent<EventSystem>();
+            if (PageMgr.Instance == null)
+            {
+                GameObject panelGo = new GameObject("UIPanel");
+                panelGo.SetActive(false);
+                UIPanel panel = panelGo.AddComponent<UIPanel>();
+                panel.packageName = "Common";
+                panel.componentName = "LoadingPanel";
+                panelGo.AddComponent<Loading>();
+                panelGo.SetActive(true);
+                Assert.True(EngineHost.RunUntil(() => PageMgr.Instance != null && GameObject.Find("UIPanel") == null, 3000), "loading did not end");
+                EngineHost.RunFrames(60);
+            }
+            else if (!s_started)
+            {
+                // Another test made the page manager without Loading: the rest of Loading's start
+                // that the AR pages rely on (texts, HSSD, guides).
+                Mirenor.TalnoDex.I18n.I18nMgr.Load();
+                Singleton<HssdManager>.Instance.Load();
+                SingletonComponent<GuideManager>.Instance.Init();
+            }
+            s_started = true;
+        }
+
+        static bool s_started;
+
+        static void Set(object target, string field, object value)
+        {
+            for (Type t = target.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+                if (f != null) { f.SetValue(target, value); return; }
+            }
+            throw new MissingFieldException(target.GetType().Name, field);
+        }
+
+        // A session (the bookstore answers only a live uid and token) and the AR scene of one book,
+        // opened as the main page opens it, with the book's target data set on the device.
+        static ARPage OpenAR(int bookId, PageComponentType type = PageComponentType.ARPage_Normal)
+        {
+            Boot();
+            if (!Mirenor.Passport.PassportDataMgr.Instance.Cached)
+            {
+                Singleton<UserInformationDataMgr>.Instance.VisitorLogin();
+                Assert.True(EngineHost.RunUntil(() => Mirenor.Passport.PassportDataMgr.Instance.Cached, 900), "no visitor session");
+                EngineHost.RunFrames(60);
+            }
+            if (PageMgr.Instance.GetPage<ARPage>() != null)
+                PageMgr.Instance.CloseARScene();
+            PlayerPrefs.SetInt("show_ar_tip", 1);
+            BookSD book = Singleton<HssdManager>.Instance.getBookSDByBookId(bookId);
+            string dir = Application.persistentDataPath + "/AssetBundles/Android/books/" + book.BundleName + "/";
+            System.IO.Directory.CreateDirectory(dir);
+            foreach (string file in book.DownlowdFiles)
+                new System.Net.WebClient().DownloadFile(TestEnv.Server + "/res/books/" + bookId + "/" + file, dir + file);
+            Singleton<BookManager>.Instance.CurBookID = bookId;
+            PageMgr.Instance.OpenARScene(() => { }, true, type);
+            ARPage page = PageMgr.Instance.GetPage<ARPage>();
+            Assert.NotNull(page);
+            string target = Singleton<HssdManager>.Instance.Data.Arpages[book.ArPages[0]].ArTaget;
+            Assert.True(EngineHost.RunUntil(() => TrackerManager.Instance.GetTracker<ObjectTracker>().IsActive && Handler(target) != null, 300), "tracking did not start");
+            return page;
+        }
+
+        static TrackableEventHandler Handler(string target)
+        {
+            GameObject go = GameObject.Find(target);
+            return go == null ? null : go.GetComponent<TrackableEventHandler>();
+        }
+
+        static bool Found(string target, bool found)
+        {
+            return TrackerManager.Instance.SetTargetFound(target, found);
+        }
+
+        static GObject CaptureButton()
+        {
+            return GRoot.inst.FindByPath("ARPage.arpage_normal.button_capture_bottom");
+        }
+
+        [Fact]
+        public void ATrialPageFoundDownloadsItsBundlesAndShowsItsModelUntilLost()
+        {
+            Boot();
+            SingletonComponent<BookDownloadManager>.Instance.DeleteBook(1);
+            OpenAR(1);
+            var downloads = SingletonComponent<BookDownloadManager>.Instance;
+            Assert.False(CaptureButton().visible);
+
+            Assert.True(Found("B1_P1", true));
+            Assert.True(ARPage.IsDownLoading());
+            Assert.True(EngineHost.RunUntil(() => downloads.IsPageDownloaded(1) && !ARPage.IsDownLoading(), 900), "page not downloaded");
+            string bookDir = Application.persistentDataPath + "/AssetBundles/Android/books/B1/";
+            Assert.True(System.IO.File.Exists(bookDir + "b1_p1"));
+            Assert.False(System.IO.File.Exists(bookDir + "b1_p2"));
+            Assert.False(downloads.IsBookDownloaded(1));
+
+            EngineHost.RunFrames(2);
+            Assert.True(Found("B1_P1", true));
+            Transform target = GameObject.Find("B1_P1").transform;
+            Assert.True(EngineHost.RunUntil(() => target.Find("page1") != null && target.Find("page1").gameObject.activeSelf, 300), "model not shown");
+            Assert.True(CaptureButton().visible);
+
+            Assert.True(Found("B1_P1", false));
+            Assert.True(EngineHost.RunUntil(() => target.Find("page1") == null, 30), "model not freed");
+            Assert.False(CaptureButton().visible);
+        }
+
+        [Fact]
+        public void AFullBookFoundAsksForActivationAndACodeReadFromTheCameraIsRefusedByCodeInfo()
+        {
+            Boot();
+            PlayerPrefs.DeleteKey("new_qrcode_identifie2");
+            OpenAR(2);
+            Assert.True(Found("B2_P1", true));
+            Assert.Equal(LocalLanguage.ActiveBookTitle, GRoot.inst.FindByPath("TipsPanel.title").text);
+            Assert.Null(GRoot.inst.Click("TipsPanel.confirm_btn"));
+            Assert.Null(GRoot.inst.Click("QRCodeVerifyTipsPanel.verify_btn"));
+            EngineHost.RunFrames(2);
+            Assert.NotNull(PageMgr.Instance.GetPage<QRCodeScanner>());
+            Assert.False(PageMgr.Instance.GetPage<ARPage>().root.visible);
+
+            var bits = new ZXing.QrCode.QRCodeWriter().encode("MIRENOR-B2-0001", ZXing.BarcodeFormat.QR_CODE, 120, 120);
+            byte[] gray = new byte[120 * 120];
+            for (int y = 0; y < 120; y++)
+                for (int x = 0; x < 120; x++)
+                    gray[y * 120 + x] = bits[x, y] ? (byte)0 : (byte)255;
+            CameraDevice.Instance.SetCameraFrame(gray, 120, 120);
+            Assert.True(EngineHost.RunUntil(() => GRoot.inst.FindByPath("Toast.title") != null, 300), "no answer to the scanned code");
+            CameraDevice.Instance.SetCameraFrame(null, 0, 0);
+            Assert.Equal(LocalLanguage.SOURCE_NOT_FOUND, GRoot.inst.FindByPath("Toast.title").text);
+            Assert.Null(PageMgr.Instance.GetPage<QRCodeBindDeviceTipsPanel>());
+            Assert.False(QRCodeData.BookIsBindQRCode(2));
+
+            Assert.Null(GRoot.inst.Click("QRCodeScanner.back_btn"));
+            EngineHost.RunFrames(2);
+            Assert.Null(PageMgr.Instance.GetPage<QRCodeScanner>());
+            Assert.Null(VuforiaARHandler.Instance.ARCamera.GetComponent<VuforiaQRCode>());
+            Assert.True(PageMgr.Instance.GetPage<ARPage>().root.visible);
+        }
+
+        [Fact]
+        public void ATargetOfAnUnpublishedBookIsIgnored()
+        {
+            OpenAR(3);
+            Assert.Null(GRoot.inst.FindByPath("TipsPanel"));
+            Assert.True(Found("B3_P1", true));
+            EngineHost.RunFrames(30);
+            Assert.Null(GRoot.inst.FindByPath("TipsPanel"));
+            Assert.False(ARPage.IsDownLoading());
+            Assert.Equal(0, GameObject.Find("B3_P1").transform.childCount);
+            Assert.False(CaptureButton().visible);
+            Found("B3_P1", false);
+        }
+
+        // The trial page's model on its target (downloading the page first if needed).
+        static Transform ShowTrialModel(out ARPage page)
+        {
+            page = OpenAR(1);
+            Transform target = GameObject.Find("B1_P1").transform;
+            Found("B1_P1", true);
+            Assert.True(EngineHost.RunUntil(() => !ARPage.IsDownLoading(), 900), "page not downloaded");
+            EngineHost.RunFrames(2);
+            Found("B1_P1", true);
+            Assert.True(EngineHost.RunUntil(() => target.Find("page1") != null && target.Find("page1").gameObject.activeSelf, 300), "model not shown");
+            return target.Find("page1");
+        }
+
+        [Fact]
+        public void APhotoCapturedIsSavedToTheAlbumAndSharedAsAFile()
+        {
+            ARPage page;
+            ShowTrialModel(out page);
+            // The app writes the album photo to this fixed device path; what the test adds there it removes.
+            string album = "/mnt/sdcard/DCIM/Camera";
+            bool hadAlbum = System.IO.Directory.Exists(album);
+            var before = new System.Collections.Generic.List<string>(System.IO.Directory.Exists(album) ? System.IO.Directory.GetFiles(album) : new string[0]);
+            Assert.Null(GRoot.inst.Click("button_capture_bottom"));
+            Assert.True(EngineHost.RunUntil(() => PageMgr.Instance.GetPage<CapturePage>() != null, 30));
+            Assert.False(page.root.visible);
+            Assert.NotNull(PageMgr.Instance.GetPage<CapturePage>().ScreenShot);
+            Assert.Null(GRoot.inst.Click("CapturePanel.capture_photo.button_confirm"));
+            var saved = new System.Collections.Generic.List<string>(System.IO.Directory.GetFiles(album));
+            saved.RemoveAll(before.Contains);
+            Assert.Single(saved);
+            Assert.StartsWith("IMG_", System.IO.Path.GetFileName(saved[0]));
+            System.IO.File.Delete(saved[0]);
+            for (string dir = album; !hadAlbum && dir != "/mnt" && System.IO.Directory.GetFileSystemEntries(dir).Length == 0; dir = System.IO.Path.GetDirectoryName(dir))
+                System.IO.Directory.Delete(dir);
+            Assert.Equal(LocalLanguage.SAVE_PHOTO_SUCCESS, GRoot.inst.FindByPath("ConfirmTipsPanel.title").text);
+            Assert.Null(GRoot.inst.Click("ConfirmTipsPanel.confirm_btn"));
+            Assert.Null(PageMgr.Instance.GetPage<CapturePage>());
+            Assert.True(page.root.visible);
+
+            Assert.Null(GRoot.inst.Click("button_capture_bottom"));
+            Assert.True(EngineHost.RunUntil(() => PageMgr.Instance.GetPage<CapturePage>() != null, 30));
+            Assert.Null(GRoot.inst.Click("CapturePanel.capture_photo.button_share"));
+            Assert.Null(GRoot.inst.Click("CapturePanel.capture_photo.dialog_share.button_wechat"));
+            string shared = Application.persistentDataPath + "/SharePicture/Screenshot.png";
+            Assert.Equal(PageMgr.Instance.GetPage<CapturePage>().ScreenShot.EncodeToJPG(), System.IO.File.ReadAllBytes(shared));
+            // The share stand-in has no client installed, so the app says so and shares nothing.
+            Assert.Equal(LocalLanguage.SHARE_NOT_INSTALL_WECHAT, GRoot.inst.FindByPath("ConfirmTipsPanel.title").text);
+            Assert.Null(GRoot.inst.Click("ConfirmTipsPanel.confirm_btn"));
+            Assert.Null(GRoot.inst.Click("CapturePanel.capture_photo.button_close"));
+            Assert.True(page.root.visible);
+        }
+
+        [Fact]
+        public void TheStaticCameraNodeIsResetOnlyByItsOwnTarget()
+        {
+            ARPage page;
+            ShowTrialModel(out page);
+            GameObject node = new GameObject("fixedCameraNode");
+            node.transform.localPosition = new Vector3(0, 0, -5);
+            var adjust = node.AddComponent<AdjustStaticARCameraTransform>();
+            Transform camera = VuforiaARHandler.Instance.ARCamera.transform;
+            Assert.Equal(new Vector3(0, 0, -5), camera.position);
+
+            Assert.True(Found("B1_P1", false));
+            adjust.Rotate(90f);
+            Vector3 orbited = node.transform.localPosition;
+            Assert.NotEqual(new Vector3(0, 0, -5), orbited);
+            Assert.Equal(orbited, camera.position);
+            GlobalEvent.Instance.Dispatch((int)EGlobalEvent.TrackableFound, "B4_P1");
+            Assert.Equal(orbited, node.transform.localPosition);
+
+            Assert.True(Found("B1_P1", true));
+            Assert.Equal(new Vector3(0, 0, -5), node.transform.localPosition);
+            UnityEngine.Object.Destroy(node);
+            Found("B1_P1", false);
+        }
+
+        [Fact]
+        public void AUVCaptureIsSavedAsACardThatTheGalleryLists()
+        {
+            Boot();
+            SingletonComponent<BookDownloadManager>.Instance.DeleteBook(4);
+            ARPage page = OpenAR(4, PageComponentType.ARPage_GetUV);
+            Assert.True(Found("B4_P1", true));
+            Assert.True(EngineHost.RunUntil(() => GRoot.inst.FindByPath("TipsPanel.confirm_btn") != null, 300), "no download offer");
+            Assert.Null(GRoot.inst.Click("TipsPanel.confirm_btn"));
+            Assert.True(EngineHost.RunUntil(() => SingletonComponent<BookDownloadManager>.Instance.IsBookDownloaded(4), 900), "book not downloaded");
+            // The download offer leaves AR for the book's page; the user comes back to scan.
+            Assert.Null(PageMgr.Instance.GetPage<ARPage>());
+            page = OpenAR(4, PageComponentType.ARPage_GetUV);
+            Assert.True(Found("B4_P1", true));
+            Transform target = GameObject.Find("B4_P1").transform;
+            Assert.True(EngineHost.RunUntil(() => target.Find("page1") != null && target.Find("page1").gameObject.activeSelf, 300), "model not shown");
+            GlobalEvent.Instance.Dispatch(MsgProtocal.UV_CaptureSuccess, 1);
+            Assert.Null(GRoot.inst.Click("arpage_uv.button_get_uv"));
+            Assert.True(EngineHost.RunUntil(() => PageMgr.Instance.GetPage<CapturePage>() != null, 30));
+            // On the first time, the photo studio guide lifts the OK button onto its overlay.
+            bool guided = GRoot.inst.FindByPath("CapturePanel.capture_uv.button_confirm") == null;
+            Assert.Null(GRoot.inst.Click(guided ? "GuidePage.button_confirm" : "CapturePanel.capture_uv.button_confirm"));
+            EngineHost.RunFrames(2);
+            Assert.Equal("保存成功", GRoot.inst.FindByPath("TipsPanel.title").text);
+            Assert.Null(GRoot.inst.Click("TipsPanel.cancel_btn"));
+            Assert.Null(PageMgr.Instance.GetPage<CapturePage>());
+
+            // The gallery of the scanned role, as "go to the gallery" opens it.
+            int role = Singleton<GalleryManager>.Instance.CurRoleID;
+            var hssd = Singleton<HssdManager>.Instance;
+            Assert.Equal(hssd.Data.Roles[hssd.Data.Arpages[hssd.getBookSDByBookId(4).ArPages[0]].Role].RoleId, role);
+            page.Back();
+            Singleton<GalleryManager>.Instance.PageMaxImageNum = 4;
+            GalleryPage gallery = PageMgr.Instance.ShowPage<GalleryPage>("Gallery", "CardsPanel_ARPS", PageShowType.Normal);
+            EngineHost.RunFrames(5);
+            GList list = GRoot.inst.FindByPath("CardsPanel_ARPS.card_list").asList;
+            var cards = new System.Collections.Generic.List<CardItem>();
+            for (int i = 0; i < list.numChildren; i++)
+            {
+                CardItem item = list.GetChildAt(i).displayObject.gameObject.GetComponent<CardItem>();
+                if (item.clientInfo != null && item.clientInfo._imageType == GalleryImageInfo.ImageType.NORMAL)
+                    cards.Add(item);
+            }
+            CardItem card = Assert.Single(cards);
+            Assert.Equal(4, card.clientInfo.bookID);
+            Assert.Equal(role, card.clientInfo.roleID);
+            Assert.True(System.IO.File.Exists(ResPathsDefine.PersonalGalleryImageFilePath + card.clientInfo.imageName));
+
+            // Uploaded (as the card's AR preview uploads it), the card is listed on the network tab,
+            // where a like is counted by the server.
+            bool? uploaded = null;
+            Singleton<GalleryManager>.Instance.UploadImage(card.clientInfo, ok => uploaded = ok);
+            Assert.True(RunUntilInTime(() => uploaded != null, 10) && uploaded.Value, "card not uploaded");
+            int id = card.clientInfo.networkInfo.id;
+            Assert.Null(GRoot.inst.Click("CardsPanel_ARPS.top.gallery_tab.button"));
+            Assert.True(EngineHost.RunUntil(() => list.numChildren == 1 && list.GetChildAt(0).displayObject.gameObject.GetComponent<CardItem>().networkInfo != null, 300), "network card not listed");
+            Assert.Equal(id, list.GetChildAt(0).displayObject.gameObject.GetComponent<CardItem>().networkInfo.id);
+            EngineHost.RunFrames(10); // the list takes input 0.2 s after it is filled
+            Assert.Null(GRoot.inst.Click("CardsPanel_ARPS.card_list.0.upvote_btn"));
+            Assert.True(EngineHost.RunUntil(() => GRoot.inst.FindByPath("CardsPanel_ARPS.card_list.0.upvote_sum").text == "1", 300), "like not counted");
+            var session = Mirenor.Passport.PassportDataMgr.Instance.Data;
+            string reply = TestEnv.Post("/bookstore/bookstore/getGallery", "uid=" + session.UId + "&token=" + Uri.EscapeDataString(session.Token) + "&gallery_id=" + id);
+            LitJson.JsonData data = LitJson.JsonMapper.ToObject(reply)["data"];
+            Assert.Equal(1, (int)data["thumbs_up"]);
+            Assert.True((bool)data["has_thumbs_up"]);
+            PageMgr.Instance.RemovePage(gallery);
+        }
+
+        // For the app's own WebClient transfers (HttpDataUpLoader), which the frame loop does not wait for.
+        static bool RunUntilInTime(Func<bool> cond, int seconds)
+        {
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            while (!cond() && clock.Elapsed.TotalSeconds < seconds)
+            {
+                EngineHost.Frame();
+                System.Threading.Thread.Sleep(10);
+            }
+            return cond();
+        }
+    }
+}
