@@ -98,7 +98,8 @@ namespace Mirenor.Tests
         }
 
         // A session (the bookstore answers only a live uid and token) and the AR scene of one book,
-        // opened as the main page opens it, with the book's target data set on the device.
+        // opened as the main page opens it. The book's target data set is put on the device first:
+        // nothing in the app fetches it before a scan (VuforiaARHandler reads it from the book folder).
         static ARPage OpenAR(int bookId, PageComponentType type = PageComponentType.ARPage_Normal)
         {
             Boot();
@@ -189,9 +190,9 @@ namespace Mirenor.Tests
                 for (int x = 0; x < 120; x++)
                     gray[y * 120 + x] = bits[x, y] ? (byte)0 : (byte)255;
             CameraDevice.Instance.SetCameraFrame(gray, 120, 120);
-            Assert.True(EngineHost.RunUntil(() => GRoot.inst.FindByPath("Toast.title") != null, 300), "no answer to the scanned code");
+            // codeInfo answers 10002 for any code; the scanner shows its text and scans on.
+            Assert.True(EngineHost.RunUntil(() => GRoot.inst.FindByPath("Toast.title") != null && GRoot.inst.FindByPath("Toast.title").text == LocalLanguage.SOURCE_NOT_FOUND, 300), "no answer to the scanned code");
             CameraDevice.Instance.SetCameraFrame(null, 0, 0);
-            Assert.Equal(LocalLanguage.SOURCE_NOT_FOUND, GRoot.inst.FindByPath("Toast.title").text);
             Assert.Null(PageMgr.Instance.GetPage<QRCodeBindDeviceTipsPanel>());
             Assert.False(QRCodeData.BookIsBindQRCode(2));
 
@@ -273,14 +274,19 @@ namespace Mirenor.Tests
         {
             ARPage page;
             ShowTrialModel(out page);
+            // A retained model's fixed camera node, on the scanned page (B1_P1).
             GameObject node = new GameObject("fixedCameraNode");
             node.transform.localPosition = new Vector3(0, 0, -5);
-            var adjust = node.AddComponent<AdjustStaticARCameraTransform>();
+            node.AddComponent<AdjustStaticARCameraTransform>();
             Transform camera = VuforiaARHandler.Instance.ARCamera.transform;
             Assert.Equal(new Vector3(0, 0, -5), camera.position);
+            var drag = new Gesture { swipeVector = new Vector2(90, 0), touchCount = 1 };
+            EasyTouch.Raise("On_Drag", drag);
+            Assert.Equal(new Vector3(0, 0, -5), node.transform.localPosition);
 
+            // Lost, a drag orbits the node and the camera follows it.
             Assert.True(Found("B1_P1", false));
-            adjust.Rotate(90f);
+            EasyTouch.Raise("On_Drag", drag);
             Vector3 orbited = node.transform.localPosition;
             Assert.NotEqual(new Vector3(0, 0, -5), orbited);
             Assert.Equal(orbited, camera.position);
@@ -290,7 +296,6 @@ namespace Mirenor.Tests
             Assert.True(Found("B1_P1", true));
             Assert.Equal(new Vector3(0, 0, -5), node.transform.localPosition);
             UnityEngine.Object.Destroy(node);
-            Found("B1_P1", false);
         }
 
         [Fact]
