@@ -1,5 +1,6 @@
 // Stand-in for MobTech ShareSDK (cn.sharesdk.unity3d): no device, so no share client is
-// installed; a share is logged and reported back as failed.
+// installed unless the host says so (InstalledClients); a share is logged, kept in LastShared and
+// reported back as done when its client is installed, else as failed.
 using System.Collections;
 using UnityEngine;
 
@@ -40,17 +41,23 @@ namespace cn.sharesdk.unity3d
         public EventHandler shareHandler;
         int reqId;
 
+        // Host side: the share clients the device has, and the last content handed over.
+        public static readonly System.Collections.Generic.HashSet<PlatformType> InstalledClients = new System.Collections.Generic.HashSet<PlatformType>();
+        public static ShareContent LastShared;
+
         public bool IsClientValid(PlatformType type)
         {
-            return false;
+            return InstalledClients.Contains(type);
         }
 
         public int ShareContent(PlatformType platform, ShareContent content)
         {
             int id = ++reqId;
+            LastShared = content;
             Debug.Log("[ShareSDK] share to " + platform + ": " + content.Title + " " + content.ImagePath);
             if (shareHandler != null)
-                shareHandler(id, ResponseState.Fail, platform, new Hashtable { { "error", "no client installed" } });
+                shareHandler(id, InstalledClients.Contains(platform) ? ResponseState.Success : ResponseState.Fail,
+                    platform, InstalledClients.Contains(platform) ? new Hashtable() : new Hashtable { { "error", "no client installed" } });
             return id;
         }
     }

@@ -82,8 +82,9 @@ namespace UnityEngine
         /// <summary>Destroys every object, clears scenes, coroutines, invokes, input, PlayerPrefs cache; time back to 0.</summary>
         public static void Reset()
         {
-            foreach (var go in GameObject.s_All.ToArray())
-                if (go.transform.parent == null) Safe(() => Object.DestroyNow(go));
+            for (int pass = 0; pass < 3; pass++) // again for objects that OnDestroy handlers made (a singleton asked for)
+                foreach (var go in GameObject.s_All.ToArray())
+                    if (go.transform.parent == null) Safe(() => Object.DestroyNow(go));
             GameObject.s_All.Clear();
             s_Behaviours.Clear(); s_Coroutines.Clear(); s_DestroyQueue.Clear(); s_Invokes.Clear();
             Exceptions.Clear();

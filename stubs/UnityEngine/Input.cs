@@ -103,10 +103,11 @@ namespace UnityEngine
         public static int width { get; set; }
         public static int height { get; set; }
         static ScreenOrientation s_Orientation;
-        /// <summary>Setting a landscape (portrait) orientation swaps width and height when they are the other way round.</summary>
+        /// <summary>Setting a landscape (portrait) orientation swaps width and height when they are the other way round;
+        /// under AutoRotation it reads the way the screen faces now, as on a device.</summary>
         public static ScreenOrientation orientation
         {
-            get { return s_Orientation; }
+            get { return s_Orientation != ScreenOrientation.AutoRotation ? s_Orientation : width > height ? ScreenOrientation.LandscapeLeft : ScreenOrientation.Portrait; }
             set
             {
                 s_Orientation = value;

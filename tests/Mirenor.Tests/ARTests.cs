@@ -1,101 +1,49 @@
 using System;
-using System.Reflection;
 using FairyGUI;
 using Mirenor.TalnoDex;
 using Mirenor.TalnoDex.Hssd;
 using UnityEngine;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
 using Vuforia;
+using cn.sharesdk.unity3d;
 using Xunit;
 
 namespace Mirenor.Tests
 {
     public class ARTests : IDisposable
     {
-        // Each test leaves through the AR page's back button, so no AR scene stays open.
+        // Each test leaves nothing open: a pending prompt is answered, the AR page left by its back.
         public void Dispose()
         {
+            for (int i = 0; i < 5; i++)
+                if (GRoot.inst.Click("TipsPanel.cancel_btn") != null && GRoot.inst.Click("ConfirmTipsPanel.confirm_btn") != null)
+                    break;
             if (PageMgr.Instance != null && PageMgr.Instance.GetPage<ARPage>() != null)
                 PageMgr.Instance.GetPage<ARPage>().Back();
             EngineHost.RunFrames(30);
         }
 
-        // The main scene as the player loads it (host/Scenes.cs): the loading panel with Loading,
-        // and the objects the AR code finds, their serialized fields set as the scene file would.
+        // The app as the player starts it (host/: splash, hot update, Loading, main page), unless
+        // it already runs with the AR objects of its main scene. ARTests runs it at least once.
         static void Boot()
         {
-            TestEnv.SyncBundles();
-            if (UnityEngine.Object.FindObjectOfType<VuforiaARHandler>() == null)
+            Assert.NotNull(TestEnv.Server); // the run's data folder and server stand-in
+            VuforiaARHandler ar = UnityEngine.Object.FindObjectOfType<VuforiaARHandler>();
+            if (!s_started || PageMgr.Instance == null || ar == null || ar.ARCamera == null)
             {
-                GameObject canvas = new GameObject("Canvas");
-                canvas.SetActive(false);
-                canvas.AddComponent<Canvas>();
-                UGUIContent content = canvas.AddComponent<UGUIContent>();
-                GameObject taotao = new GameObject("taotao");
-                taotao.transform.SetParent(canvas.transform, false);
-                taotao.AddComponent<RectTransform>();
-                taotao.AddComponent<Spine.Unity.SkeletonGraphic>();
-                Set(content, "taotaoSpineAnim", taotao);
-                GameObject arCamera = new GameObject("ARCamera");
-                arCamera.SetActive(false);
-                arCamera.AddComponent<VuforiaBehaviour>();
-                GameObject camera = new GameObject("Camera");
-                camera.transform.SetParent(arCamera.transform, false);
-                GameObject region = new GameObject("Region_Capture");
-                region.transform.SetParent(arCamera.transform, false);
-                region.SetActive(false);
-                region.AddComponent<Region_Capture>();
-                region.AddComponent<RenderTextureCamera>();
-                GameObject handler = new GameObject("VuforiaARHandler");
-                handler.SetActive(false);
-                UVCaptureHandler uv = handler.AddComponent<UVCaptureHandler>();
-                Set(uv, "_regionCaptureObj", region);
-                VuforiaARHandler ar = handler.AddComponent<VuforiaARHandler>();
-                Set(ar, "_arCamera", arCamera);
-                Set(ar, "_arMainCamera", camera.AddComponent<Camera>());
-                Set(ar, "_uvCaptureHandler", uv);
-                canvas.SetActive(true);
-                handler.SetActive(true);
-            }
-            if (UnityEngine.Object.FindObjectOfType<EasyTouch>() == null)
-                new GameObject("EasyTouch").AddComponent<EasyTouch>();
-            if (GameObject.Find("EventSystem") == null)
-                new GameObject("EventSystem").AddComponent<EventSystem>();
-            if (PageMgr.Instance == null)
-            {
-                GameObject panelGo = new GameObject("UIPanel");
-                panelGo.SetActive(false);
-                UIPanel panel = panelGo.AddComponent<UIPanel>();
-                panel.packageName = "Common";
-                panel.componentName = "LoadingPanel";
-                panelGo.AddComponent<Loading>();
-                panelGo.SetActive(true);
-                Assert.True(EngineHost.RunUntil(() => PageMgr.Instance != null && GameObject.Find("UIPanel") == null, 3000), "loading did not end");
-                EngineHost.RunFrames(60);
-            }
-            else if (!s_started)
-            {
-                // Another test made the page manager without Loading: the rest of Loading's start
-                // that the AR pages rely on (texts, HSSD, guides).
-                Mirenor.TalnoDex.I18n.I18nMgr.Load();
-                Singleton<HssdManager>.Instance.Load();
-                SingletonComponent<GuideManager>.Instance.Init();
+                if (PageMgr.Instance != null)
+                    PageMgr.Instance.Dispose(); // the pages drop their event listeners first
+                EngineHost.Reset();
+                MirenorHost.Player.Start();
+                Assert.NotNull(PageMgr.Instance);
             }
             s_started = true;
         }
 
         static bool s_started;
 
-        static void Set(object target, string field, object value)
-        {
-            for (Type t = target.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (f != null) { f.SetValue(target, value); return; }
-            }
-            throw new MissingFieldException(target.GetType().Name, field);
-        }
+        // Frames to wait for the server: the app sends one queued request a frame, and earlier
+        // tests may have left many requests queued.
+        const int Net = 3000;
 
         // A session (the bookstore answers only a live uid and token) and the AR scene of one book,
         // opened as the main page opens it. The book's target data set is put on the device first:
@@ -106,11 +54,15 @@ namespace Mirenor.Tests
             if (!Mirenor.Passport.PassportDataMgr.Instance.Cached)
             {
                 Singleton<UserInformationDataMgr>.Instance.VisitorLogin();
-                Assert.True(EngineHost.RunUntil(() => Mirenor.Passport.PassportDataMgr.Instance.Cached, 900), "no visitor session");
+                Assert.True(EngineHost.RunUntil(() => Mirenor.Passport.PassportDataMgr.Instance.Cached, Net), "no visitor session");
                 EngineHost.RunFrames(60);
             }
             if (PageMgr.Instance.GetPage<ARPage>() != null)
                 PageMgr.Instance.CloseARScene();
+            // A found target is ignored while a prompt is up; one that an earlier test left behind
+            // (and a restart took off the screen) is dropped.
+            if (GRoot.inst.FindByPath("TipsPanel") == null && GRoot.inst.FindByPath("ConfirmTipsPanel") == null)
+                typeof(TrackableEventHandler).GetField("_isConfirmPanelShow", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
             PlayerPrefs.SetInt("show_ar_tip", 1);
             BookSD book = Singleton<HssdManager>.Instance.getBookSDByBookId(bookId);
             string dir = Application.persistentDataPath + "/AssetBundles/Android/books/" + book.BundleName + "/";
@@ -153,7 +105,7 @@ namespace Mirenor.Tests
 
             Assert.True(Found("B1_P1", true));
             Assert.True(ARPage.IsDownLoading());
-            Assert.True(EngineHost.RunUntil(() => downloads.IsPageDownloaded(1) && !ARPage.IsDownLoading(), 900), "page not downloaded");
+            Assert.True(EngineHost.RunUntil(() => downloads.IsPageDownloaded(1) && !ARPage.IsDownLoading(), Net), "page not downloaded");
             string bookDir = Application.persistentDataPath + "/AssetBundles/Android/books/B1/";
             Assert.True(System.IO.File.Exists(bookDir + "b1_p1"));
             Assert.False(System.IO.File.Exists(bookDir + "b1_p2"));
@@ -191,7 +143,7 @@ namespace Mirenor.Tests
                     gray[y * 120 + x] = bits[x, y] ? (byte)0 : (byte)255;
             CameraDevice.Instance.SetCameraFrame(gray, 120, 120);
             // codeInfo answers 10002 for any code; the scanner shows its text and scans on.
-            Assert.True(EngineHost.RunUntil(() => GRoot.inst.FindByPath("Toast.title") != null && GRoot.inst.FindByPath("Toast.title").text == LocalLanguage.SOURCE_NOT_FOUND, 300), "no answer to the scanned code");
+            Assert.True(EngineHost.RunUntil(() => GRoot.inst.FindByPath("Toast.title") != null && GRoot.inst.FindByPath("Toast.title").text == LocalLanguage.SOURCE_NOT_FOUND, Net), "no answer to the scanned code");
             CameraDevice.Instance.SetCameraFrame(null, 0, 0);
             Assert.Null(PageMgr.Instance.GetPage<QRCodeBindDeviceTipsPanel>());
             Assert.False(QRCodeData.BookIsBindQRCode(2));
@@ -223,7 +175,7 @@ namespace Mirenor.Tests
             page = OpenAR(1);
             Transform target = GameObject.Find("B1_P1").transform;
             Found("B1_P1", true);
-            Assert.True(EngineHost.RunUntil(() => !ARPage.IsDownLoading(), 900), "page not downloaded");
+            Assert.True(EngineHost.RunUntil(() => !ARPage.IsDownLoading(), Net), "page not downloaded");
             EngineHost.RunFrames(2);
             Found("B1_P1", true);
             Assert.True(EngineHost.RunUntil(() => target.Find("page1") != null && target.Find("page1").gameObject.activeSelf, 300), "model not shown");
@@ -231,7 +183,7 @@ namespace Mirenor.Tests
         }
 
         [Fact]
-        public void APhotoCapturedIsSavedToTheAlbumAndSharedAsAFile()
+        public void APhotoCapturedIsSavedToTheAlbumAndSharedThroughTheShareSDK()
         {
             ARPage page;
             ShowTrialModel(out page);
@@ -262,9 +214,26 @@ namespace Mirenor.Tests
             Assert.Null(GRoot.inst.Click("CapturePanel.capture_photo.dialog_share.button_wechat"));
             string shared = Application.persistentDataPath + "/SharePicture/Screenshot.png";
             Assert.Equal(PageMgr.Instance.GetPage<CapturePage>().ScreenShot.EncodeToJPG(), System.IO.File.ReadAllBytes(shared));
-            // The share stand-in has no client installed, so the app says so and shares nothing.
+            // Without WeChat on the device the app says so and hands nothing over; with it, the
+            // shared file goes to the share SDK and the share task event (1007) is raised.
             Assert.Equal(LocalLanguage.SHARE_NOT_INSTALL_WECHAT, GRoot.inst.FindByPath("ConfirmTipsPanel.title").text);
             Assert.Null(GRoot.inst.Click("ConfirmTipsPanel.confirm_btn"));
+            ShareSDK.LastShared = null;
+            bool taskEvent = false;
+            Action<object> onShared = o => taskEvent = true;
+            GlobalEvent.Instance.AddListener(1007, onShared);
+            ShareSDK.InstalledClients.Add(PlatformType.WeChat);
+            try
+            {
+                Assert.Null(GRoot.inst.Click("CapturePanel.capture_photo.dialog_share.button_wechat"));
+            }
+            finally
+            {
+                ShareSDK.InstalledClients.Remove(PlatformType.WeChat);
+                GlobalEvent.Instance.RemoveListener(1007, onShared);
+            }
+            Assert.Equal(shared, ShareSDK.LastShared.ImagePath);
+            Assert.True(taskEvent);
             Assert.Null(GRoot.inst.Click("CapturePanel.capture_photo.button_close"));
             Assert.True(page.root.visible);
         }
@@ -305,9 +274,9 @@ namespace Mirenor.Tests
             SingletonComponent<BookDownloadManager>.Instance.DeleteBook(4);
             ARPage page = OpenAR(4, PageComponentType.ARPage_GetUV);
             Assert.True(Found("B4_P1", true));
-            Assert.True(EngineHost.RunUntil(() => GRoot.inst.FindByPath("TipsPanel.confirm_btn") != null, 300), "no download offer");
+            Assert.True(EngineHost.RunUntil(() => GRoot.inst.FindByPath("TipsPanel.confirm_btn") != null, Net), "no download offer");
             Assert.Null(GRoot.inst.Click("TipsPanel.confirm_btn"));
-            Assert.True(EngineHost.RunUntil(() => SingletonComponent<BookDownloadManager>.Instance.IsBookDownloaded(4), 900), "book not downloaded");
+            Assert.True(EngineHost.RunUntil(() => SingletonComponent<BookDownloadManager>.Instance.IsBookDownloaded(4), Net), "book not downloaded");
             // The download offer leaves AR for the book's page; the user comes back to scan.
             Assert.Null(PageMgr.Instance.GetPage<ARPage>());
             page = OpenAR(4, PageComponentType.ARPage_GetUV);
@@ -321,9 +290,8 @@ namespace Mirenor.Tests
             bool guided = GRoot.inst.FindByPath("CapturePanel.capture_uv.button_confirm") == null;
             Assert.Null(GRoot.inst.Click(guided ? "GuidePage.button_confirm" : "CapturePanel.capture_uv.button_confirm"));
             EngineHost.RunFrames(2);
-            Assert.Equal("保存成功", GRoot.inst.FindByPath("TipsPanel.title").text);
-            Assert.Null(GRoot.inst.Click("TipsPanel.cancel_btn"));
             Assert.Null(PageMgr.Instance.GetPage<CapturePage>());
+            GRoot.inst.Click("TipsPanel.cancel_btn"); // book 4's "saved, go to the gallery?" (not after the creation scene)
 
             // The gallery of the scanned role, as "go to the gallery" opens it.
             int role = Singleton<GalleryManager>.Instance.CurRoleID;
@@ -350,14 +318,15 @@ namespace Mirenor.Tests
             // where a like is counted by the server.
             bool? uploaded = null;
             Singleton<GalleryManager>.Instance.UploadImage(card.clientInfo, ok => uploaded = ok);
-            Assert.True(RunUntilInTime(() => uploaded != null, 10) && uploaded.Value, "card not uploaded");
+            Assert.True(RunUntilInTime(() => uploaded != null, 60) && uploaded.Value, "card not uploaded");
             int id = card.clientInfo.networkInfo.id;
             Assert.Null(GRoot.inst.Click("CardsPanel_ARPS.top.gallery_tab.button"));
-            Assert.True(EngineHost.RunUntil(() => list.numChildren == 1 && list.GetChildAt(0).displayObject.gameObject.GetComponent<CardItem>().networkInfo != null, 300), "network card not listed");
+            // Newest first: the card is the first of the role's network cards.
+            Assert.True(EngineHost.RunUntil(() => list.numChildren > 0 && list.GetChildAt(0).displayObject.gameObject.GetComponent<CardItem>().networkInfo != null, Net), "network card not listed");
             Assert.Equal(id, list.GetChildAt(0).displayObject.gameObject.GetComponent<CardItem>().networkInfo.id);
             EngineHost.RunFrames(10); // the list takes input 0.2 s after it is filled
             Assert.Null(GRoot.inst.Click("CardsPanel_ARPS.card_list.0.upvote_btn"));
-            Assert.True(EngineHost.RunUntil(() => GRoot.inst.FindByPath("CardsPanel_ARPS.card_list.0.upvote_sum").text == "1", 300), "like not counted");
+            Assert.True(EngineHost.RunUntil(() => GRoot.inst.FindByPath("CardsPanel_ARPS.card_list.0.upvote_sum").text == "1", Net), "like not counted");
             var session = Mirenor.Passport.PassportDataMgr.Instance.Data;
             string reply = TestEnv.Post("/bookstore/bookstore/getGallery", "uid=" + session.UId + "&token=" + Uri.EscapeDataString(session.Token) + "&gallery_id=" + id);
             LitJson.JsonData data = LitJson.JsonMapper.ToObject(reply)["data"];

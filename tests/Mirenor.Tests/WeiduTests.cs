@@ -192,26 +192,33 @@ namespace Mirenor.Tests
                     product += find("mask/result/bg/Image6").GetComponent<Text>().text;
                 return int.Parse(product) / int.Parse(find("mask/result/bg/Image1").GetComponent<Text>().text);
             };
-            Action<int> tapWhenReady = n =>
+            Action open = () =>
             {
                 go.GetComponent<ZenlaTor>().ShowPTCheckerPanel("Parents only");
                 panel = go.transform.Find("PTCanvasNew(Clone)");
                 Assert.Equal("Parents only", find("Description").GetComponent<Text>().text);
                 Assert.True(EngineHost.RunUntil(() => !find("Occlusion").gameObject.activeSelf, 300), "the puzzle never became ready");
-                find("mask/butts/Button" + (n == 0 ? answer() : answer() % 9 + 1)).GetComponent<Button>().onClick.Invoke();
+            };
+            Action<bool> tap = right =>
+            {
+                find("mask/butts/Button" + (right ? answer() : answer() % 9 + 1)).GetComponent<Button>().onClick.Invoke();
             };
 
-            tapWhenReady(1);
-            EngineHost.RunFrames(3 * 30);
-            Assert.True(panel != null, "a wrong answer closed the puzzle");
-            go.GetComponent<PTAssist>().AssistCallback(login);
-            Assert.Equal("0", PlayerPrefs.GetString("key_assist_uid", "0"));
+            open();
             find("ButtonClose").GetComponent<Button>().onClick.Invoke();
             EngineHost.Frame();
             Assert.True(panel == null, "the close button left the puzzle open");
 
-            tapWhenReady(0);
-            Assert.True(EngineHost.RunUntil(() => panel == null, 3 * 30), "the right answer did not close the puzzle");
+            open();
+            tap(false);
+            EngineHost.RunFrames(3 * 30);
+            Assert.True(panel != null, "a wrong answer closed the puzzle");
+            go.GetComponent<PTAssist>().AssistCallback(login);
+            Assert.Equal("0", PlayerPrefs.GetString("key_assist_uid", "0"));
+
+            // The wrong answer reset the puzzle, so the same panel takes the right answer.
+            tap(true);
+            Assert.True(EngineHost.RunUntil(() => panel == null, 3 * 30), "the right answer after a wrong one did not close the puzzle");
             go.GetComponent<PTAssist>().AssistCallback(login);
             Assert.Equal(s["uid"].ToString(), PlayerPrefs.GetString("key_assist_uid", "0"));
             Assert.True(EngineHost.RunUntil(() => Heard(go).Contains("2,30,4"), 300), "the assistant's login was not used");

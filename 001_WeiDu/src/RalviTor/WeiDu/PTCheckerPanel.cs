@@ -320,7 +320,6 @@ namespace RalviTor.WeiDu
                 if (curAction != null)
                 {
                     curAction();
-                    curAction = null;
                 }
 
                 return true;

@@ -199,7 +199,7 @@ namespace Mirenor.TalnoDex
                     }
                 });
 
-                marketobj.asCom.GetChild("char").displayObject.gameObject.AddComponent<CharacterGyroEffect>();
+                marketobj.asCom.GetChild("char").displayObject.gameObject.AddComponent<CharacterGyroEffect>().gObj = marketobj.asCom.GetChild("char");
             }
             // The shop index is greater than Count, so it returns here. Books use indices
             // 1..Count, which map to _bookShowList[index-1].

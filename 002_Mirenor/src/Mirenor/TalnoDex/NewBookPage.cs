@@ -53,6 +53,7 @@ namespace Mirenor.TalnoDex
                 PageMgr.Instance.RemovePage(this);
                 QRCodeScanner panel = PageMgr.Instance.ShowPage<QRCodeScanner>("QRCode", "QRCodeScanner");
                 panel.CurBookId = Singleton<BookManager>.Instance.CurBookID;
+                panel.ClosePanelCallback = BackBtnEvent;
             });
 
             Utils.RegisterBackKeyListener(this, BackBtnEvent);

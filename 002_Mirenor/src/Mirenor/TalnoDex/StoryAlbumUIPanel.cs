@@ -29,7 +29,7 @@ namespace Mirenor.TalnoDex
 
 
         /// <summary>
-        /// Every listener added here is removed in OnHide except WeChatPayResponse.
+        /// Every listener added here is removed in OnHide.
         /// </summary>
         protected override void OnShow()
         {
@@ -52,6 +52,7 @@ namespace Mirenor.TalnoDex
             GlobalEvent.Instance.RemoveListener((EventKey)MsgProtocal.PaySuccess, PaySuccessData);
             GlobalEvent.Instance.RemoveListener((EventKey)MsgProtocal.DownLoadSuccess, DownLoadSuccess);
             GlobalEvent.Instance.RemoveListener((EventKey)MsgProtocal.DownLoadFailed, DownLoadFailed);
+            GlobalEvent.Instance.RemoveListener((EventKey)MsgProtocal.WeChatPayResponse, WeChatPayResponse);
 
             Utils.UnRegisterBackKeyListener(this);
         }
@@ -288,7 +289,7 @@ namespace Mirenor.TalnoDex
                 _musicPanel.Clear();
             }
             PageMgr.Instance.RemovePage(this);
-            PageMgr.Instance.GetPage<BookPage>().Show();
+            ((BasePage)PageMgr.Instance.GetPage<BookPage>() ?? PageMgr.Instance.GetPage<NewBookPage>()).Show();
         }
 
         //更新
