@@ -9,6 +9,7 @@ namespace Mirenor.Tests
         [Fact]
         public void TheStartRunsFromTheSplashToMainPageWithTheShippedBooksAndDoesNotUnzipTwice()
         {
+            string unzipped = TestEnv.Persistent + "/Lua/ToLua/README.txt";
             EngineHost.Reset();
             int exceptions = EngineHost.Exceptions.Count;
             MirenorHost.Player.Start();
@@ -19,7 +20,6 @@ namespace Mirenor.Tests
             Assert.Equal(exceptions, EngineHost.Exceptions.Count);
 
             // The Lua zips are recorded under their full path, so the next start finds them unchanged.
-            string unzipped = Application.persistentDataPath + "/Lua/ToLua/README.txt";
             Assert.True(File.Exists(unzipped));
             File.Delete(unzipped);
             EngineHost.Reset();

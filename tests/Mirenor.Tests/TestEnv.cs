@@ -1,15 +1,31 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
+using Xunit.Abstractions;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: TestCollectionOrderer("Mirenor.Tests.ByName", "Mirenor.Tests")]
 
 namespace Mirenor.Tests
 {
+    /// <summary>
+    /// The app's singletons and its event bus live for the whole run, as in the app, so the test
+    /// classes run in one fixed order (by name) and each run sees the same history.
+    /// </summary>
+    public class ByName : ITestCollectionOrderer
+    {
+        public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> collections)
+        {
+            return collections.OrderBy(c => c.DisplayName, StringComparer.Ordinal);
+        }
+    }
+
     /// <summary>
     /// One persistent data folder and one server stand-in for the whole run (the app's singletons
     /// keep the paths and addresses they read once), and the first-run copy of the shipped
