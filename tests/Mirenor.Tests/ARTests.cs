@@ -63,17 +63,12 @@ namespace Mirenor.Tests
             // (and a restart took off the screen) is dropped.
             if (GRoot.inst.FindByPath("TipsPanel") == null && GRoot.inst.FindByPath("ConfirmTipsPanel") == null)
                 typeof(TrackableEventHandler).GetField("_isConfirmPanelShow", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
-            PlayerPrefs.SetInt("show_ar_tip", 1);
-            BookSD book = Singleton<HssdManager>.Instance.getBookSDByBookId(bookId);
-            string dir = Application.persistentDataPath + "/AssetBundles/Android/books/" + book.BundleName + "/";
-            System.IO.Directory.CreateDirectory(dir);
-            foreach (string file in book.DownlowdFiles)
-                new System.Net.WebClient().DownloadFile(TestEnv.Server + "/res/books/" + bookId + "/" + file, dir + file);
+            TestEnv.PlaceTargets(bookId);
             Singleton<BookManager>.Instance.CurBookID = bookId;
             PageMgr.Instance.OpenARScene(() => { }, true, type);
             ARPage page = PageMgr.Instance.GetPage<ARPage>();
             Assert.NotNull(page);
-            string target = Singleton<HssdManager>.Instance.Data.Arpages[book.ArPages[0]].ArTaget;
+            string target = Singleton<HssdManager>.Instance.Data.Arpages[Singleton<HssdManager>.Instance.getBookSDByBookId(bookId).ArPages[0]].ArTaget;
             Assert.True(EngineHost.RunUntil(() => TrackerManager.Instance.GetTracker<ObjectTracker>().IsActive && Handler(target) != null, 300), "tracking did not start");
             return page;
         }
@@ -318,7 +313,7 @@ namespace Mirenor.Tests
             // where a like is counted by the server.
             bool? uploaded = null;
             Singleton<GalleryManager>.Instance.UploadImage(card.clientInfo, ok => uploaded = ok);
-            Assert.True(RunUntilInTime(() => uploaded != null, 60) && uploaded.Value, "card not uploaded");
+            Assert.True(TestEnv.RunUntilInTime(() => uploaded != null, 60) && uploaded.Value, "card not uploaded");
             int id = card.clientInfo.networkInfo.id;
             Assert.Null(GRoot.inst.Click("CardsPanel_ARPS.top.gallery_tab.button"));
             // Newest first: the card is the first of the role's network cards.
@@ -333,18 +328,6 @@ namespace Mirenor.Tests
             Assert.Equal(1, (int)data["thumbs_up"]);
             Assert.True((bool)data["has_thumbs_up"]);
             PageMgr.Instance.RemovePage(gallery);
-        }
-
-        // For the app's own WebClient transfers (HttpDataUpLoader), which the frame loop does not wait for.
-        static bool RunUntilInTime(Func<bool> cond, int seconds)
-        {
-            var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (!cond() && clock.Elapsed.TotalSeconds < seconds)
-            {
-                EngineHost.Frame();
-                System.Threading.Thread.Sleep(10);
-            }
-            return cond();
         }
     }
 }

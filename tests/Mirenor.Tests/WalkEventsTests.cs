@@ -108,18 +108,6 @@ namespace Mirenor.Tests
             Assert.True(SingletonComponent<BookDownloadManager>.Instance.IsBookDownloaded(2));
         }
 
-        /// <summary>Puts the book's target data set on the device (nothing in the app fetches it
-        /// before a scan; VuforiaARHandler reads it from the book folder).</summary>
-        static void PlaceTargets(int bookId)
-        {
-            PlayerPrefs.SetInt("show_ar_tip", 1);
-            BookSD book = Singleton<HssdManager>.Instance.getBookSDByBookId(bookId);
-            string dir = Application.persistentDataPath + "/AssetBundles/Android/books/" + book.BundleName + "/";
-            System.IO.Directory.CreateDirectory(dir);
-            foreach (string file in book.DownlowdFiles)
-                new System.Net.WebClient().DownloadFile(TestEnv.Server + "/res/books/" + bookId + "/" + file, dir + file);
-        }
-
         /// <summary>Waits for the AR scene's tracker and the target's handler, then reports it found.</summary>
         static void Found(string target)
         {
@@ -134,7 +122,7 @@ namespace Mirenor.Tests
         {
             StartAsNewDevice();
             SingletonComponent<BookDownloadManager>.Instance.DeleteBook(1);
-            PlaceTargets(1);
+            TestEnv.PlaceTargets(1);
             Centre(1);
             Do("click book1");
             Do("click button_download");
@@ -175,7 +163,7 @@ namespace Mirenor.Tests
         {
             StartAsNewDevice();
             PlayerPrefs.DeleteKey("new_qrcode_identifie2");
-            PlaceTargets(2);
+            TestEnv.PlaceTargets(2);
             Centre(2);
             Do("click MainPage.button_ar");
             Found("B2_P1");

@@ -107,18 +107,6 @@ namespace Mirenor.Tests
             return -1;
         }
 
-        // For the app's own WebClient transfers (HttpDataUpLoader), which the frame loop does not wait for.
-        static bool RunUntilInTime(Func<bool> cond, int seconds)
-        {
-            var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (!cond() && clock.Elapsed.TotalSeconds < seconds)
-            {
-                EngineHost.Frame();
-                System.Threading.Thread.Sleep(10);
-            }
-            return cond();
-        }
-
         static string Page(string com)
         {
             return Find("ArCameraPage." + com).asCom.GetController("controller").selectedPage;
@@ -151,7 +139,7 @@ namespace Mirenor.Tests
 
             // Upload: fileinfo, the upload token, the upload, galleryOperation add, getGallery.
             Do("click ArCameraPage.arpreview_client.button_upload");
-            Assert.True(RunUntilInTime(() => Find("ConfirmTipsPanel") != null, 10), "not uploaded");
+            Assert.True(TestEnv.RunUntilInTime(() => Find("ConfirmTipsPanel") != null, 10), "not uploaded");
             Assert.Equal(LocalLanguage.UPLOAD_SUCCESS_TITLE, Find("ConfirmTipsPanel.title").text);
             Do("click ConfirmTipsPanel.confirm_btn");
             Assert.True(card.isUpload);
@@ -187,7 +175,7 @@ namespace Mirenor.Tests
             GalleryImageInfo card = ListedCard(file, out index);
             bool? uploaded = null;
             Singleton<GalleryManager>.Instance.UploadImage(card, ok => uploaded = ok);
-            Assert.True(RunUntilInTime(() => uploaded != null, 10) && uploaded.Value, "card not uploaded");
+            Assert.True(TestEnv.RunUntilInTime(() => uploaded != null, 10) && uploaded.Value, "card not uploaded");
             int id = card.networkInfo.id;
 
             // galleryList, newest first: the card just uploaded leads the online tab.
