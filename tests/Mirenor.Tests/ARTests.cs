@@ -46,8 +46,8 @@ namespace Mirenor.Tests
         const int Net = 3000;
 
         // A session (the bookstore answers only a live uid and token) and the AR scene of one book,
-        // opened as the main page opens it. The book's target data set is put on the device first:
-        // nothing in the app fetches it before a scan (VuforiaARHandler reads it from the book folder).
+        // opened as the main page opens it (the books' target data sets ship with the app and are
+        // copied on the first run).
         static ARPage OpenAR(int bookId, PageComponentType type = PageComponentType.ARPage_Normal)
         {
             Boot();
@@ -63,7 +63,7 @@ namespace Mirenor.Tests
             // (and a restart took off the screen) is dropped.
             if (GRoot.inst.FindByPath("TipsPanel") == null && GRoot.inst.FindByPath("ConfirmTipsPanel") == null)
                 typeof(TrackableEventHandler).GetField("_isConfirmPanelShow", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
-            TestEnv.PlaceTargets(bookId);
+            PlayerPrefs.SetInt("show_ar_tip", 1);
             Singleton<BookManager>.Instance.CurBookID = bookId;
             PageMgr.Instance.OpenARScene(() => { }, true, type);
             ARPage page = PageMgr.Instance.GetPage<ARPage>();

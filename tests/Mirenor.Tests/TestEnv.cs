@@ -78,18 +78,6 @@ namespace Mirenor.Tests
             return cond();
         }
 
-        /// <summary>Puts the book's target data set on the device (nothing in the app fetches it
-        /// before a scan; VuforiaARHandler reads it from the book folder).</summary>
-        public static void PlaceTargets(int bookId)
-        {
-            PlayerPrefs.SetInt("show_ar_tip", 1);
-            var book = Singleton<Mirenor.TalnoDex.HssdManager>.Instance.getBookSDByBookId(bookId);
-            string dir = Application.persistentDataPath + "/AssetBundles/Android/books/" + book.BundleName + "/";
-            Directory.CreateDirectory(dir);
-            foreach (string file in book.DownlowdFiles)
-                new WebClient().DownloadFile(Server + "/res/books/" + bookId + "/" + file, dir + file);
-        }
-
         /// <summary>Posts to a test-only call of the server stand-in (nothing in the app makes them).</summary>
         public static string Post(string path, string form)
         {

@@ -122,7 +122,7 @@ namespace Mirenor.Tests
         {
             StartAsNewDevice();
             SingletonComponent<BookDownloadManager>.Instance.DeleteBook(1);
-            TestEnv.PlaceTargets(1);
+            PlayerPrefs.SetInt("show_ar_tip", 1);
             Centre(1);
             Do("click book1");
             Do("click button_download");
@@ -163,7 +163,7 @@ namespace Mirenor.Tests
         {
             StartAsNewDevice();
             PlayerPrefs.DeleteKey("new_qrcode_identifie2");
-            TestEnv.PlaceTargets(2);
+            PlayerPrefs.SetInt("show_ar_tip", 1);
             Centre(2);
             Do("click MainPage.button_ar");
             Found("B2_P1");
