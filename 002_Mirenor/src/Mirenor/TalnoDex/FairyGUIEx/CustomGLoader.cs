@@ -143,7 +143,7 @@ namespace Mirenor.TalnoDex.FairyGUIEx
             // This resets the flag set by StopRequest, so a reused loader shows its next result.
             _isFree = false;
 
-            if (loadType == GLoaderType.Native || loadType == GLoaderType.Resources)
+            if (loadType == GLoaderType.Fairygui || loadType == GLoaderType.Resources)
             {
                 base.LoadExternal();
             }

@@ -12,6 +12,5 @@ namespace Mirenor.TalnoDex.FairyGUIEx
         WWWLoadClientImage,     //用WWW类，从客户端读资源
         AlbumIcon,         //读取相册icon
         LocalBytes, //从内存字节数组直接加载,世界书房特化
-        Native,
     }
 }
