@@ -174,8 +174,8 @@ namespace Mirenor.Tests
             string saved = File.ReadAllText(ResPathsDefine.BooksInfoFile);
             foreach (int page in book.ArPages)
                 Assert.Contains(page.ToString(), saved);
-            // No book carries a <bundle>_Lua.zip on the server, so nothing is unzipped.
-            Assert.DoesNotContain(items, i => i.Name.EndsWith("_Lua.zip"));
+            // The book's Lua zip is unpacked into the Lua folder, under the search path DoLua uses.
+            Assert.True(File.Exists(Application.persistentDataPath + "/Lua/Books/B2/B2_Lua/Init.lua"));
 
             // Only the item whose hash changed is fetched again.
             File.WriteAllText(dir + "resconfig.xml", File.ReadAllText(dir + "resconfig.xml").Replace(Item(items, "b2_p1").Hash, "stale"));

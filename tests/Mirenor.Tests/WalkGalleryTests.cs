@@ -321,6 +321,8 @@ namespace Mirenor.Tests
             File.WriteAllText(dir + "Init.lua", "-- book 4\n");
             var errors = new List<string>();
             Application.logMessageReceived += (text, stack, type) => { if (type == LogType.Error) errors.Add(text); };
+            if (Directory.Exists(LuaMain.LuaRoot + "/Books/B2"))
+                Directory.Delete(LuaMain.LuaRoot + "/Books/B2", true);
             Do("scroll book_list 216");
             var books = Singleton<BookManager>.Instance;
             Assert.Equal(2, books.CurBookID);
