@@ -204,6 +204,22 @@ namespace Mirenor.Tests
         }
 
         [Fact]
+        public void AnotherUsersLoginFetchesThatUsersAvatar()
+        {
+            App.Start();
+            bool got = false;
+            PassportDataMgr.Instance.GetAvatarImage(() => got = true);
+            Assert.True(TestEnv.RunUntilInTime(() => got, 10), "no avatar");
+            Texture2D before = PassportDataMgr.Instance.AvatarImage;
+            App.LogInNewUser();
+            got = false;
+            PassportDataMgr.Instance.GetAvatarImage(() => got = true);
+            Assert.True(TestEnv.RunUntilInTime(() => got, 10), "no avatar");
+            Assert.NotSame(before, PassportDataMgr.Instance.AvatarImage);
+            Assert.True(File.Exists(ResPathsDefine.UserDataDirectory + "avatarImage_" + PassportDataMgr.Instance.Data.UId + ".png"));
+        }
+
+        [Fact]
         public void SigningInOnTheAccountPageMarksTheTaskDoneAndShowsTheNewScore()
         {
             App.Start();
@@ -215,9 +231,19 @@ namespace Mirenor.Tests
             GTextField score = null;
             Assert.True(EngineHost.RunUntil(() => (score = (GTextField)GRoot.inst.FindByPath("info_account.item_rewards.text_number")).visible, 600));
             Assert.Equal("0", score.text);
+            Assert.True(GRoot.inst.FindByPath("info_account.btn_signIn").visible);
+            Assert.False(GRoot.inst.FindByPath("info_account.text_signed").visible);
 
             App.Tap("info_account.btn_signIn");
             Assert.True(EngineHost.RunUntil(() => tasks.getSignInTask().IsDone && score.text == "5", 600), "score " + score.text);
+            Assert.False(GRoot.inst.FindByPath("info_account.btn_signIn").visible);
+            Assert.True(GRoot.inst.FindByPath("info_account.text_signed").visible);
+
+            // The rewards row opens the score detail; back returns to the list.
+            App.Tap("info_account.item_rewards");
+            Assert.Equal(LocalLanguage.Title_ScoreInfo, GRoot.inst.FindByPath("AccountPage.top.title").text);
+            App.Tap("AccountPage.top.button_back");
+            Assert.Equal(LocalLanguage.Title_AccoutPage, GRoot.inst.FindByPath("AccountPage.top.title").text);
             PageMgr.Instance.RemovePage<AccountPage>();
         }
 

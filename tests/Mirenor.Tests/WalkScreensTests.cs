@@ -243,11 +243,7 @@ namespace Mirenor.Tests
             PassportDataMgr.Instance.CleanCache();
             Launch();
             Assert.True(PassportDataMgr.Instance.Data.Tmp);
-            // A new process: the gift check runs once per process, and one cut off by an earlier
-            // test's restart would stay in progress.
-            foreach (string flag in new[] { "GiftChecked", "gift_progressing" })
-                typeof(UserInformationDataMgr).GetField(flag, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                    .SetValue(Singleton<UserInformationDataMgr>.Instance, false);
+            ResetGiftCheck();
             Singleton<UserInformationDataMgr>.Instance.GiftsRecord.Clear();
             Launch();
             Assert.True(Shown("GiftNoticeWnd"), GRoot.inst.DumpTree());
@@ -258,6 +254,32 @@ namespace Mirenor.Tests
             Assert.False(Singleton<UserInformationDataMgr>.Instance.HasUseAbleGift);
             Assert.True(Shown("PassportPanel.login_panel"), GRoot.inst.DumpTree());
             Do("click PassportPanel.login_panel.back_btn");
+        }
+
+        [Fact]
+        public void TappingAGiftTileClaimsItsOwnGift()
+        {
+            LaunchWithSession();
+            ResetGiftCheck();
+            App.LogInNewUser();
+            Assert.True(EngineHost.RunUntil(() => Shown("GiftNoticeWnd"), 300), GRoot.inst.DumpTree());
+            Do("click GiftNoticeWnd.list.GiftTile");
+            Assert.False(Shown("GiftNoticeWnd"));
+            // Claimed on the server: a new check finds no gift left for this user.
+            ResetGiftCheck();
+            bool checkedAgain = false;
+            Singleton<UserInformationDataMgr>.Instance.CheckGift(() => checkedAgain = true);
+            Assert.True(TestEnv.RunUntilInTime(() => checkedAgain, 10));
+            Assert.False(Singleton<UserInformationDataMgr>.Instance.HasUseAbleGift);
+        }
+
+        // A new process: the gift check runs once per process, and one cut off by an earlier
+        // test's restart would stay in progress.
+        static void ResetGiftCheck()
+        {
+            foreach (string flag in new[] { "GiftChecked", "gift_progressing" })
+                typeof(UserInformationDataMgr).GetField(flag, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .SetValue(Singleton<UserInformationDataMgr>.Instance, false);
         }
 
         // ---- job 29: owned-book detail ----

@@ -74,6 +74,9 @@ namespace Mirenor.Passport
 		public bool CacheToLocal (PassportData data)
 		{
 			if (data != null) {
+				if (Data == null || Data.UId != data.UId) {
+					AvatarImage = null;
+				}
 				Data = data;
 				Cached = true;
 

@@ -42,6 +42,7 @@ namespace Mirenor.TalnoDex
             _accountCom.GetChild("item_changePwd").onClick.Add(this.OnClickChangePwd);
             _accountCom.GetChild("button_logout").onClick.Add(this.OnClickLogout);
             _accountCom.GetChild("item_about").onClick.Add(OnItemAboutPage);
+            _accountCom.GetChild("item_rewards").onClick.Add(OnClickRewards);
 
             _topCom.GetChild("button_back").onClick.Add(OnBack);
 
@@ -118,6 +119,8 @@ namespace Mirenor.TalnoDex
 
         void SetSignState(Task signInTask)
         {
+            _signInCom.visible = !signInTask.IsDone;
+            _singnedCom.visible = signInTask.IsDone;
         }
 
         protected override void OnHide()

@@ -9,7 +9,11 @@ namespace Mirenor.TalnoDex
     {
         public GiftNoticeTile(int key, GButton item, Action ClickCallBack)
         {
-
+            item.onClick.Add(() =>
+            {
+                GiftData gift = Singleton<UserInformationDataMgr>.Instance.GetGiftDataById(key);
+                Singleton<UserInformationDataMgr>.Instance.ReceiveGiftById(gift.ActivityId, ClickCallBack);
+            });
         }
     }
 

@@ -461,8 +461,9 @@ namespace Mirenor.TalnoDex
         /// </summary>
         public void Close()
         {
-            CompleteInformationPage.OpenWnd();
+            // Removed first: its OnHide turns HttpManager back on before the next page's requests.
             PageMgr.Instance.RemovePage(this);
+            CompleteInformationPage.OpenWnd();
         }
 
         private void ShowMask(bool show)

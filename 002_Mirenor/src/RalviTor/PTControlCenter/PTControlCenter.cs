@@ -1,3 +1,4 @@
+using FairyGUI;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -9,11 +10,20 @@ namespace RalviTor.PTControlCenter
 	public class PTControlCenter : PTSingletonComponent<PTControlCenter>
 	{
 		/// <summary>
-		/// Restarts the game from its first scene.
+		/// Restarts the game from its first scene. The running game's UI and the objects it keeps
+		/// across scene loads go first, so that one game runs after the restart.
 		/// </summary>
 		public void RebootGame()
 		{
 			Debug.Log("[PTControlCenter] RebootGame");
+			GRoot.inst.RemoveChildren(0, -1, true);
+			foreach (GameObject go in FindObjectsOfType<GameObject>())
+			{
+				if (go.transform.parent == null && go.GetComponent<StageEngine>() == null)
+				{
+					Destroy(go);
+				}
+			}
 			SceneManager.LoadScene(0);
 		}
 	}

@@ -24,6 +24,11 @@ namespace Mirenor.TalnoDex.Http{
         public bool Enable = true;
 
         public void Send(HttpRequest request){
+            // When disabled, requests are dropped silently and their responses stay registered
+            // with no reply.
+            if(!Enable){
+                return;
+            }
             List<HttpRequest> prioList = null;
             requestMap.TryGetValue(request.Priority, out prioList);
             if(prioList == null){
@@ -43,8 +48,7 @@ namespace Mirenor.TalnoDex.Http{
         private void Update(){   
             // Order within a frame: send one queued request, finish at most one completed request,
             // then deliver processed responses.
-            // While disabled (the login panel is open) queued requests wait and are sent once it closes.
-            if(this.curRequestMapElementCount > 0 && Enable){
+            if(this.curRequestMapElementCount > 0){
                 this.ProcessRequest();//发送排队中的请求
             } 
             if(this.processingList.Count > 0){
