@@ -1,12 +1,14 @@
+using UnityEngine;
+
 /// <summary>
-/// Device clipboard. There is no device here: the copied text is kept in Text.
+/// Device clipboard: Android's ClipboardManager, reached through the activity.
 /// </summary>
 public static class NativeClipBoard
 {
-    public static string Text { get; private set; }
-
     public static void CopyToClipboard(string text)
     {
-        Text = text;
+        AndroidJavaObject clipboard = PTAndroidInterface.Instance.GetAndroidJavaObj().Call<AndroidJavaObject>("getSystemService", "clipboard");
+        AndroidJavaObject clip = new AndroidJavaClass("android.content.ClipData").CallStatic<AndroidJavaObject>("newPlainText", "text", text);
+        clipboard.Call("setPrimaryClip", clip);
     }
 }

@@ -1,39 +1,44 @@
 using UnityEngine;
 
 /// <summary>
-/// Bridge to the RalviTor Android plugin. This build runs with no device behind it: every call is
-/// logged and answers the plugin's "nothing there" value.
+/// Bridge to the RalviTor Android plugin: the app's forked UnityPlayerActivity, whose methods the
+/// app calls by name.
 /// </summary>
 public class PTAndroidInterface : Singleton<PTAndroidInterface>
 {
+    private AndroidJavaObject m_Activity;
+
     public void CallMethod(string methodName, params object[] args)
     {
-        Debug.Log("[PTAndroidInterface] CallMethod " + methodName + " (" + (args == null ? 0 : args.Length) + " args): no device");
+        GetAndroidJavaObj().Call(methodName, args);
     }
 
     /// <summary>
-    /// The plugin's Java object; null with no device.
+    /// The plugin's Java object: the current activity, also the context other plugins are given.
     /// </summary>
     public AndroidJavaObject GetAndroidJavaObj()
     {
-        Debug.Log("[PTAndroidInterface] GetAndroidJavaObj: no device");
-        return null;
+        if (m_Activity == null)
+        {
+            m_Activity = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
+        }
+        return m_Activity;
     }
 
     /// <summary>
-    /// Asks the activity to re-layout for the soft keyboard; nothing to adjust with no device.
+    /// Asks the activity to re-layout for the soft keyboard.
     /// </summary>
     public void ExecuteKeyboardAdjust()
     {
-        Debug.Log("[PTAndroidInterface] ExecuteKeyboardAdjust: no device");
+        CallMethod("ExecuteKeyboardAdjust");
     }
 
     /// <summary>
-    /// Device model family ("Paibot", "Paipad" on the vendor's own hardware); empty on any other
-    /// device, so the app is not treated as a Paibot.
+    /// Device model family ("Paibot", "Paipad" on the vendor's own hardware); any other answer
+    /// means the app is not on a Paibot.
     /// </summary>
     public string GetPTDeviceType()
     {
-        return string.Empty;
+        return GetAndroidJavaObj().Call<string>("GetPTDeviceType");
     }
 }

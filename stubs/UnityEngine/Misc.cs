@@ -205,21 +205,29 @@ namespace UnityEngine
         public static bool CleanCache() { return true; }
     }
 
-    // ---- Android bridge: there is no device; calls are logged and answer default values ----
+    // ---- Android bridge: there is no device; calls are logged and answer default values, except that
+    // a Java object asked for is one more such object (named after where it came from), so calls on it
+    // go on; checkSelfPermission's default 0 is Android's PERMISSION_GRANTED ----
     public class AndroidJavaObject : IDisposable
     {
         readonly string m_ClassName;
         public AndroidJavaObject(string className, params object[] args) { m_ClassName = className; Log("new", args); }
+        AndroidJavaObject(AndroidJavaObject from, string what) { m_ClassName = from.m_ClassName + "." + what; }
         void Log(string what, object[] args)
         {
             Debug.Log("[Android] " + m_ClassName + "." + what + "(" + string.Join(", ", Array.ConvertAll(args ?? new object[0], a => a == null ? "null" : a.ToString())) + ") - no device");
         }
+        T Answer<T>(string what)
+        {
+            return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(this, what) : default(T);
+        }
+        public override string ToString() { return m_ClassName; }
         public void Call(string methodName, params object[] args) { Log(methodName, args); }
-        public T Call<T>(string methodName, params object[] args) { Log(methodName, args); return default(T); }
+        public T Call<T>(string methodName, params object[] args) { Log(methodName, args); return Answer<T>(methodName); }
         public void CallStatic(string methodName, params object[] args) { Log(methodName, args); }
-        public T CallStatic<T>(string methodName, params object[] args) { Log(methodName, args); return default(T); }
-        public T Get<T>(string fieldName) { Log("get " + fieldName, null); return default(T); }
-        public T GetStatic<T>(string fieldName) { Log("get " + fieldName, null); return default(T); }
+        public T CallStatic<T>(string methodName, params object[] args) { Log(methodName, args); return Answer<T>(methodName); }
+        public T Get<T>(string fieldName) { Log("get " + fieldName, null); return Answer<T>(fieldName); }
+        public T GetStatic<T>(string fieldName) { Log("get " + fieldName, null); return Answer<T>(fieldName); }
         public void Dispose() { }
     }
 

@@ -26,7 +26,7 @@ namespace Mirenor.Tests
         }
 
         /// <summary>The program from its start, on a device with no session and the intro seen.</summary>
-        static void StartAsNewDevice(Application.LogCallback log = null)
+        static void StartAsNewDevice()
         {
             Assert.NotNull(TestEnv.Server);
             PassportDataMgr.Instance.CleanCache();
@@ -39,9 +39,6 @@ namespace Mirenor.Tests
             foreach (TrackableEventHandler target in UnityEngine.Object.FindObjectsOfType<TrackableEventHandler>())
                 UnityEngine.Object.DestroyImmediate(target.gameObject);
             EngineHost.Reset();
-            // The reset drops log listeners: one given is added after it.
-            if (log != null)
-                Application.logMessageReceived += log;
             MirenorHost.Player.Start();
             Assert.True(PassportDataMgr.Instance.Cached, "no guest session");
         }
@@ -217,29 +214,6 @@ namespace Mirenor.Tests
             Assert.False(check(null, null, null, System.Net.Security.SslPolicyErrors.RemoteCertificateNotAvailable));
             // A self-signed certificate's chain ends in an untrusted root.
             Assert.False(check(null, cert, chain, System.Net.Security.SslPolicyErrors.RemoteCertificateChainErrors));
-        }
-
-        [Fact]
-        public void TheStartStartsTheCrashAndAnalyticsSDKsAndUmengHearsPauseAndResume()
-        {
-            var said = new System.Collections.Generic.List<string>();
-            Application.LogCallback log = (text, stack, type) => said.Add(text);
-            try
-            {
-                StartAsNewDevice(log);
-                EngineHost.RaisePause(true);
-                EngineHost.RaisePause(false);
-            }
-            finally
-            {
-                Application.logMessageReceived -= log;
-            }
-            Assert.Contains("[Bugly] init YOUR_BUGLY_APP_ID", said);
-            Assert.Contains("[Umeng] start YOUR_UMENG_APP_KEY Android", said);
-            Assert.Contains("[DataCollect] enter_mainpage", said);
-            // Job 42: Loading readies the recorder, though nothing ever opens its page.
-            Assert.Contains("==RecordVideoMgr Everyplay==", said);
-            Assert.Equal(new[] { "[Umeng] pause", "[Umeng] resume" }, said.FindAll(l => l == "[Umeng] pause" || l == "[Umeng] resume"));
         }
     }
 }

@@ -3,9 +3,9 @@ using UnityEngine;
 namespace Mirenor.Player
 {
     /// <summary>
-    /// Native music player of the platform. No native player runs in this build: it decodes and
-    /// plays nothing and keeps the state its callers read (playing, paused or stopped, and the
-    /// position). TotalTime is 0 because nothing reads the file's length.
+    /// Native music player of the platform: Android's MediaPlayer, one for each track played. It
+    /// keeps the state its callers read (playing, paused or stopped), which MediaPlayer does not
+    /// tell apart; the times come from the player, in seconds.
     /// </summary>
     public class PlatformAudioPlayer : MonoBehaviour
     {
@@ -18,14 +18,25 @@ namespace Mirenor.Player
 
         private State state = State.Stop;
 
-        public float CurTime { get; private set; }
+        private AndroidJavaObject player;
 
-        public float TotalTime { get; private set; }
+        public float CurTime
+        {
+            get { return player == null ? 0f : player.Call<int>("getCurrentPosition") / 1000f; }
+        }
+
+        public float TotalTime
+        {
+            get { return player == null ? 0f : player.Call<int>("getDuration") / 1000f; }
+        }
 
         public void Play(string filePath)
         {
-            Debug.Log("[PlatformAudioPlayer] Play " + filePath);
-            CurTime = 0f;
+            Stop();
+            player = new AndroidJavaObject("android.media.MediaPlayer");
+            player.Call("setDataSource", filePath);
+            player.Call("prepare");
+            player.Call("start");
             state = State.Play;
         }
 
@@ -33,6 +44,7 @@ namespace Mirenor.Player
         {
             if (state == State.Play)
             {
+                player.Call("pause");
                 state = State.Pause;
             }
         }
@@ -41,14 +53,20 @@ namespace Mirenor.Player
         {
             if (state == State.Pause)
             {
+                player.Call("start");
                 state = State.Play;
             }
         }
 
         public void Stop()
         {
+            if (player != null)
+            {
+                player.Call("stop");
+                player.Call("release");
+                player = null;
+            }
             state = State.Stop;
-            CurTime = 0f;
         }
 
         /// <summary>
@@ -56,10 +74,10 @@ namespace Mirenor.Player
         /// </summary>
         public void SeekTo(float percent)
         {
-            CurTime = Mathf.Clamp01(percent) * TotalTime;
             if (state != State.Stop)
             {
-                state = State.Play;
+                player.Call("seekTo", (int)(Mathf.Clamp01(percent) * TotalTime * 1000f));
+                Resume();
             }
         }
 

@@ -1,16 +1,13 @@
-using UnityEngine;
-
 namespace Mirenor.TalnoDex
 {
     /// <summary>
-    /// Reports user actions ("click_play", "enter_ar", ...) to analytics. No analytics service is
-    /// wired in this build, so each event is logged.
+    /// Reports user actions ("click_play", "enter_ar", ...) to analytics as Umeng events.
     /// </summary>
     public class DataCollectHandler : Singleton<DataCollectHandler>
     {
         public void Event(string eventId)
         {
-            Debug.Log("[DataCollect] " + eventId);
+            Umeng.Analytics.Event(eventId);
         }
     }
 }

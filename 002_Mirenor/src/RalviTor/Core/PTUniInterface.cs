@@ -3,8 +3,8 @@ using UnityEngine;
 namespace RalviTor.Core
 {
 	/// <summary>
-	/// Cross-platform native calls of the RalviTor framework, answered here without a device: the
-	/// version comes from the player settings and the camera is taken as permitted.
+	/// Cross-platform native calls of the RalviTor framework: the version from the player settings,
+	/// the rest through the Android activity (PTAndroidInterface).
 	/// </summary>
 	public static class PTUniInterface
 	{
@@ -14,24 +14,29 @@ namespace RalviTor.Core
 		}
 
 		/// <summary>
-		/// iOS build number or Android versionCode of the installed package; this build is number 1.
+		/// iOS build number or Android versionCode of the installed package.
 		/// </summary>
 		public static string GetBuildNumOrVersionCode()
 		{
-			return "1";
-		}
-
-		public static bool HasCameraPermission()
-		{
-			return true;
+			AndroidJavaObject activity = PTAndroidInterface.Instance.GetAndroidJavaObj();
+			AndroidJavaObject info = activity.Call<AndroidJavaObject>("getPackageManager").Call<AndroidJavaObject>("getPackageInfo", activity.Call<string>("getPackageName"), 0);
+			return info.Get<int>("versionCode").ToString();
 		}
 
 		/// <summary>
-		/// Would show a native dialog leading to the camera settings; only logged here.
+		/// Android's checkSelfPermission answers 0 (PERMISSION_GRANTED) for a granted permission.
+		/// </summary>
+		public static bool HasCameraPermission()
+		{
+			return PTAndroidInterface.Instance.GetAndroidJavaObj().Call<int>("checkSelfPermission", "android.permission.CAMERA") == 0;
+		}
+
+		/// <summary>
+		/// Shows the activity's native dialog leading to the camera settings.
 		/// </summary>
 		public static void GotoCameraPermissionSettingView(string title, string confirm, string cancel)
 		{
-			Debug.Log("[PTUniInterface] GotoCameraPermissionSettingView: " + title + " [" + confirm + "] [" + cancel + "]");
+			PTAndroidInterface.Instance.CallMethod("GotoCameraPermissionSettingView", title, confirm, cancel);
 		}
 	}
 }

@@ -4,39 +4,37 @@ using UnityEngine;
 namespace RalviTor.DataCollection
 {
 	/// <summary>
-	/// Client of the log service. No service is reachable in this build: the plugin keeps its app
-	/// id and version and logs each tracked event and record.
+	/// Client of the log service: RalviTor's Android plugin, started with the app id, secret key and
+	/// version, then handed each tracked event and record.
 	/// </summary>
 	public class PTDataCollection : MonoBehaviour
 	{
-		private string appId;
-		private string appVersion;
+		private AndroidJavaClass plugin;
 
 		public void InitPlugin(string appId, string secretKey, string appVersion)
 		{
-			this.appId = appId;
-			this.appVersion = appVersion;
-			Debug.Log("[PTDataCollection] InitPlugin " + appId + " version " + appVersion);
+			plugin = new AndroidJavaClass("com.mirenor.ralvitor.datacollection.PTDataCollectionAdapter");
+			plugin.CallStatic("Init", PTAndroidInterface.Instance.GetAndroidJavaObj(), appId, secretKey, appVersion);
 		}
 
 		public void TrackFinishLaunch()
 		{
-			Track("finish_launch");
+			Track("TrackFinishLaunch");
 		}
 
 		public void TrackAppEnd()
 		{
-			Track("app_end");
+			Track("TrackAppEnd");
 		}
 
 		public void TrackAppExit()
 		{
-			Track("app_exit");
+			Track("TrackAppExit");
 		}
 
 		public void TrackAddSLSInfo(string json)
 		{
-			Track("sls_info " + json);
+			Track("TrackAddSLSInfo", json);
 		}
 
 		/// <summary>
@@ -47,9 +45,15 @@ namespace RalviTor.DataCollection
 			return TimeZoneInfo.Local.GetUtcOffset(DateTime.Now).Hours;
 		}
 
-		private void Track(string what)
+		/// <summary>
+		/// Before InitPlugin there is no plugin to hand anything to, and nothing is sent.
+		/// </summary>
+		private void Track(string method, params object[] args)
 		{
-			Debug.Log("[PTDataCollection] " + appId + "/" + appVersion + " " + what);
+			if (plugin != null)
+			{
+				plugin.CallStatic(method, args);
+			}
 		}
 	}
 }
