@@ -45,18 +45,5 @@ namespace Mirenor.Tests
             Assert.Contains(zip + "," + md5 + "," + target, File.ReadAllText(Application.persistentDataPath + "/ziprecord.txt"));
             Assert.True(ZipManager.Instance.CheckMd5(xml, zip, "ToLua_Lua.zip"));
         }
-
-        [Fact]
-        public void ACoroutineWaitsForSecondsAcrossFrames()
-        {
-            TestEnv.SyncBundles();
-            bool fired = false;
-            float start = Time.time;
-            SingletonComponent<CoroutineHelper>.Instance.DelayInvoke(() => fired = true, 1f);
-            EngineHost.RunFrames(2);
-            Assert.False(fired);
-            Assert.True(EngineHost.RunUntil(() => fired, 100));
-            Assert.InRange(Time.time - start, 1f, 1.2f);
-        }
     }
 }

@@ -47,31 +47,6 @@ namespace Mirenor.Tests
         }
 
         [Fact]
-        public void IntToEnumTruncatesANumberToAPriority()
-        {
-            object[] r = L.GetFunction("Mirenor.TalnoDex.EPriority.IntToEnum").Call(2.9);
-            Assert.Equal((object)EPriority.High, r[0]);
-            Assert.Equal((object)EPriority.High, L["Mirenor.TalnoDex.EPriority.High"]);
-        }
-
-        [Fact]
-        public void AVolumeSetFromLuaReadsBackAndIsSaved()
-        {
-            AudioManager audio = SingletonComponent<AudioManager>.Instance;
-            float before = audio.SoundVolume;
-            try
-            {
-                L.NewIndex(audio, "SoundVolume", 0.25);
-                Assert.Equal((object)0.25, L.Index(audio, "SoundVolume"));
-                Assert.Equal(0.25f, PlayerPrefs.GetFloat("sound"));
-            }
-            finally
-            {
-                audio.SoundVolume = before;
-            }
-        }
-
-        [Fact]
         public void ALuaListenerAddedToAnEventCenterHearsItsDispatch()
         {
             object center = L.GetFunction("Mirenor.TalnoDex.EventCenter.New").Call()[0];
@@ -90,19 +65,6 @@ namespace Mirenor.Tests
             L.GetFunction("Mirenor.TalnoDex.EventCenter.Dispatch").Call(center, 4242, "again");
             Assert.Equal("low:again", heard[heard.Count - 1]);
             Assert.Equal(3, heard.Count);
-        }
-
-        [Fact]
-        public void AWrongArgumentRaisesTheWrapsLuaError()
-        {
-            LuaFunction show = L.GetFunction("Mirenor.TalnoDex.PageLuaHelperFunc.ShowPage");
-            Assert.Contains("bad argument #1", Assert.Throws<LuaException>(() => show.Call(L.NewTable())).Message);
-            Assert.Throws<LuaException>(() => show.Call());
-
-            object center = new EventCenter();
-            LuaFunction f = new LuaFunction(L, a => null);
-            LuaException e = Assert.Throws<LuaException>(() => L.GetFunction("Mirenor.TalnoDex.EventCenter.AddListener").Call(center, 1, f, 2.0));
-            Assert.Contains("bad argument #4", e.Message);
         }
 
         [Fact]

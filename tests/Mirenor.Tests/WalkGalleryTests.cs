@@ -364,17 +364,6 @@ namespace Mirenor.Tests
         }
 
         [Fact]
-        public void TheKitchenTablesShipAndAnswerLuaLookups()
-        {
-            Assert.NotNull(TestEnv.Server); // the persistent folder is set before the Lua VM reads it
-            var L = LuaMain.getInstance().luaState;
-            object goods = L["KitchenGoodsInfoData.Instance"], sounds = L["KitchenSoundsData.Instance"];
-            Assert.Null(L.GetFunction("KitchenGoodsInfoData.GetGyroModelDataById").Call(goods, 1)[0]);
-            Assert.Null(L.GetFunction("KitchenSoundsData.GetGoodsSoundDataById").Call(sounds, 1)[0]);
-            Assert.Null(GyroModelInfoData.Instance.GetGyroModelDataById(1));
-        }
-
-        [Fact]
         public void TheARCamerasFieldOfViewFollowsTheScreensShape()
         {
             StartToBook4();

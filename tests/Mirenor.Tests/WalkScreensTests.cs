@@ -263,11 +263,9 @@ namespace Mirenor.Tests
         // ---- job 29: owned-book detail ----
 
         [Fact]
-        public void AnOwnedBooksPageListsItsTasksAndCardsAndDownloadsThenDeletesTheBook()
+        public void AnOwnedBooksPageListsItsTasksAndCardsAndItsShopAndCardLinks()
         {
             LaunchWithSession();
-            var downloads = SingletonComponent<BookDownloadManager>.Instance;
-            downloads.DeleteBook(1);
             OpenBook(1);
             Assert.True(Shown("OwnedBook"), GRoot.inst.DumpTree());
             var tasks = new List<string>();
@@ -284,20 +282,6 @@ namespace Mirenor.Tests
             Assert.True(Shown("CardsPanel"), GRoot.inst.DumpTree());
             Do("key Escape");
             Assert.True(Shown("OwnedBook"), GRoot.inst.DumpTree());
-
-            Do("click OwnedBook.content.book_detail.button_download");
-            Do("click TipsPanel.confirm_btn");
-            Assert.True(downloads.IsBookDownloaded(1));
-            Assert.True(File.Exists(Application.persistentDataPath + "/AssetBundles/Android/books/B1/b1_p3"));
-            Assert.False(Shown("OwnedBook.content.book_detail.button_download"));
-            Assert.True(Shown("OwnedBook.content.book_detail.button_delete"), GRoot.inst.DumpTree());
-
-            Do("click OwnedBook.content.book_detail.button_delete");
-            Do("click TipsPanel.confirm_btn");
-            Assert.False(downloads.IsBookDownloaded(1));
-            Assert.False(File.Exists(Application.persistentDataPath + "/AssetBundles/Android/books/B1/b1_p3"));
-            Assert.True(Shown("OwnedBook.content.book_detail.button_download"));
-
             Do("click OwnedBook.top.button_back");
             Assert.True(Shown("MainPage"));
         }

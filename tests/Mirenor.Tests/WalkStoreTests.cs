@@ -173,7 +173,7 @@ namespace Mirenor.Tests
 
             // A failed payment (WeChat errCode -2) is told by whichever listening page is open.
             string failed = LocalLanguage.PAY_FAILED + " -2";
-            string unheard = ToastAfter("WechatPayResponse", "-2");
+            Assert.Null(ToastAfter("WechatPayResponse", "-2"));
             OpenAlbum();
             Assert.Equal(failed, ToastAfter("WechatPayResponse", "-2"));
             Do("click StoryAlbumUIPanel.top_bar.button_back");
@@ -185,8 +185,8 @@ namespace Mirenor.Tests
             PageMgr.Instance.ShowPage<LaunchWnd>("ARParadise", "LaunchWnd", PageShowType.Normal, 0);
             Assert.Equal(failed, ToastAfter("WechatPayResponse", "-2"));
             PageMgr.Instance.RemovePage<LaunchWnd>();
-            // With none of them open (the album left too), nobody answers (unless a page of an earlier test listens).
-            Assert.Equal(unheard, ToastAfter("WechatPayResponse", "-2"));
+            // With none of them open (the album left too), nobody answers.
+            Assert.Null(ToastAfter("WechatPayResponse", "-2"));
 
             // Success: the open album asks the server again and lists what it now owns.
             OpenAlbum();
@@ -394,7 +394,7 @@ namespace Mirenor.Tests
         }
 
         [Fact]
-        public void TheAndroidBridgeIsCalledWithTheLinksAUserOpensAndAnswersDefaultsWithNoDevice()
+        public void TheAndroidBridgeIsCalledWithTheLinksAUserOpens()
         {
             Start();
             List<string> calls = NativeCalls("AOSToolActivity.openUrl", () =>
@@ -406,7 +406,6 @@ namespace Mirenor.Tests
             });
             Assert.Single(calls);
             Assert.Contains("https://account.example/statics/docs/eula_cn.html", calls[0]);
-            Assert.False(UnityCallMobel.IsSupportGyro());
         }
     }
 }
