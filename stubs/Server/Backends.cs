@@ -1,6 +1,6 @@
 // Stand-in for the app's backend servers: the handlers and the in-memory state of the passport
 // api (/api/*), the bookstore api (/bookstore/bookstore/*, /common/upload/token), the upload server
-// (/fileinfo, /upload, /files/*), the store (/card/*, /Common/*, H5 pages), hot update
+// (/fileinfo, /upload, /files/*), the store (/card/*, /Common/*), hot update
 // (/hotupdate/info), WeiDu (/weidu/*) and the test-only calls (/__test/*) that nothing in the app makes.
 using System;
 using System.Collections.Generic;
@@ -28,13 +28,15 @@ namespace MirenorServer
     {
         // Bookstore http_code values (the comments in HttpResponse.VerifyErrorCode); 999 = session expired.
         const int Ok200 = 200, ArgsInvalid = 10001, NotFound = 10002, OutOfRange = 10003, Denied = 40002, Repeat = 40003, PayFailed = 90001, Expired = 999;
+        // The app id and key the app signs a story download with (IAPContentDownloader); a link lives an hour.
+        const string MusicAppId = "YOUR_APP_ID", MusicAppKey = "YOUR_APP_KEY";
+        const int MusicLinkSeconds = 3600;
 
         static readonly object Gate = new object();
         static readonly Random Rng = new Random();
         static readonly Dictionary<string, Func<Req, object>> Routes = new Dictionary<string, Func<Req, object>>(StringComparer.OrdinalIgnoreCase);
         static string resRoot;
         static Catalog catalog;
-        static readonly DateTime Started = DateTime.Now;
 
         static int nextUid = 10001, nextOrder = 1, nextGallery = 1, pushes;
         static readonly Dictionary<int, User> users = new Dictionary<int, User>();
@@ -91,15 +93,13 @@ namespace MirenorServer
             Routes["/fileinfo"] = r => { KeyValuePair<string, byte[]> f; string h = (r["sha1"] ?? "").ToLowerInvariant();
                 return files.TryGetValue(h, out f) ? (object)new { hash = h, ext = f.Key } : new { error = "file not exist", error_code = 60006 }; };
             Routes["/upload"] = Upload;
-            // Store (market base): gift activities and the H5 pages.
+            // Store (market base): gift activities.
             Book("/card/activity/getNewArActivity", (r, u) => Ok(catalog.activities.Where(a => !received.Contains(u.Uid + "/" + a.id)).Select(a => new { activity_id = a.id }).ToArray()));
             Book("/Common/GameCard/getActivity", (r, u) => { var a = catalog.activities.FirstOrDefault(x => x.id == r.Int("activity_id"));
                 return a == null ? Fail(NotFound, "no such activity") : Ok(new { activity = new { a.id, a.card_list } }); });
             Book("/card/activity/receiveCardActivity", ReceiveActivity);
-            foreach (var page in new[] { "/home", "/orders", "/service/list", "/address_v1/choose" })
-                Routes[page] = r => Text("text/html", "<html><body><h1>" + r.Path + "</h1><p>stand-in store page for uid " + r["uid"] + "</p></body></html>");
             Routes["/hotupdate/info"] = HotUpdateInfo;
-            // WeiDu: the assist login, the statistics push and the tips.
+            // WeiDu: the assist login (the limits a parent set for the user) and the statistics push.
             Routes["/weidu/assist"] = r =>
             {
                 var u = Session(r);
@@ -107,12 +107,10 @@ namespace MirenorServer
                     return Fail(Expired, "token invalid");
                 int[] l;
                 if (!weiduLimits.TryGetValue(u.Uid, out l))
-                    l = new[] { 0, 0, 5 };
+                    return Fail(NotFound, "no limits set for this user");
                 return Ok(new { play_times = l[0], game_times = l[1], lock_time = l[2] });
             };
             Routes["/weidu/push"] = r => string.IsNullOrEmpty(r["sign"]) || string.IsNullOrEmpty(r["game_id"]) ? Fail(ArgsInvalid, "sign and game_id required") : Ok(new { received = ++pushes });
-            Routes["/weidu/common/index/tips"] = r => string.IsNullOrEmpty(r["game_id"]) ? Fail(ArgsInvalid, "game_id required")
-                : Ok(new { start = Started.ToString("yyyy-MM-dd"), calculate = "Parents: solve the sum to open the parent assistant." });
             // Test-only: nothing in the app calls these.
             Routes["/__test/pay"] = TestPay;
             Routes["/__test/code"] = r => { string c; return smsCodes.TryGetValue(r["mobile"] + "|" + r["action"], out c) ? Ok(new { code = c }) : Fail(NotFound, "no code sent"); };
@@ -357,10 +355,16 @@ namespace MirenorServer
             return Ok(new { baseLink = r.Host + "/content/music", source = "goods_" + g.id, music = g.id + ".mp3", time = Now() });
         }
 
-        /// <summary>The signed full-story download: only for a user who owns the goods named in source.</summary>
+        /// <summary>The signed full-story download: sign is the MD5 of the query before it plus the app's key,
+        /// as the app makes it; time is the link's, at most an hour old; only for a user who owns the goods
+        /// named in source.</summary>
         static object Music(Req r)
         {
-            string source = r["source"] ?? "";
+            string source = r["source"] ?? "", query = "app_id=" + r["app_id"] + "&source=" + source + "&time=" + r["time"] + "&user_id=" + r["user_id"];
+            string sign = Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(query + MusicAppKey))).ToLowerInvariant();
+            int age = Now() - r.Int("time");
+            if (r["app_id"] != MusicAppId || r["sign"] != sign || age < 0 || age > MusicLinkSeconds)
+                return new Raw { Status = 403, Type = "text/plain", Bytes = Encoding.UTF8.GetBytes("bad sign or expired link") };
             if (!source.StartsWith("goods_") || !owned.Contains(r["user_id"] + "/" + source.Substring(6)))
                 return new Raw { Status = 403, Type = "text/plain", Bytes = Encoding.UTF8.GetBytes("not bought") };
             return Text("audio/mpeg", "stand-in full story " + source);
