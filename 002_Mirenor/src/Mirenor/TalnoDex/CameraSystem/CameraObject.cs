@@ -28,44 +28,109 @@ namespace Mirenor.TalnoDex.CameraSystem
 
         public float PosBlendSpeed { set { posBlendSpeed = value; } }
 
-        float Pit(float x) { return Mathf.Clamp(x, PitMinLimit, PitMaxLimit); }
-        float View(float d) { return Mathf.Clamp(d, ViewMinLimit, ViewMaxLimit); }
+        float Pit(float x)
+        {
+            return Mathf.Clamp(x, PitMinLimit, PitMaxLimit);
+        }
 
-        public void SynchroLookAtPosition(Vector3 position) { lookAt = lookAtGoal = position; }
+        float View(float d)
+        {
+            return Mathf.Clamp(d, ViewMinLimit, ViewMaxLimit);
+        }
+
+        public void SynchroLookAtPosition(Vector3 position)
+        {
+            lookAt = lookAtGoal = position;
+        }
+
         public void SetLookAtPosition(Vector3 position)
         {
             lookAtGoal = position;
-            if (!IsBlendingPosition) lookAt = position;
+            if (!IsBlendingPosition)
+            {
+                lookAt = position;
+            }
         }
-        public void SynchroEuler(float x, float y, float z) { euler = eulerGoal = new Vector3(Pit(x), y, z); }
+
+        public void SynchroEuler(float x, float y, float z)
+        {
+            euler = eulerGoal = new Vector3(Pit(x), y, z);
+        }
+
         public void SetEulerGoal(float x, float y, float z)
         {
-            if (!LockView) eulerGoal = new Vector3(Pit(x), y, z);
+            if (!LockView)
+            {
+                eulerGoal = new Vector3(Pit(x), y, z);
+            }
         }
-        public void SynchroViewDistance(float d) { distance = distanceGoal = View(d); }
+
+        public void SynchroViewDistance(float d)
+        {
+            distance = distanceGoal = View(d);
+        }
+
         public void SetViewDistanceMax(float d)
         {
             ViewMaxLimit = d;
             distance = View(distance);
             distanceGoal = View(distanceGoal);
         }
-        public void SetViewDistance(float d) { distance = View(d); }
-        public void SetViewDistanceGoal(float d)
+
+        public void SetViewDistance(float d)
         {
-            if (!LockView) distanceGoal = View(d);
+            distance = View(d);
         }
 
-        public Vector3 GetLookAtPosition() { return lookAt; }
-        public Vector3 GetEyePosition() { return handyFunc_GetEyePosition(distance); }
-        public Quaternion GetRotation() { return Quaternion.Euler(euler); }
-        public Vector3 GetEuler() { return euler; }
-        public float GetViewDistance() { return distance; }
+        public void SetViewDistanceGoal(float d)
+        {
+            if (!LockView)
+            {
+                distanceGoal = View(d);
+            }
+        }
+
+        public Vector3 GetLookAtPosition()
+        {
+            return lookAt;
+        }
+
+        public Vector3 GetEyePosition()
+        {
+            return handyFunc_GetEyePosition(distance);
+        }
+
+        public Quaternion GetRotation()
+        {
+            return Quaternion.Euler(euler);
+        }
+
+        public Vector3 GetEuler()
+        {
+            return euler;
+        }
+
+        public float GetViewDistance()
+        {
+            return distance;
+        }
 
         /// <summary>Where the eye would be with these angles at the current distance.</summary>
-        public Vector3 handyFunc_GetEyePosition(Vector3 eulerAngles) { return lookAt - Quaternion.Euler(eulerAngles) * Vector3.forward * distance; }
+        public Vector3 handyFunc_GetEyePosition(Vector3 eulerAngles)
+        {
+            return lookAt - Quaternion.Euler(eulerAngles) * Vector3.forward * distance;
+        }
+
         /// <summary>Where the eye would be at this distance with the current angles.</summary>
-        public Vector3 handyFunc_GetEyePosition(float viewDistance) { return lookAt - GetRotation() * Vector3.forward * viewDistance; }
-        public Quaternion handyFunc_GetRotation(Vector3 eulerAngles) { return Quaternion.Euler(eulerAngles); }
+        public Vector3 handyFunc_GetEyePosition(float viewDistance)
+        {
+            return lookAt - GetRotation() * Vector3.forward * viewDistance;
+        }
+
+        public Quaternion handyFunc_GetRotation(Vector3 eulerAngles)
+        {
+            return Quaternion.Euler(eulerAngles);
+        }
 
         public void UpdateCamera(float deltaTime)
         {

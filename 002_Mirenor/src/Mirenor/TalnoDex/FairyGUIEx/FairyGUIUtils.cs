@@ -24,7 +24,9 @@ namespace Mirenor.TalnoDex.FairyGUIEx
         public static void RemovePackage(string packageName, bool allowDestroyingAssets)
         {
             if (UIPackage.GetByName(packageName) != null)
+            {
                 UIPackage.RemovePackage(packageName);
+            }
         }
 
         public static void RemoveAllPackagesExcept(bool allowDestroyingAssets, params string[] except)
@@ -32,7 +34,9 @@ namespace Mirenor.TalnoDex.FairyGUIEx
             foreach (UIPackage pkg in UIPackage.GetPackages())
             {
                 if (Array.IndexOf(except, pkg.name) < 0)
+                {
                     RemovePackage(pkg.name, allowDestroyingAssets);
+                }
             }
         }
 
@@ -44,9 +48,13 @@ namespace Mirenor.TalnoDex.FairyGUIEx
             if (obj != null && parent != null)
             {
                 if (index < 0 || index > parent.numChildren)
+                {
                     parent.AddChild(obj);
+                }
                 else
+                {
                     parent.AddChildAt(obj, index);
+                }
             }
             return obj;
         }
@@ -65,7 +73,9 @@ namespace Mirenor.TalnoDex.FairyGUIEx
         {
             GObject child = com.GetChild(childName);
             if (child == null)
+            {
                 return;
+            }
             child.visible = !string.IsNullOrEmpty(text);
             child.text = text ?? string.Empty;
         }
@@ -101,7 +111,9 @@ namespace Mirenor.TalnoDex.FairyGUIEx
             SetText(panel, "content", content);
             GTextField contentField = panel.GetChild("content") as GTextField;
             if (contentField != null)
+            {
                 contentField.align = contentAlign;
+            }
             WireButton(panel, "confirm_btn", confirmText, onConfirm);
             WireButton(panel, "cancel_btn", cancelText, onCancel);
             return panel;
@@ -126,12 +138,16 @@ namespace Mirenor.TalnoDex.FairyGUIEx
         {
             GButton btn = panel.GetChild(name).asButton;
             if (!string.IsNullOrEmpty(title))
+            {
                 btn.title = title;
+            }
             btn.onClick.Set(() =>
             {
                 panel.Dispose();
                 if (action != null)
+                {
                     action();
+                }
             });
         }
 
@@ -151,7 +167,9 @@ namespace Mirenor.TalnoDex.FairyGUIEx
         static void Spin(GObject obj, float duration)
         {
             if (obj.isDisposed)
+            {
                 return;
+            }
             obj.rotation = 0;
             obj.TweenRotate(360, duration).OnComplete(() => Spin(obj, duration));
         }
@@ -161,7 +179,9 @@ namespace Mirenor.TalnoDex.FairyGUIEx
         {
             GObject label = topCom.GetChild("title");
             if (label != null)
+            {
                 label.text = title;
+            }
         }
     }
 }

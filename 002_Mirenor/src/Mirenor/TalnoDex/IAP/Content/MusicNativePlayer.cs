@@ -39,7 +39,6 @@ namespace Mirenor.TalnoDex.IAP.Content
         public void Awake()
         {
             GameObject gobj = new GameObject("unityAudioPlayer");
-            gobj.transform.SetParent(transform);
             unityPlayer = gobj.AddComponent<AudioSource>();
             // -1 marks "no track selected", so no real book or goods id may be -1 or the resume
             // check in PlayMusic could match.
