@@ -123,7 +123,7 @@ namespace Mirenor.Tests
             Boot();
             PlayerPrefs.DeleteKey("new_qrcode_identifie2");
             OpenAR(2);
-            Assert.True(Found("B2_P1", true));
+            Assert.True(Found("B2_P2", true));
             Assert.Equal(LocalLanguage.ActiveBookTitle, GRoot.inst.FindByPath("TipsPanel.title").text);
             Assert.Null(GRoot.inst.Click("TipsPanel.confirm_btn"));
             Assert.Null(GRoot.inst.Click("QRCodeVerifyTipsPanel.verify_btn"));
@@ -268,13 +268,10 @@ namespace Mirenor.Tests
             Boot();
             SingletonComponent<BookDownloadManager>.Instance.DeleteBook(4);
             ARPage page = OpenAR(4, PageComponentType.ARPage_GetUV);
+            // B4_P1 is the book's trial page: found, it downloads; found again, it loads.
             Assert.True(Found("B4_P1", true));
-            Assert.True(EngineHost.RunUntil(() => GRoot.inst.FindByPath("TipsPanel.confirm_btn") != null, Net), "no download offer");
-            Assert.Null(GRoot.inst.Click("TipsPanel.confirm_btn"));
-            Assert.True(EngineHost.RunUntil(() => SingletonComponent<BookDownloadManager>.Instance.IsBookDownloaded(4), Net), "book not downloaded");
-            // The download offer leaves AR for the book's page; the user comes back to scan.
-            Assert.Null(PageMgr.Instance.GetPage<ARPage>());
-            page = OpenAR(4, PageComponentType.ARPage_GetUV);
+            Assert.True(EngineHost.RunUntil(() => SingletonComponent<BookDownloadManager>.Instance.IsPageDownloaded(7) && !ARPage.IsDownLoading(), Net), "page not downloaded");
+            EngineHost.RunFrames(2);
             Assert.True(Found("B4_P1", true));
             Transform target = GameObject.Find("B4_P1").transform;
             Assert.True(EngineHost.RunUntil(() => target.Find("page1") != null && target.Find("page1").gameObject.activeSelf, 300), "model not shown");

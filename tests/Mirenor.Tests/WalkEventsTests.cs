@@ -166,7 +166,7 @@ namespace Mirenor.Tests
             PlayerPrefs.SetInt("show_ar_tip", 1);
             Centre(2);
             Do("click MainPage.button_ar");
-            Found("B2_P1");
+            Found("B2_P2");
             Assert.Null(GRoot.inst.Click("TipsPanel.confirm_btn"));
             Assert.Null(GRoot.inst.Click("QRCodeVerifyTipsPanel.verify_btn"));
             var bits = new ZXing.QrCode.QRCodeWriter().encode("MIRENOR-B2-0002", ZXing.BarcodeFormat.QR_CODE, 120, 120);
