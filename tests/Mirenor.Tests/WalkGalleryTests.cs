@@ -220,6 +220,9 @@ namespace Mirenor.Tests
         [Fact]
         public void ThePhotoStudioDownloadsItsBookMarksANewCardAndShowsItsTutorialAndCreationScene()
         {
+            // The user went through the studio's AR entry guide before.
+            Directory.CreateDirectory(ResPathsDefine.GuideSaveFilePath);
+            File.WriteAllText(ResPathsDefine.GuideSaveFilePath + "guide_photostudio_main.info", "{\"name\":\"photostudio_main\",\"curStepName\":\"结束入口引导\",\"isFinished\":true}");
             StartToBook4();
             OpenStudio(false);
             GList photos = Find("PhotoStudioPage.photo_list").asList;
@@ -284,6 +287,13 @@ namespace Mirenor.Tests
             Assert.True(Find("GuidePage.blackMask").visible);
             Assert.Null(Find("PhotoStudioPage.button_ar"));
             Assert.Null(Find("GuidePage.button_creation"));
+            // Back while it shows: the guide leaves with its page and shows again on the next visit.
+            Do("click PhotoStudioPage.top.button_back");
+            Assert.True(Find("MainPage").visible);
+            Assert.False(Find("GuidePage").visible);
+            Do("click book4");
+            Assert.NotNull(Find("GuidePage.button_ar.hand"));
+            Assert.True(Find("GuidePage").visible);
             Do("click GuidePage.button_ar");
             string saved = File.ReadAllText(ResPathsDefine.GuideSaveFilePath + "guide_photostudio_main.info");
             Assert.Contains("结束入口引导", saved);

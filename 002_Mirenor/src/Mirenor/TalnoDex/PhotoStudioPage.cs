@@ -117,6 +117,7 @@ namespace Mirenor.TalnoDex
             Utils.UnRegisterBackKeyListener(this);
 
             SingletonComponent<GuideManager>.Instance.ResetCurStep("creation_guide", "创作按钮");      
+            SingletonComponent<GuideManager>.Instance.ResetCurStep("photostudio_main", "AR入口介绍");
 
             GlobalEvent.Instance.RemoveListener(7001
                 , new Action<object>(bookDownloadUI.OndownloadProgress));
