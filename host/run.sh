@@ -14,19 +14,24 @@ dotnet build "$ROOT/stubs/Server/Server.csproj" --artifacts-path "$ART" -v q -no
 dotnet build "$ROOT/host/Host.csproj" --artifacts-path "$ART" -v q -nologo >>"$RUN/build.log" 2>&1 ||
     { cat "$RUN/build.log" >&2; rm -rf "$RUN"; exit 1; }
 
-free() { ! (exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev/null; }
+# The server stand-in opens the first free port from PORT on and names it in its first line, which
+# is waited for (no probe connects to it while it starts); the rest of its output goes on to
+# standard error.
 PORT="${MIRENOR_PORT:-18080}"
-while ! free "$PORT"; do PORT=$((PORT + 1)); done
-
-dotnet "$ART/bin/Server/debug/MirenorServer.dll" "$PORT" >&2 &
+mkfifo "$RUN/server.out"
+dotnet "$ART/bin/Server/debug/MirenorServer.dll" "$PORT" >"$RUN/server.out" &
 SERVER=$!
 stop() {
     kill "$SERVER" 2>/dev/null && wait "$SERVER" 2>/dev/null
     rm -rf "$RUN"
 }
 trap stop EXIT
-for _ in $(seq 100); do ! free "$PORT" && break; sleep 0.1; done
-free "$PORT" && { echo "server stand-in did not start" >&2; exit 1; }
+exec 3<"$RUN/server.out"
+read -r -t 60 LISTENING <&3 || true
+echo "$LISTENING" >&2
+cat <&3 >&2 &
+case "$LISTENING" in *"listening on "*) ;; *) echo "server stand-in did not start" >&2; exit 1 ;; esac
+LISTENING="${LISTENING#*listening on }"
 
-export MIRENOR_SERVER="http://127.0.0.1:$PORT"
+export MIRENOR_SERVER="${LISTENING%%/ *}"
 dotnet "$ART/bin/Host/debug/MirenorHost.dll"

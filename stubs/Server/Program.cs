@@ -64,9 +64,22 @@ namespace MirenorServer
             resRoot = Path.GetFullPath(resRoot);
             Backends.Init(resRoot);
 
-            var listener = new HttpListener();
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            listener.Start();
+            // From the port given on, the first that opens; the listening line names it. A taken
+            // port throws HttpListenerException; a connection that comes in while Start opens the
+            // port makes Start throw ArgumentNullException (inside HttpListener), and the port
+            // stays held, so the next one is tried.
+            HttpListener listener = null;
+            for (int tries = 0; listener == null; tries++)
+            {
+                listener = new HttpListener();
+                listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+                try { listener.Start(); }
+                catch (Exception e) when (tries < 100 && (e is HttpListenerException || e is ArgumentNullException))
+                {
+                    listener = null;
+                    port++;
+                }
+            }
             Console.WriteLine("[server] listening on http://127.0.0.1:" + port + "/  res=" + resRoot);
             var stopped = new TaskCompletionSource<bool>();
             Action<PosixSignalContext> stop = c => { c.Cancel = true; stopped.TrySetResult(true); };
