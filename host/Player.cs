@@ -77,6 +77,49 @@ namespace MirenorHost
                         ShownWebView().ReceiveKeyCode(4);
                     else
                         EngineHost.PressKey(key);
+                    // Under a second of frames (at most 2 * MinFrames), so that a second key line
+                    // lands inside the app's one-second double-press window; what is still pending
+                    // (a toast's timer) runs on in the next line's frames.
+                    Settle(MinFrames);
+                    return false;
+                case "guitext":
+                case "guibutton":
+                    // IMGUI for the line's frames: the text typed into the shown TextField, or the
+                    // label of the Button pressed.
+                    if (p[0] == "guitext")
+                        GUI.TypedText = line.Substring(7).Trim();
+                    else
+                        GUI.PressedButton = line.Substring(9).Trim();
+                    Settle(MaxFrames);
+                    GUI.TypedText = GUI.PressedButton = null;
+                    return false;
+                case "pause":
+                case "resume":
+                    // The app goes to the background (no frames run there) or comes back.
+                    EngineHost.RaisePause(p[0] == "pause");
+                    return p[0] == "resume";
+                case "native":
+                    // A message from the device's native side to the named object, as Android's
+                    // UnitySendMessage delivers it. The pay SDKs' answers are not delivered: billing
+                    // answers unpaid.
+                    if (arg == "IAPUnityHelper")
+                        return Report("the pay SDKs' answers are not delivered");
+                    GameObject receiver = GameObject.Find(arg);
+                    if (receiver == null)
+                        return Report("no object " + arg);
+                    string[] message = rest.Split(new[] { ' ' }, 2);
+                    receiver.SendMessage(message[0], message.Length > 1 ? message[1] : "");
+                    return true;
+                case "qr":
+                    // The camera sees a QR code holding the text for one second (the scanner reads a
+                    // frame a second), then looks away.
+                    ZXing.Common.BitMatrix bits = new ZXing.QrCode.QRCodeWriter().encode(line.Substring(2).Trim(), ZXing.BarcodeFormat.QR_CODE, 120, 120);
+                    byte[] gray = new byte[bits.Width * bits.Height];
+                    for (int i = 0; i < gray.Length; i++)
+                        gray[i] = bits[i % bits.Width, i / bits.Width] ? (byte)0 : (byte)255;
+                    Vuforia.CameraDevice.Instance.SetCameraFrame(gray, bits.Width, bits.Height);
+                    EngineHost.RunFrames((int)(1f / EngineHost.DeltaTime) + 1);
+                    Vuforia.CameraDevice.Instance.SetCameraFrame(null, 0, 0);
                     return true;
                 case "page":
                     // The shown web page sends a message, e.g. uniwebview://action?msg_type=close
@@ -106,7 +149,7 @@ namespace MirenorHost
                     Console.Write(GRoot.inst.DumpTree());
                     return false;
                 default:
-                    Console.WriteLine("[host] unknown line (click, type, tap, key, page, scroll, track, lose, frames, tree, quit)");
+                    Console.WriteLine("[host] unknown line (click, type, tap, key, guitext, guibutton, pause, resume, native, qr, page, scroll, track, lose, frames, tree, quit)");
                     return false;
             }
         }

@@ -2,6 +2,7 @@
 // input, one line each, until `quit` or the end of input; the log goes to standard output.
 using System;
 using UnityEngine;
+using cn.sharesdk.unity3d;
 
 namespace MirenorHost
 {
@@ -10,6 +11,10 @@ namespace MirenorHost
         static int Main(string[] args)
         {
             Console.OutputEncoding = System.Text.Encoding.UTF8;
+            // The share clients installed on the device (MIRENOR_SHARE_CLIENTS, e.g. "WeChat,QQ");
+            // unset, none.
+            foreach (string client in (Environment.GetEnvironmentVariable("MIRENOR_SHARE_CLIENTS") ?? "").Split(new[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries))
+                ShareSDK.InstalledClients.Add((PlatformType)Enum.Parse(typeof(PlatformType), client, true));
             Player.Start();
             string line;
             while (!EngineHost.QuitRequested && (line = Console.ReadLine()) != null)
