@@ -1,6 +1,8 @@
 // Stand-in for the Region Capture asset: the component that follows an image target's region in
-// the camera view, and the camera that renders that region into textures. No drawing: the
-// textures are blank placeholders of the capture size.
+// the camera view, and the camera that renders that region into textures. While the tracked page
+// is inside the region, each frame is captured into the textures and the app is told so (event
+// 500002, MsgProtocal.UV_CaptureSuccess, with 1: take the board's capture), as the asset does in
+// the app. No drawing: the textures are blank placeholders of the capture size.
 using UnityEngine;
 
 public class Region_Capture : MonoBehaviour
@@ -19,6 +21,12 @@ public class Region_Capture : MonoBehaviour
     {
         ImageTarget = imageTarget;
         ClipRegion = clipRegion;
+    }
+
+    void LateUpdate()
+    {
+        if (MarkerUVIsIN)
+            Mirenor.TalnoDex.GlobalEvent.Instance.Dispatch(500002, 1);
     }
 }
 
