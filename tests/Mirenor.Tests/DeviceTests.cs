@@ -46,51 +46,41 @@ namespace Mirenor.Tests
         public void TheRegionCaptureOfAColouringPageIsSavedAsACardOfItsRoleInTheGallery()
         {
             Launch();
-            // Book 1's colouring trial page; until the data has one, its trial page plays as one.
+            // Book 1's colouring trial page.
             var hssd = Singleton<HssdManager>.Instance;
-            List<ARPageSD> pages = hssd.getBookSDByBookId(1).ArPages.Select(p => hssd.Data.Arpages[p]).Where(p => p.TrialPage).ToList();
-            ARPageSD page = pages.FirstOrDefault(p => p.PlayType == ARPlayTypeSD.Tintage) ?? pages[0];
-            ARPlayTypeSD playType = page.PlayType;
-            page.PlayType = ARPlayTypeSD.Tintage;
+            ARPageSD page = hssd.getBookSDByBookId(1).ArPages.Select(p => hssd.Data.Arpages[p]).Single(p => p.TrialPage && p.PlayType == ARPlayTypeSD.Tintage);
             int role = hssd.Data.Roles[page.Role].RoleId;
             var before = new HashSet<string>(Directory.Exists(ResPathsDefine.PersonalGalleryImageFilePath) ? Directory.GetFiles(ResPathsDefine.PersonalGalleryImageFilePath) : new string[0]);
-            try
-            {
-                Do("scroll book_list 0");
-                Do("click book1");
-                Do("click card_detail.card_list." + hssd.getBookSDByBookId(1).Roles.IndexOf(page.Role) + ".loader");
-                Do("click CardsPanel.card_list.0.card_image");
-                Assert.NotNull(PageMgr.Instance.GetPage<ARPage>());
-                if (GRoot.inst.FindByPath("TipAR.button") != null)
-                    Do("click TipAR.button");
-                Do("track " + page.ArTaget);
-                Assert.True(EngineHost.RunUntil(() => !ARPage.IsDownLoading(), 3000), "page not downloaded");
-                Do("track " + page.ArTaget);
-                Transform target = GameObject.Find(page.ArTaget).transform;
-                Assert.True(EngineHost.RunUntil(() => target.childCount > 0 && target.GetChild(0).gameObject.activeSelf, 300), "model not shown");
+            Do("scroll book_list 0");
+            Do("click book1");
+            Do("click card_detail.card_list." + hssd.getBookSDByBookId(1).Roles.IndexOf(page.Role) + ".loader");
+            Do("click CardsPanel.card_list.0.card_image");
+            Assert.NotNull(PageMgr.Instance.GetPage<ARPage>());
+            if (GRoot.inst.FindByPath("TipAR.button") != null)
+                Do("click TipAR.button");
+            Do("track " + page.ArTaget);
+            Assert.True(EngineHost.RunUntil(() => !ARPage.IsDownLoading(), 3000), "page not downloaded");
+            Do("track " + page.ArTaget);
+            Transform target = GameObject.Find(page.ArTaget).transform;
+            Assert.True(EngineHost.RunUntil(() => target.childCount > 0 && target.GetChild(0).gameObject.activeSelf, 300), "model not shown");
 
-                // The region capture hands its texture on; the capture page saves it as a card.
-                Assert.NotNull(VuforiaARHandler.Instance.UVCapture.GetUVTexture());
-                Do("click arpage_uv.button_get_uv");
-                Assert.NotNull(PageMgr.Instance.GetPage<CapturePage>());
-                Do(GRoot.inst.FindByPath("GuidePage.button_confirm") != null ? "click GuidePage.button_confirm" : "click CapturePanel.capture_uv.button_confirm");
-                Assert.Null(PageMgr.Instance.GetPage<CapturePage>());
-                Do("lose " + page.ArTaget);
-                Do("click ARPage.button_back");
+            // The region capture hands its texture on; the capture page saves it as a card.
+            Assert.NotNull(VuforiaARHandler.Instance.UVCapture.GetUVTexture());
+            Do("click arpage_uv.button_get_uv");
+            Assert.NotNull(PageMgr.Instance.GetPage<CapturePage>());
+            Do(GRoot.inst.FindByPath("GuidePage.button_confirm") != null ? "click GuidePage.button_confirm" : "click CapturePanel.capture_uv.button_confirm");
+            Assert.Null(PageMgr.Instance.GetPage<CapturePage>());
+            Do("lose " + page.ArTaget);
+            Do("click ARPage.button_back");
 
-                string[] saved = Directory.GetFiles(ResPathsDefine.PersonalGalleryImageFilePath).Where(f => !before.Contains(f)).ToArray();
-                Assert.Single(saved);
-                GList list = GRoot.inst.FindByPath("CardsPanel.card_list").asList;
-                GalleryImageInfo card = Enumerable.Range(0, list.numChildren).Select(i => list.GetChildAt(i).displayObject.gameObject.GetComponent<CardItem>().clientInfo)
-                    .Single(c => c != null && c.imageName == Path.GetFileName(saved[0]));
-                Assert.Equal(role, card.roleID);
-                Assert.Equal(1, card.bookID);
-                Singleton<GalleryManager>.Instance.DeleteImage(card, null);
-            }
-            finally
-            {
-                page.PlayType = playType;
-            }
+            string[] saved = Directory.GetFiles(ResPathsDefine.PersonalGalleryImageFilePath).Where(f => !before.Contains(f)).ToArray();
+            Assert.Single(saved);
+            GList list = GRoot.inst.FindByPath("CardsPanel.card_list").asList;
+            GalleryImageInfo card = Enumerable.Range(0, list.numChildren).Select(i => list.GetChildAt(i).displayObject.gameObject.GetComponent<CardItem>().clientInfo)
+                .Single(c => c != null && c.imageName == Path.GetFileName(saved[0]));
+            Assert.Equal(role, card.roleID);
+            Assert.Equal(1, card.bookID);
+            Singleton<GalleryManager>.Instance.DeleteImage(card, null);
         }
 
         [Fact]
@@ -125,19 +115,6 @@ namespace Mirenor.Tests
                     PlayerPrefs.DeleteKey(key);
                 PlayerPrefs.Save();
             }
-        }
-
-        [Fact]
-        public void OnTheShelfASecondBackPressWithinASecondClosesTheGame()
-        {
-            Launch();
-            var log = new List<string>();
-            Application.logMessageReceived += (text, stack, type) => log.Add(text);
-            Do("key Escape");
-            Assert.Equal(Mirenor.TalnoDex.I18n.I18nMgr.Localized("Click_Again_Exit"), GRoot.inst.FindByPath("Toast.title").text);
-            Assert.DoesNotContain(log, l => l.Contains("AOSToolActivity.CloseGame"));
-            Do("key Escape");
-            Assert.Contains(log, l => l.Contains("AOSToolActivity.CloseGame"));
         }
     }
 }

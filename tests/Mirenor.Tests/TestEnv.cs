@@ -47,16 +47,13 @@ namespace Mirenor.Tests
             listener.Stop();
             string dll = Path.Combine(Application.dataPath, "../stubs/Server/bin/Debug/net10.0/MirenorServer.dll");
             server = Process.Start(new ProcessStartInfo("dotnet", "\"" + dll + "\" " + port) { UseShellExecute = false, RedirectStandardOutput = true });
-            server.OutputDataReceived += (s, e) => { };
-            server.BeginOutputReadLine();
             AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { server.Kill(); } catch (Exception) { } };
-            Server = "http://127.0.0.1:" + port;
+            // The server names the address it took in its "listening on" line.
+            string line;
+            while ((line = server.StandardOutput.ReadLine()) != null && !line.Contains("listening on ")) { }
+            new System.Threading.Thread(() => server.StandardOutput.ReadToEnd()) { IsBackground = true }.Start();
+            Server = line.Substring(line.IndexOf("listening on ") + 13).Split(' ')[0].TrimEnd('/');
             Environment.SetEnvironmentVariable("MIRENOR_SERVER", Server);
-            for (int i = 0; i < 100; i++)
-            {
-                try { new WebClient().DownloadString(Server + "/bookstore/bookstore/bannerList"); break; }
-                catch (WebException e) { if (e.Response != null) break; System.Threading.Thread.Sleep(100); }
-            }
         }
 
         public static void SyncBundles()
