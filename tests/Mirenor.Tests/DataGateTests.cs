@@ -102,6 +102,10 @@ namespace Mirenor.Tests
             Do("click OwnedBook.content.book_detail.button_openAR");
             Assert.NotNull(Scan(Hssd.Data.Arpages[1]));
             Assert.DoesNotContain(errors, e => e.Contains("AssetBundle not found"));
+
+            // Deleting the book takes its roles' downloads with it, so a preview fetches the role again.
+            SingletonComponent<BookDownloadManager>.Instance.DeleteBook(1);
+            Assert.False(SingletonComponent<BookDownloadManager>.Instance.IsPageDownloaded(role.EntryId));
             Assert.Empty(EngineHost.Exceptions);
         }
 

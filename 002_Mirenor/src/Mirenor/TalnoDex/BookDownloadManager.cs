@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace Mirenor.TalnoDex {
@@ -63,7 +64,8 @@ namespace Mirenor.TalnoDex {
             var book = getDownLoader(bookId);
             book.DeleteBookAsset();
             var book_sd = HssdManager.Instance.getBookSDByBookId(bookId);
-            foreach (var page in book_sd.ArPages) {
+            // The roles' bundles went with the book's folder too.
+            foreach (var page in book_sd.ArPages.Concat(book_sd.Roles)) {
                 if (_downloadPages.ContainsKey(page)) {
                     _downloadPages.Remove(page);
                 }
