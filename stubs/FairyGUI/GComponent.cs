@@ -1,5 +1,5 @@
-// Stand-in for FairyGUI (Unity UI library): GComponent (children by name, index and path),
-// Controller (pages, selection, onChanged), Transition (Play completes on the next engine frame)
+// Stand-in for FairyGUI (Unity UI library): GComponent (children by name and index),
+// Controller (pages, selection), Transition (Play completes on the next engine frame)
 // and ScrollPane (positions, pages and scroll events, no drawing). Written from the app's callers.
 using System;
 using System.Collections.Generic;
@@ -13,16 +13,11 @@ namespace FairyGUI
     public class Controller
     {
         int _selectedIndex;
-        int _previousIndex = -1;
         internal readonly List<string> _pageNames = new List<string>();
-        EventListener _onChanged;
 
         public string name;
-        public GComponent parent { get; internal set; }
 
         public Controller() { }
-
-        public EventListener onChanged { get { return _onChanged ?? (_onChanged = new EventListener(this, "onChanged")); } }
 
         public int selectedIndex
         {
@@ -33,15 +28,12 @@ namespace FairyGUI
                     return;
                 if (value < -1 || value >= _pageNames.Count)
                     throw new IndexOutOfRangeException("Controller " + name + ": index out of bounds: " + value);
-                _previousIndex = _selectedIndex;
                 _selectedIndex = value;
-                onChanged.Call();
             }
         }
 
         public void SetSelectedIndex(int value)
         {
-            _previousIndex = _selectedIndex;
             _selectedIndex = value;
         }
 
@@ -55,10 +47,7 @@ namespace FairyGUI
             }
         }
 
-        public int previsousIndex { get { return _previousIndex; } }
         public int pageCount { get { return _pageNames.Count; } }
-        public string[] pages { get { return _pageNames.ToArray(); } }
-        public string GetPageName(int index) { return _pageNames[index]; }
         public void AddPage(string aName) { _pageNames.Add(aName); }
     }
 
@@ -142,12 +131,8 @@ namespace FairyGUI
         public GComponent() { }
 
         public int numChildren { get { return _children.Count; } }
-        public List<Controller> Controllers { get { return _controllers; } }
-        public List<Controller> controllers { get { return _controllers; } }
-        public Transition[] Transitions { get { return _transitions.ToArray(); } }
         public ScrollPane scrollPane { get { return _scrollPane; } }
         public float viewWidth { get { return _scrollPane != null ? _scrollPane.viewWidth : width; } set { width = value; } }
-        public float viewHeight { get { return _scrollPane != null ? _scrollPane.viewHeight : height; } set { height = value; } }
 
         public GObject AddChild(GObject child) { return AddChildAt(child, _children.Count); }
 
@@ -218,24 +203,6 @@ namespace FairyGUI
             return null;
         }
 
-        /// <summary>"a.b.c": child a, its child b, then c.</summary>
-        public GObject GetChildByPath(string path)
-        {
-            GComponent gcom = this;
-            GObject obj = null;
-            string[] parts = path.Split('.');
-            for (int i = 0; i < parts.Length; i++)
-            {
-                if (gcom == null)
-                    return null;
-                obj = gcom.GetChild(parts[i]);
-                if (obj == null)
-                    return null;
-                gcom = obj as GComponent;
-            }
-            return obj;
-        }
-
         public GObject[] GetChildren() { return _children.ToArray(); }
         public int GetChildIndex(GObject child) { return _children.IndexOf(child); }
 
@@ -254,7 +221,6 @@ namespace FairyGUI
 
         public void AddController(Controller controller)
         {
-            controller.parent = this;
             _controllers.Add(controller);
         }
 
@@ -319,7 +285,6 @@ namespace FairyGUI
         public bool vertical { get; private set; }
         public float contentWidth { get; private set; }
         public float contentHeight { get; private set; }
-        public bool pageMode { get; set; }
         EventListener _onScroll, _onScrollEnd;
 
         public EventListener onScroll { get { return _onScroll ?? (_onScroll = new EventListener(this, "onScroll")); } }
@@ -333,7 +298,6 @@ namespace FairyGUI
             UpdateContentSize();
         }
 
-        public GComponent owner { get { return _owner; } }
         public float viewWidth { get { return _owner.width; } set { _owner.width = value; } }
         public float viewHeight { get { return _owner.height; } set { _owner.height = value; } }
 
@@ -398,36 +362,13 @@ namespace FairyGUI
             });
         }
 
-        public float percX { get { return overlapWidth == 0 ? 0 : _posX / overlapWidth; } set { SetPercX(value, false); } }
-        public float percY { get { return overlapHeight == 0 ? 0 : _posY / overlapHeight; } set { SetPercY(value, false); } }
-        public void SetPercX(float value, bool ani) { UpdateContentSize(); SetPosX(overlapWidth * Mathf.Clamp01(value), ani); }
-        public void SetPercY(float value, bool ani) { UpdateContentSize(); SetPosY(overlapHeight * Mathf.Clamp01(value), ani); }
-
         public int currentPageX
         {
             get { return viewWidth <= 0 ? 0 : Mathf.RoundToInt(_posX / viewWidth); }
             set { SetCurrentPageX(value, false); }
         }
 
-        public int currentPageY
-        {
-            get { return viewHeight <= 0 ? 0 : Mathf.RoundToInt(_posY / viewHeight); }
-            set { SetCurrentPageY(value, false); }
-        }
-
         public void SetCurrentPageX(int value, bool ani) { SetPosX(value * viewWidth, ani); }
-        public void SetCurrentPageY(int value, bool ani) { SetPosY(value * viewHeight, ani); }
-
-        public bool isBottomMost { get { return _posY >= overlapHeight; } }
-        public bool isRightMost { get { return _posX >= overlapWidth; } }
-
-        public void ScrollTop() { SetPosY(0, false); }
-        public void ScrollBottom() { UpdateContentSize(); SetPosY(overlapHeight, false); }
-        public void ScrollLeft() { SetPosX(0, false); }
-        public void ScrollRight() { UpdateContentSize(); SetPosX(overlapWidth, false); }
-
-        public void ScrollToView(GObject obj) { ScrollToView(obj, false, false); }
-        public void ScrollToView(GObject obj, bool ani) { ScrollToView(obj, ani, false); }
 
         public void ScrollToView(GObject obj, bool ani, bool setFirst)
         {

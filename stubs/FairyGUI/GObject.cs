@@ -11,14 +11,14 @@ namespace FairyGUI
 {
     public enum RelationType
     {
-        Left_Left, Left_Center, Left_Right, Center_Center, Right_Left, Right_Center, Right_Right,
-        Top_Top, Top_Middle, Top_Bottom, Middle_Middle, Bottom_Top, Bottom_Middle, Bottom_Bottom,
-        Width, Height, LeftExt_Left, LeftExt_Right, RightExt_Left, RightExt_Right,
-        TopExt_Top, TopExt_Bottom, BottomExt_Top, BottomExt_Bottom, Size
+        Center_Center, Right_Left, Right_Right,
+        Middle_Middle, Bottom_Top, Bottom_Bottom,
+        Width, Height, RightExt_Right,
+        BottomExt_Bottom, Size
     }
 
-    public enum AlignType { Left, Center, Right }
-    public enum FillType { None, Scale, ScaleMatchHeight, ScaleMatchWidth, ScaleFree, ScaleNoBorder }
+    public enum AlignType { Center }
+    public enum FillType { ScaleFree }
 
     /// <summary>The engine-side object of a GObject; its GameObject is made on first use.</summary>
     public class DisplayObject
@@ -50,11 +50,10 @@ namespace FairyGUI
         }
     }
 
-    /// <summary>Wraps an engine GameObject so that a GGraph can hold it.</summary>
+    /// <summary>Wraps an engine GameObject for a GGraph; with no drawing, nothing keeps it.</summary>
     public class GoWrapper : DisplayObject
     {
-        readonly GameObject _target;
-        public GoWrapper(GameObject go) { _target = go; }
+        public GoWrapper(GameObject go) { }
     }
 
     public class Relations
@@ -112,7 +111,6 @@ namespace FairyGUI
 
         public string id;
         public string name = string.Empty;
-        public object data;
         public PackageItem packageItem;
         public GComponent parent { get; internal set; }
         public Relations relations { get; private set; }
@@ -122,8 +120,8 @@ namespace FairyGUI
         internal int[] _gearPages;
 
         float _x, _y, _width = 100, _height = 100;
-        float _scaleX = 1, _scaleY = 1, _rotation, _alpha = 1, _pivotX, _pivotY;
-        bool _pivotAsAnchor, _visible = true, _touchable = true, _grayed, _enabled = true;
+        float _scaleX = 1, _scaleY = 1, _rotation;
+        bool _visible = true, _touchable = true, _grayed, _enabled = true;
         int _sortingOrder;
         readonly Dictionary<string, EventListener> _listeners = new Dictionary<string, EventListener>();
         protected DisplayObject _displayObject;
@@ -149,18 +147,14 @@ namespace FairyGUI
             if (!_listeners.TryGetValue(type, out l))
             {
                 l = new EventListener(this, type);
-                l.bubbles = type == "onClick" || type == "onTouchBegin" || type == "onTouchEnd";
+                l.bubbles = type == "onClick";
                 _listeners[type] = l;
             }
             return l;
         }
 
         public EventListener onClick { get { return GetListener("onClick"); } }
-        public EventListener onTouchBegin { get { return GetListener("onTouchBegin"); } }
-        public EventListener onTouchEnd { get { return GetListener("onTouchEnd"); } }
         public EventListener onLongTouch { get { return GetListener("onLongTouch"); } }
-        public EventListener onFocusIn { get { return GetListener("onFocusIn"); } }
-        public EventListener onFocusOut { get { return GetListener("onFocusOut"); } }
 
         public void RemoveEventListeners()
         {
@@ -223,33 +217,11 @@ namespace FairyGUI
 
         protected virtual void HandleSizeChanged() { }
 
-        public float scaleX { get { return _scaleX; } set { _scaleX = value; } }
-        public float scaleY { get { return _scaleY; } set { _scaleY = value; } }
-        public Vector2 scale { get { return new Vector2(_scaleX, _scaleY); } set { _scaleX = value.x; _scaleY = value.y; } }
-        public void SetScale(float sx, float sy) { _scaleX = sx; _scaleY = sy; }
         public float rotation { get { return _rotation; } set { _rotation = value; } }
-        public float alpha { get { return _alpha; } set { _alpha = value; } }
-        public float pivotX { get { return _pivotX; } set { SetPivot(value, _pivotY, _pivotAsAnchor); } }
-        public float pivotY { get { return _pivotY; } set { SetPivot(_pivotX, value, _pivotAsAnchor); } }
-        public Vector2 pivot { get { return new Vector2(_pivotX, _pivotY); } set { SetPivot(value.x, value.y, _pivotAsAnchor); } }
         public void SetPivot(float xv, float yv) { SetPivot(xv, yv, false); }
-        public void SetPivot(float xv, float yv, bool asAnchor) { _pivotX = xv; _pivotY = yv; _pivotAsAnchor = asAnchor; }
-
-        public void Center() { Center(false); }
-
-        public void Center(bool restraint)
-        {
-            GComponent r = parent != null ? parent : GRoot.inst;
-            SetXY((int)((r.width - width) / 2), (int)((r.height - height) / 2));
-            if (restraint)
-            {
-                AddRelation(r, RelationType.Center_Center);
-                AddRelation(r, RelationType.Middle_Middle);
-            }
-        }
+        public void SetPivot(float xv, float yv, bool asAnchor) { }
 
         public void AddRelation(GObject target, RelationType relationType) { relations.Add(target, relationType); }
-        public void AddRelation(GObject target, RelationType relationType, bool usePercent) { relations.Add(target, relationType); }
 
         // ---- state ----
         public bool visible
@@ -299,7 +271,6 @@ namespace FairyGUI
 
         public GComponent asCom { get { return this as GComponent; } }
         public GButton asButton { get { return this as GButton; } }
-        public GProgressBar asProgress { get { return this as GProgressBar; } }
         public GTextField asTextField { get { return this as GTextField; } }
         public GTextInput asTextInput { get { return this as GTextInput; } }
         public GLoader asLoader { get { return this as GLoader; } }
@@ -332,34 +303,10 @@ namespace FairyGUI
             return DOTween.To(() => t, v => { t = v; apply(v); }, 1f, duration);
         }
 
-        public Tweener TweenMove(Vector2 endValue, float duration)
-        {
-            Vector2 from = xy;
-            return TweenFloat(t => xy = Vector2.Lerp(from, endValue, t), duration);
-        }
-
         public Tweener TweenMoveX(float endValue, float duration)
         {
             float from = x;
             return TweenFloat(t => x = from + (endValue - from) * t, duration);
-        }
-
-        public Tweener TweenMoveY(float endValue, float duration)
-        {
-            float from = y;
-            return TweenFloat(t => y = from + (endValue - from) * t, duration);
-        }
-
-        public Tweener TweenScale(Vector2 endValue, float duration)
-        {
-            Vector2 from = scale;
-            return TweenFloat(t => scale = Vector2.Lerp(from, endValue, t), duration);
-        }
-
-        public Tweener TweenFade(float endValue, float duration)
-        {
-            float from = alpha;
-            return TweenFloat(t => alpha = from + (endValue - from) * t, duration);
         }
 
         public Tweener TweenRotate(float endValue, float duration)
@@ -368,16 +315,7 @@ namespace FairyGUI
             return TweenFloat(t => rotation = from + (endValue - from) * t, duration);
         }
 
-        // ---- host helpers: path and tree dump ----
-
-        /// <summary>Dotted path of names from the top object under GRoot down to this one.</summary>
-        public string GetPath()
-        {
-            List<string> parts = new List<string>();
-            for (GObject o = this; o != null && !(o is GRoot); o = o.eventParent)
-                parts.Insert(0, string.IsNullOrEmpty(o.name) ? (o.parent != null ? o.parent.GetChildIndex(o).ToString() : "?") : o.name);
-            return string.Join(".", parts.ToArray());
-        }
+        // ---- host helpers: tree dump ----
 
         internal virtual string DescribeKind() { return GetType().Name; }
 

@@ -10,7 +10,7 @@
 //       `name [Kind] "text" {controller=index:page} (hidden)`; all=true also lists hidden ones.
 //   GRoot.inst.Click(path) / GRoot.inst.Input(path, text)  -> null when done, else why not
 //       (not found / not visible / not touchable). Click calls onClick.Call() on the object (it
-//       bubbles to the ancestors; list items also raise the list's onClickItem).
+//       bubbles to the ancestors).
 //   GRoot.ResetAll()  -> disposes everything under GRoot and unloads the packages (runs by itself
 //       on EngineHost.Reset).
 using System;
@@ -85,7 +85,6 @@ namespace FairyGUI
     public class GRoot : GComponent
     {
         static GRoot _inst;
-        readonly List<GObject> _popups = new List<GObject>();
 
         /// <summary>The root of all UI; its size follows Screen (divided by UIContentScaler.scaleFactor).</summary>
         public static GRoot inst
@@ -109,41 +108,12 @@ namespace FairyGUI
             SetSize(Mathf.Round(Screen.width / f), Mathf.Round(Screen.height / f));
         }
 
-        public void ShowPopup(GObject popup) { ShowPopup(popup, null, null); }
-        public void ShowPopup(GObject popup, GObject target) { ShowPopup(popup, target, null); }
-
-        public void ShowPopup(GObject popup, GObject target, object downward)
-        {
-            if (!_popups.Contains(popup))
-                _popups.Add(popup);
-            AddChild(popup);
-            popup.visible = true;
-            if (target == null)
-                popup.Center();
-        }
-
-        public void HidePopup() { HidePopup(null); }
-
-        public void HidePopup(GObject popup)
-        {
-            List<GObject> list = popup == null ? new List<GObject>(_popups) : new List<GObject> { popup };
-            foreach (GObject p in list)
-            {
-                _popups.Remove(p);
-                if (p.parent == this)
-                    RemoveChild(p);
-            }
-        }
-
-        public bool hasAnyPopup { get { return _popups.Count > 0; } }
-
         /// <summary>Disposes everything under GRoot and unloads every package.</summary>
         public static void ResetAll()
         {
             StageEngine.ClearQueue();
             if (_inst != null)
             {
-                _inst._popups.Clear();
                 _inst.RemoveChildren(0, -1, true);
                 _inst.touchable = true;
             }
@@ -255,13 +225,11 @@ namespace FairyGUI
             string why = CheckInput(o);
             if (why != null)
                 return why;
-            o.onTouchBegin.Call();
-            o.onTouchEnd.Call();
             o.onClick.Call();
             return null;
         }
 
-        /// <summary>Types text into the input at the path (focus in, text, onChanged, onSubmit, focus out).</summary>
+        /// <summary>Types text into the input at the path.</summary>
         public string Input(string path, string text)
         {
             GObject o = FindByPath(path);
@@ -271,11 +239,7 @@ namespace FairyGUI
             GTextInput input = o as GTextInput;
             if (input == null)
                 return "not an input";
-            input.onFocusIn.Call();
             input.text = text;
-            input.onChanged.Call();
-            input.onSubmit.Call();
-            input.onFocusOut.Call();
             return null;
         }
     }
@@ -283,7 +247,6 @@ namespace FairyGUI
     public class Stage : DisplayObject
     {
         internal static Stage _inst;
-        public static bool touchScreen = true;
         public static Stage inst { get { return _inst ?? (_inst = new Stage()); } }
     }
 
@@ -310,8 +273,8 @@ namespace FairyGUI
 
     public class UIContentScaler : MonoBehaviour
     {
-        public enum ScaleMode { ConstantPixelSize, ScaleWithScreenSize, ConstantPhysicalSize }
-        public enum ScreenMatchMode { MatchWidthOrHeight, MatchWidth, MatchHeight }
+        public enum ScaleMode { ScaleWithScreenSize }
+        public enum ScreenMatchMode { MatchWidth, MatchHeight }
 
         public static float scaleFactor = 1;
         public ScaleMode scaleMode;
@@ -336,7 +299,6 @@ namespace FairyGUI
     public static class UIConfig
     {
         public static string defaultFont = string.Empty;
-        public static object buttonSound;
         public static float buttonSoundVolumeScale = 1;
         public static Color inputHighlightColor = new Color(1, 0.87f, 0.4f, 1);
     }
@@ -344,24 +306,13 @@ namespace FairyGUI
     public static class UIObjectFactory
     {
         static Type _loaderType;
-        static readonly Dictionary<string, Type> _extensions = new Dictionary<string, Type>();
 
         /// <summary>Every loader built from a package description is of this type from then on.</summary>
         public static void SetLoaderExtension(Type type) { _loaderType = type; }
 
-        public static void SetPackageItemExtension(string url, Type type) { _extensions[url] = type; }
-
-        public static void Clear() { _loaderType = null; _extensions.Clear(); }
-
         internal static GLoader NewLoader()
         {
             return _loaderType != null ? (GLoader)Activator.CreateInstance(_loaderType) : new GLoader();
-        }
-
-        internal static Type GetExtension(string pkg, string res)
-        {
-            Type t;
-            return _extensions.TryGetValue("ui://" + pkg + "/" + res, out t) ? t : null;
         }
     }
 

@@ -44,7 +44,6 @@ namespace FairyGUI
     {
         public UIPackage owner;
         public string name;
-        public string id;
         public bool isComponent;
         internal JsonElement desc;
         public NTexture texture;
@@ -81,10 +80,10 @@ namespace FairyGUI
             JsonElement e;
             if (root.TryGetProperty("images", out e))
                 foreach (JsonElement img in e.EnumerateArray())
-                    pkg._items[img.GetString()] = new PackageItem { owner = pkg, name = img.GetString(), id = img.GetString(), texture = new NTexture((Texture)null) };
+                    pkg._items[img.GetString()] = new PackageItem { owner = pkg, name = img.GetString(), texture = new NTexture((Texture)null) };
             if (root.TryGetProperty("components", out e))
                 foreach (JsonProperty p in e.EnumerateObject())
-                    pkg._items[p.Name] = new PackageItem { owner = pkg, name = p.Name, id = p.Name, isComponent = true, desc = p.Value };
+                    pkg._items[p.Name] = new PackageItem { owner = pkg, name = p.Name, isComponent = true, desc = p.Value };
             return pkg;
         }
 
@@ -114,16 +113,10 @@ namespace FairyGUI
             return pkg.CreateObject(resName);
         }
 
-        public static GObject CreateObject(string pkgName, string resName, Type userClass)
-        {
-            UIPackage pkg = GetByName(pkgName);
-            return pkg == null ? null : pkg.CreateObject(resName, userClass);
-        }
-
         public static GObject CreateObjectFromURL(string url)
         {
             PackageItem pi = GetItemByURL(url);
-            return pi == null ? null : pi.owner.Build(pi, null);
+            return pi == null ? null : pi.owner.Build(pi);
         }
 
         public static string GetItemURL(string pkgName, string resName)
@@ -153,11 +146,7 @@ namespace FairyGUI
             return itemName != null && _items.TryGetValue(itemName, out pi) ? pi : null;
         }
 
-        public List<PackageItem> GetItems() { return new List<PackageItem>(_items.Values); }
-
-        public GObject CreateObject(string resName) { return CreateObject(resName, (Type)null); }
-
-        public GObject CreateObject(string resName, Type userClass)
+        public GObject CreateObject(string resName)
         {
             PackageItem pi = GetItemByName(resName);
             if (pi == null)
@@ -165,14 +154,12 @@ namespace FairyGUI
                 Debug.LogError("FairyGUI: resource not found - " + resName + " in " + name);
                 return null;
             }
-            return Build(pi, userClass);
+            return Build(pi);
         }
 
         // ---- building ----
 
-        internal GObject Build(PackageItem pi) { return Build(pi, null); }
-
-        internal GObject Build(PackageItem pi, Type userClass)
+        internal GObject Build(PackageItem pi)
         {
             GObject obj;
             if (!pi.isComponent)
@@ -183,8 +170,7 @@ namespace FairyGUI
             }
             else
             {
-                Type ext = userClass ?? UIObjectFactory.GetExtension(name, pi.name);
-                obj = ext != null ? (GObject)Activator.CreateInstance(ext) : NewObject(Str(pi.desc, "kind") ?? "component");
+                obj = NewObject(Str(pi.desc, "kind") ?? "component");
                 obj.SetSize(Num(pi.desc, "width", 1080), Num(pi.desc, "height", 1920));
                 if (obj is GComponent)
                     ApplyComponent((GComponent)obj, pi.desc);
@@ -361,8 +347,6 @@ namespace FairyGUI
                 bool horizontal = list.layout == ListLayoutType.SingleRow || list.layout == ListLayoutType.FlowVertical || list.layout == ListLayoutType.Pagination;
                 string scroll = Str(cd, "scroll") ?? (horizontal ? "horizontal" : "vertical");
                 list.SetupScroll(scroll != "vertical", scroll != "horizontal");
-                if (list.layout == ListLayoutType.Pagination)
-                    list.scrollPane.pageMode = true;
             }
             return o;
         }

@@ -19,17 +19,13 @@ namespace FairyGUI
     /// <summary>A texture as FairyGUI holds it: the engine texture plus a reference count.</summary>
     public class NTexture
     {
-        static NTexture _empty;
         public Texture nativeTexture { get; private set; }
         public int refCount;
         public bool disposed { get; private set; }
 
         public NTexture(Texture texture) { nativeTexture = texture; }
 
-        public static NTexture Empty { get { return _empty ?? (_empty = new NTexture((Texture)null)); } }
         public int width { get { return nativeTexture != null ? nativeTexture.width : 0; } }
-        public int height { get { return nativeTexture != null ? nativeTexture.height : 0; } }
-        public void Dispose() { Dispose(true); }
 
         public void Dispose(bool allowDestroyingAssets)
         {
@@ -91,8 +87,6 @@ namespace FairyGUI
         public ButtonMode mode = ButtonMode.Common;
         public bool changeStateOnClick = true;
 
-        public EventListener onChanged { get { return GetListener("onChanged"); } }
-
         public bool selected
         {
             get { return _selected; }
@@ -111,12 +105,10 @@ namespace FairyGUI
             if (mode == ButtonMode.Check)
             {
                 selected = !_selected;
-                onChanged.Call();
             }
             else if (mode == ButtonMode.Radio && !_selected)
             {
                 selected = true;
-                onChanged.Call();
             }
         }
 
@@ -128,9 +120,7 @@ namespace FairyGUI
         protected string _text = string.Empty;
 
         public override string text { get { return _text; } set { _text = value ?? string.Empty; } }
-        public bool UBBEnabled { get; set; }
         public AlignType align { get; set; }
-        public Color color { get; set; }
     }
 
     public class GRichTextField : GTextField
@@ -143,9 +133,6 @@ namespace FairyGUI
         public int keyboardType { get; set; }
         public bool displayAsPassword { get; set; }
         public int maxLength { get; set; }
-
-        public EventListener onChanged { get { return GetListener("onChanged"); } }
-        public EventListener onSubmit { get { return GetListener("onSubmit"); } }
 
         public override string text
         {
@@ -336,8 +323,7 @@ namespace FairyGUI
 
     public class GGraph : GObject
     {
-        DisplayObject _native;
-        public void SetNativeObject(DisplayObject obj) { _native = obj; }
+        public void SetNativeObject(DisplayObject obj) { }
     }
 
     public class GGroup : GObject
@@ -351,7 +337,6 @@ namespace FairyGUI
 
         public double value { get { return _value; } set { _value = value; Refresh(); } }
         public double max { get { return _max; } set { _max = value; Refresh(); } }
-        public double min { get { return _min; } set { _min = value; Refresh(); } }
 
         void Refresh()
         {
@@ -374,18 +359,15 @@ namespace FairyGUI
     {
         readonly Dictionary<string, Queue<GObject>> _pool = new Dictionary<string, Queue<GObject>>();
         ListLayoutType _layout = ListLayoutType.SingleColumn;
-        bool _virtual, _loop;
+        bool _virtual;
         int _numItems;
         int _columnGap, _lineGap, _columnCount, _lineCount;
-        int _lastSelected = -1;
 
         public string defaultItem;
         public ListItemRenderer itemRenderer;
         public ListSelectionMode selectionMode = ListSelectionMode.Single;
         public bool scrollItemToViewOnClick = true;
         public bool foldInvisibleItems;
-
-        public EventListener onClickItem { get { return GetListener("onClickItem"); } }
 
         public GList() { }
 
@@ -394,7 +376,6 @@ namespace FairyGUI
         public int lineGap { get { return _lineGap; } set { _lineGap = value; Arrange(); } }
         public int columnCount { get { return _columnCount; } set { _columnCount = value; Arrange(); } }
         public int lineCount { get { return _lineCount; } set { _lineCount = value; Arrange(); } }
-        public bool isVirtual { get { return _virtual; } }
 
         /// <summary>Virtual lists keep one object per item here (nothing is off screen without a screen).</summary>
         public void SetVirtual() { _virtual = true; }
@@ -428,8 +409,6 @@ namespace FairyGUI
             q.Enqueue(obj);
         }
 
-        public GObject AddItemFromPool() { return AddItemFromPool(null); }
-
         public GObject AddItemFromPool(string url)
         {
             GObject obj = GetFromPool(url);
@@ -439,12 +418,6 @@ namespace FairyGUI
         public void RemoveChildToPoolAt(int index)
         {
             GObject child = RemoveChildAt(index);
-            ReturnToPool(child);
-        }
-
-        public void RemoveChildToPool(GObject child)
-        {
-            RemoveChild(child);
             ReturnToPool(child);
         }
 
@@ -500,37 +473,11 @@ namespace FairyGUI
         }
 
         public void ScrollToView(int index) { ScrollToView(index, false, false); }
-        public void ScrollToView(int index, bool ani) { ScrollToView(index, ani, false); }
 
         public void ScrollToView(int index, bool ani, bool setFirst)
         {
             if (_scrollPane != null && index >= 0 && index < numChildren)
                 _scrollPane.ScrollToView(GetChildAt(index), ani, setFirst);
-        }
-
-        public int selectedIndex
-        {
-            get
-            {
-                for (int i = 0; i < numChildren; i++)
-                {
-                    GButton b = GetChildAt(i) as GButton;
-                    if (b != null && b.selected)
-                        return i;
-                }
-                return -1;
-            }
-            set
-            {
-                if (value >= 0 && value < numChildren)
-                {
-                    if (selectionMode != ListSelectionMode.Multiple)
-                        ClearSelection();
-                    AddSelection(value, false);
-                }
-                else
-                    ClearSelection();
-            }
         }
 
         public void AddSelection(int index, bool scrollItToView)
@@ -546,7 +493,6 @@ namespace FairyGUI
                     b.mode = ButtonMode.Radio;
                 b.selected = true;
             }
-            _lastSelected = index;
             if (scrollItToView)
                 ScrollToView(index);
         }
@@ -575,7 +521,6 @@ namespace FairyGUI
                 AddSelection(index, false);
             if (scrollItemToViewOnClick)
                 ScrollToView(index);
-            onClickItem.Call(item);
         }
 
         protected override void HandleSizeChanged()

@@ -10,13 +10,7 @@ namespace FairyGUI.Utils
     {
         public delegate string TagHandler(string tagName, bool end, string attr);
 
-        static UBBParser _inst;
-        public static UBBParser inst { get { return _inst ?? (_inst = new UBBParser()); } }
-
         protected Dictionary<string, TagHandler> handlers = new Dictionary<string, TagHandler>();
-        public int defaultTagPos;
-        public int defaultImgWidth;
-        public int defaultImgHeight;
 
         public UBBParser() { }
 
