@@ -51,7 +51,6 @@ namespace LuaInterface
             for (int i = 0; i < a.Length; i++) a[i] = RawGet(i + 1);
             return a;
         }
-        public IEnumerable<object> Keys { get { return new List<object>(map.Keys); } }
         public void Dispose(bool generation) { Dispose(); }
         public override string ToString() { return "table"; }
     }
@@ -85,7 +84,6 @@ namespace LuaInterface
         public void Push(object o) { state.Push(o); }
         public void PushObject(object o) { state.Push(o); }
         public void PushValue(object o) { state.Push(o); }
-        public void PushArgs(object[] args) { foreach (object o in args) state.Push(o); }
         public void PCall()
         {
             try
@@ -110,7 +108,6 @@ namespace LuaInterface
         public bool CheckBoolean() { object v = Next(); if (v is bool) return (bool)v; throw new LuaException("bad return value: boolean expected, got " + LuaState.TypeName(v)); }
         public string CheckString() { object v = Next(); return v is double ? ToLua.NumberToString((double)v) : Result<string>(v, "string"); }
         public LuaTable CheckLuaTable() { return Result<LuaTable>(Next(), "table"); }
-        public LuaFunction CheckLuaFunction() { return Result<LuaFunction>(Next(), "function"); }
         public object CheckObject(Type t) { return ToLua.CheckValue(Next(), t, 0); }
         public Vector2 CheckVector2() { return ToLua.AsVector2(Next()); }
         public Vector3 CheckVector3() { return ToLua.AsVector3(Next()); }
@@ -142,8 +139,6 @@ namespace LuaInterface
         public LuaFunction func = null;
         public string name;
         public EventObject(string name) { this.name = name; }
-        public static EventObject operator +(EventObject a, LuaFunction b) { a.op = EventOp.Add; a.func = b; return a; }
-        public static EventObject operator -(EventObject a, LuaFunction b) { a.op = EventOp.Sub; a.func = b; return a; }
         public override string ToString() { return "event " + name; }
     }
 }

@@ -10,8 +10,6 @@ using System.IO;
 
 namespace LuaInterface
 {
-    public enum LuaGCOptions { LUA_GCSTOP = 0, LUA_GCRESTART = 1, LUA_GCCOLLECT = 2, LUA_GCCOUNT = 3, LUA_GCCOUNTB = 4, LUA_GCSTEP = 5 }
-
     public class LuaState : IDisposable
     {
         static readonly Dictionary<IntPtr, LuaState> states = new Dictionary<IntPtr, LuaState>();
@@ -20,7 +18,7 @@ namespace LuaInterface
         public IntPtr L { get; private set; }
         internal readonly List<object> stack = new List<object>();
         internal int frameBase;                       // absolute slot of argument 1 of the running function
-        readonly LuaTable globals, loaded, preload;
+        readonly LuaTable globals, loaded;
         readonly Stack<LuaTable> regs = new Stack<LuaTable>();
         readonly Dictionary<Type, LuaTable> classes = new Dictionary<Type, LuaTable>();
         readonly List<string> searchPaths = new List<string>();
@@ -32,11 +30,9 @@ namespace LuaInterface
             states[L] = this;
             globals = new LuaTable(this);
             loaded = new LuaTable(this);
-            preload = new LuaTable(this);
             globals.RawSet("_G", globals);
             LuaTable package = new LuaTable(this);
             package.RawSet("loaded", loaded);
-            package.RawSet("preload", preload);
             globals.RawSet("package", package);
         }
 
@@ -47,13 +43,7 @@ namespace LuaInterface
             return s;
         }
 
-        public LuaTable Globals { get { return globals; } }
         public void Start() { }
-        public void CheckTop()
-        {
-            if (stack.Count != 0) UnityEngine.Debug.LogWarning("Lua stack top is " + stack.Count);
-        }
-        public int LuaGC(LuaGCOptions what, int data = 0) { if (what == LuaGCOptions.LUA_GCCOLLECT) Collect(); return 0; }
         public void DelayDispose(LuaBaseRef r) { if (r != null) delayed.Add(r); }
         public void Collect()
         {
@@ -93,7 +83,6 @@ namespace LuaInterface
         public void BeginStaticLibs(string name) { regs.Push(SubTable(Current, name)); }
         public void EndStaticLibs() { regs.Pop(); }
         public void RegFunction(string name, LuaCSFunction f) { Current.RawSet(name, new LuaFunction(this, f)); }
-        public void RegConstant(string name, double d) { Current.RawSet(name, d); }
         public void RegVar(string name, LuaCSFunction get, LuaCSFunction set)
         {
             if (get != null) SubTable(Current, ".get").RawSet(name, new LuaFunction(this, get));
@@ -130,7 +119,6 @@ namespace LuaInterface
             fullPath = fullPath.Replace('\\', '/').TrimEnd('/');
             if (!searchPaths.Contains(fullPath)) searchPaths.Add(fullPath);
         }
-        public void RemoveSearchPath(string fullPath) { searchPaths.Remove(fullPath.Replace('\\', '/').TrimEnd('/')); }
         public void ClearSearchPath() { searchPaths.Clear(); }
         public string FindFile(string fileName)
         {
@@ -140,39 +128,33 @@ namespace LuaInterface
                 if (File.Exists(p + "/" + fileName)) return p + "/" + fileName;
             return null;
         }
-        // A chunk written in C# (there is no parser): DoFile/Require of name run it.
-        public void Preload(string name, LuaFunction chunk) { preload.RawSet(name, chunk); }
 
         public object[] DoFile(string fileName)
         {
-            LuaFunction chunk = preload.RawGet(fileName) as LuaFunction;
-            if (chunk != null) return chunk.Call();
             string path = FindFile(fileName);
             if (path == null) throw new LuaException(string.Format("cannot open {0}: No such file or directory", fileName));
             return RunSource(File.ReadAllText(path), "@" + fileName);
         }
-        public object[] DoString(string chunk, string chunkName = "LuaState.cs") { return RunSource(chunk, chunkName); }
         object[] RunSource(string source, string chunkName)
         {
             // Comments and blank lines only: an empty chunk returns nothing, as in Lua.
             foreach (string line in source.Split('\n'))
                 if (line.Trim().Length > 0 && !line.Trim().StartsWith("--"))
-                    throw new LuaException(chunkName + ": Lua source cannot run in this VM (no parser); register a C# chunk with Preload");
+                    throw new LuaException(chunkName + ": Lua source cannot run in this VM (no parser)");
             return new object[0];
         }
         public object Require(string name)
         {
             object v = loaded.RawGet(name);
             if (v != null) return v;
-            LuaFunction chunk = preload.RawGet(name) as LuaFunction;
-            string path = chunk == null ? FindFile(name.Replace('.', '/')) : null;
-            if (chunk == null && path == null)
+            string path = FindFile(name.Replace('.', '/'));
+            if (path == null)
             {
-                string msg = string.Format("module '{0}' not found:\n\tno field package.preload['{0}']", name);
+                string msg = string.Format("module '{0}' not found:", name);
                 foreach (string p in searchPaths) msg += "\n\tno file '" + p + "/" + name.Replace('.', '/') + ".lua'";
                 throw new LuaException(msg);
             }
-            object[] r = chunk != null ? chunk.Call(name) : RunSource(File.ReadAllText(path), "@" + path);
+            object[] r = RunSource(File.ReadAllText(path), "@" + path);
             v = r.Length > 0 && r[0] != null ? r[0] : true;
             loaded.RawSet(name, v);
             return v;
@@ -187,12 +169,6 @@ namespace LuaInterface
             return a >= frameBase && a < stack.Count ? stack[a] : null;
         }
         internal bool IsNone(int idx) { int a = Abs(idx); return a < frameBase || a >= stack.Count; }
-        internal void SetTop(int n)
-        {
-            int a = frameBase + n;
-            if (a < stack.Count) stack.RemoveRange(a, stack.Count - a);
-            while (stack.Count < a) stack.Add(null);
-        }
         internal void Push(object o) { stack.Add(Normalize(o)); }
 
         internal object Normalize(object o)

@@ -13,7 +13,7 @@ namespace LuaInterface
 {
     public delegate int LuaCSFunction(IntPtr L);
 
-    public enum LuaTypes { LUA_TNONE = -1, LUA_TNIL = 0, LUA_TBOOLEAN = 1, LUA_TLIGHTUSERDATA = 2, LUA_TNUMBER = 3, LUA_TSTRING = 4, LUA_TTABLE = 5, LUA_TFUNCTION = 6, LUA_TUSERDATA = 7, LUA_TTHREAD = 8 }
+    public enum LuaTypes { LUA_TNONE = -1, LUA_TNIL = 0, LUA_TBOOLEAN = 1, LUA_TLIGHTUSERDATA = 2, LUA_TNUMBER = 3, LUA_TSTRING = 4, LUA_TTABLE = 5, LUA_TFUNCTION = 6, LUA_TUSERDATA = 7 }
 
     [AttributeUsage(AttributeTargets.Method)]
     public sealed class MonoPInvokeCallbackAttribute : Attribute { public MonoPInvokeCallbackAttribute(Type type) { } }
@@ -24,7 +24,6 @@ namespace LuaInterface
     public static class LuaDLL
     {
         public static int lua_gettop(IntPtr L) { return LuaState.Get(L).Top; }
-        public static void lua_settop(IntPtr L, int n) { LuaState.Get(L).SetTop(n); }
         public static LuaTypes lua_type(IntPtr L, int idx)
         {
             LuaState s = LuaState.Get(L);
@@ -39,7 +38,6 @@ namespace LuaInterface
             return v is IntPtr ? LuaTypes.LUA_TLIGHTUSERDATA : LuaTypes.LUA_TUSERDATA;
         }
         public static int lua_isuserdata(IntPtr L, int idx) { LuaTypes t = lua_type(L, idx); return t == LuaTypes.LUA_TUSERDATA || t == LuaTypes.LUA_TLIGHTUSERDATA ? 1 : 0; }
-        public static void lua_pushnil(IntPtr L) { LuaState.Get(L).Push(null); }
         public static void lua_pushboolean(IntPtr L, bool b) { LuaState.Get(L).Push(b); }
         public static void lua_pushnumber(IntPtr L, double d) { LuaState.Get(L).Push(d); }
         public static void lua_pushinteger(IntPtr L, long n) { LuaState.Get(L).Push((double)n); }
