@@ -13,10 +13,5 @@ namespace Thrift
             : base(message)
         {
         }
-
-        public TException(string message, Exception inner)
-            : base(message, inner)
-        {
-        }
     }
 }

@@ -2,7 +2,7 @@
 // a field is its type byte and i16 id, a struct ends with a Stop byte; lists and sets are an
 // element type byte and an i32 count, maps a key type, a value type and an i32 count; strings and
 // binaries are an i32 length and the bytes (UTF-8 for strings); bool is one byte; double is the
-// i64 of its IEEE bits. A strict message header is the i32 VERSION_1 | type, the name and seqid.
+// i64 of its IEEE bits.
 using System;
 using Thrift.Transport;
 
@@ -10,35 +10,10 @@ namespace Thrift.Protocol
 {
     public class TBinaryProtocol : TProtocol
     {
-        protected const uint VERSION_MASK = 0xffff0000;
-        protected const uint VERSION_1 = 0x80010000;
-
         protected bool strictRead_ = false;
         protected bool strictWrite_ = true;
 
         private readonly byte[] buf = new byte[8];
-
-        public class Factory : TProtocolFactory
-        {
-            protected bool strictRead_;
-            protected bool strictWrite_;
-
-            public Factory()
-                : this(false, true)
-            {
-            }
-
-            public Factory(bool strictRead, bool strictWrite)
-            {
-                strictRead_ = strictRead;
-                strictWrite_ = strictWrite;
-            }
-
-            public TProtocol GetProtocol(TTransport trans)
-            {
-                return new TBinaryProtocol(trans, strictRead_, strictWrite_);
-            }
-        }
 
         public TBinaryProtocol(TTransport trans)
             : this(trans, false, true)
@@ -53,26 +28,6 @@ namespace Thrift.Protocol
         }
 
         #region write
-
-        public override void WriteMessageBegin(TMessage message)
-        {
-            if (strictWrite_)
-            {
-                WriteI32((int)(VERSION_1 | (uint)message.Type));
-                WriteString(message.Name);
-                WriteI32(message.SeqID);
-            }
-            else
-            {
-                WriteString(message.Name);
-                WriteByte((sbyte)message.Type);
-                WriteI32(message.SeqID);
-            }
-        }
-
-        public override void WriteMessageEnd()
-        {
-        }
 
         public override void WriteStructBegin(TStruct struc)
         {
@@ -115,16 +70,6 @@ namespace Thrift.Protocol
         }
 
         public override void WriteListEnd()
-        {
-        }
-
-        public override void WriteSetBegin(TSet set)
-        {
-            WriteByte((sbyte)set.ElementType);
-            WriteI32(set.Count);
-        }
-
-        public override void WriteSetEnd()
         {
         }
 
@@ -178,38 +123,6 @@ namespace Thrift.Protocol
         #endregion
 
         #region read
-
-        public override TMessage ReadMessageBegin()
-        {
-            TMessage message = new TMessage();
-            int size = ReadI32();
-            if (size < 0)
-            {
-                uint version = (uint)size & VERSION_MASK;
-                if (version != VERSION_1)
-                {
-                    throw new TProtocolException(TProtocolException.BAD_VERSION, "Bad version in ReadMessageBegin: " + version);
-                }
-                message.Type = (TMessageType)(size & 0x000000ff);
-                message.Name = ReadString();
-                message.SeqID = ReadI32();
-            }
-            else
-            {
-                if (strictRead_)
-                {
-                    throw new TProtocolException(TProtocolException.BAD_VERSION, "Missing version in ReadMessageBegin, old client?");
-                }
-                message.Name = ReadStringBody(size);
-                message.Type = (TMessageType)ReadByte();
-                message.SeqID = ReadI32();
-            }
-            return message;
-        }
-
-        public override void ReadMessageEnd()
-        {
-        }
 
         public override TStruct ReadStructBegin()
         {
@@ -309,13 +222,6 @@ namespace Thrift.Protocol
             byte[] b = new byte[size];
             trans.ReadAll(b, 0, size);
             return b;
-        }
-
-        private string ReadStringBody(int size)
-        {
-            byte[] b = new byte[size];
-            trans.ReadAll(b, 0, size);
-            return System.Text.Encoding.UTF8.GetString(b, 0, size);
         }
 
         private int ReadSize()

@@ -1,5 +1,5 @@
 // Stand-in for Apache Thrift 0.9.3 (C# library): the small header values a protocol reads and
-// writes (struct, field, list, set, map and message headers).
+// writes (struct, field, list, set and map headers).
 namespace Thrift.Protocol
 {
     public struct TStruct
@@ -15,14 +15,6 @@ namespace Thrift.Protocol
 
     public struct TField
     {
-        public TField(string name, TType type, short id)
-            : this()
-        {
-            Name = name;
-            Type = type;
-            ID = id;
-        }
-
         public string Name { get; set; }
         public TType Type { get; set; }
         public short ID { get; set; }
@@ -43,18 +35,6 @@ namespace Thrift.Protocol
 
     public struct TSet
     {
-        public TSet(TType elementType, int count)
-            : this()
-        {
-            ElementType = elementType;
-            Count = count;
-        }
-
-        public TSet(TList list)
-            : this(list.ElementType, list.Count)
-        {
-        }
-
         public TType ElementType { get; set; }
         public int Count { get; set; }
     }
@@ -72,20 +52,5 @@ namespace Thrift.Protocol
         public TType KeyType { get; set; }
         public TType ValueType { get; set; }
         public int Count { get; set; }
-    }
-
-    public struct TMessage
-    {
-        public TMessage(string name, TMessageType type, int seqID)
-            : this()
-        {
-            Name = name;
-            Type = type;
-            SeqID = seqID;
-        }
-
-        public string Name { get; set; }
-        public TMessageType Type { get; set; }
-        public int SeqID { get; set; }
     }
 }

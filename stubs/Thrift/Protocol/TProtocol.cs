@@ -15,11 +15,6 @@ namespace Thrift.Protocol
             this.trans = trans;
         }
 
-        public TTransport Transport
-        {
-            get { return trans; }
-        }
-
         public void Dispose()
         {
             if (trans != null)
@@ -28,8 +23,6 @@ namespace Thrift.Protocol
             }
         }
 
-        public abstract void WriteMessageBegin(TMessage message);
-        public abstract void WriteMessageEnd();
         public abstract void WriteStructBegin(TStruct struc);
         public abstract void WriteStructEnd();
         public abstract void WriteFieldBegin(TField field);
@@ -39,8 +32,6 @@ namespace Thrift.Protocol
         public abstract void WriteMapEnd();
         public abstract void WriteListBegin(TList list);
         public abstract void WriteListEnd();
-        public abstract void WriteSetBegin(TSet set);
-        public abstract void WriteSetEnd();
         public abstract void WriteBool(bool b);
         public abstract void WriteByte(sbyte b);
         public abstract void WriteI16(short i16);
@@ -54,8 +45,6 @@ namespace Thrift.Protocol
             WriteBinary(Encoding.UTF8.GetBytes(s));
         }
 
-        public abstract TMessage ReadMessageBegin();
-        public abstract void ReadMessageEnd();
         public abstract TStruct ReadStructBegin();
         public abstract void ReadStructEnd();
         public abstract TField ReadFieldBegin();

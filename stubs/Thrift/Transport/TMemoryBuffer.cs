@@ -20,19 +20,6 @@ namespace Thrift.Transport
             byteStream.Position = 0;
         }
 
-        public override bool IsOpen
-        {
-            get { return true; }
-        }
-
-        public override void Open()
-        {
-        }
-
-        public override void Close()
-        {
-        }
-
         public override int Read(byte[] buf, int off, int len)
         {
             return byteStream.Read(buf, off, len);
@@ -41,14 +28,6 @@ namespace Thrift.Transport
         public override void Write(byte[] buf, int off, int len)
         {
             byteStream.Write(buf, off, len);
-        }
-
-        /// <summary>
-        /// All bytes written to (or given to) the buffer.
-        /// </summary>
-        public byte[] GetBuffer()
-        {
-            return byteStream.ToArray();
         }
 
         protected override void Dispose(bool disposing)

@@ -5,12 +5,6 @@ namespace Thrift.Transport
 {
     public abstract class TTransport : IDisposable
     {
-        public abstract bool IsOpen { get; }
-
-        public abstract void Open();
-
-        public abstract void Close();
-
         public abstract int Read(byte[] buf, int off, int len);
 
         /// <summary>
@@ -32,16 +26,7 @@ namespace Thrift.Transport
             return got;
         }
 
-        public virtual void Write(byte[] buf)
-        {
-            Write(buf, 0, buf.Length);
-        }
-
         public abstract void Write(byte[] buf, int off, int len);
-
-        public virtual void Flush()
-        {
-        }
 
         public void Dispose()
         {
