@@ -18,10 +18,6 @@ namespace Spine
             this.duration = duration;
         }
 
-        public string Name { get { return name; } }
-        public ExposedList<Timeline> Timelines { get { return timelines; } }
-        public float Duration { get { return duration; } set { duration = value; } }
-
         /// <summary>
         /// Poses the skeleton at time. Events keyed in (lastTime, time] are added to events; a
         /// looping animation that wrapped past its end also fires the tail of the previous loop.
@@ -85,7 +81,7 @@ namespace Spine
     /// </summary>
     public abstract class CurveTimeline : Timeline
     {
-        private const float LINEAR = 0, STEPPED = 1, BEZIER = 2;
+        private const float LINEAR = 0, STEPPED = 1;
         private const int SEGMENT = 5;
         private readonly float[] curves;
 
@@ -95,29 +91,7 @@ namespace Spine
             curves = new float[(frameCount - 1) * SEGMENT];
         }
 
-        public int FrameCount { get { return curves.Length / SEGMENT + 1; } }
-
         public abstract void Apply(Skeleton skeleton, float lastTime, float time, ExposedList<Event> firedEvents, float alpha);
-
-        public void SetLinear(int frameIndex)
-        {
-            curves[frameIndex * SEGMENT] = LINEAR;
-        }
-
-        public void SetStepped(int frameIndex)
-        {
-            curves[frameIndex * SEGMENT] = STEPPED;
-        }
-
-        public void SetCurve(int frameIndex, float cx1, float cy1, float cx2, float cy2)
-        {
-            int i = frameIndex * SEGMENT;
-            curves[i] = BEZIER;
-            curves[i + 1] = cx1;
-            curves[i + 2] = cy1;
-            curves[i + 3] = cx2;
-            curves[i + 4] = cy2;
-        }
 
         /// <summary>
         /// Maps the linear progress (0-1) through segment frameIndex to the eased progress.
@@ -159,17 +133,6 @@ namespace Spine
             : base(frameCount)
         {
             frames = new float[frameCount * 3];
-        }
-
-        public int BoneIndex { get { return boneIndex; } set { boneIndex = value; } }
-        public float[] Frames { get { return frames; } set { frames = value; } }
-
-        public void SetFrame(int frameIndex, float time, float x, float y)
-        {
-            frameIndex *= 3;
-            frames[frameIndex] = time;
-            frames[frameIndex + 1] = x;
-            frames[frameIndex + 2] = y;
         }
 
         public override void Apply(Skeleton skeleton, float lastTime, float time, ExposedList<Event> firedEvents, float alpha)

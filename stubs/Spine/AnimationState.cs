@@ -17,8 +17,6 @@ namespace Spine
         {
             this.skeletonData = skeletonData;
         }
-
-        public SkeletonData SkeletonData { get { return skeletonData; } }
     }
 
     public class TrackEntry
@@ -27,17 +25,6 @@ namespace Spine
         internal Animation animation;
         internal bool loop;
         internal float delay, time, lastApplied = -1, endTime, timeScale = 1;
-
-        public Animation Animation { get { return animation; } }
-        public TrackEntry Next { get { return next; } }
-        public bool Loop { get { return loop; } set { loop = value; } }
-        public float Delay { get { return delay; } set { delay = value; } }
-        public float Time { get { return time; } set { time = value; } }
-        public float EndTime { get { return endTime; } set { endTime = value; } }
-        public float TimeScale { get { return timeScale; } set { timeScale = value; } }
-
-        /// <summary>True once a non-looping entry has played to its end.</summary>
-        public bool IsComplete { get { return !loop && time >= endTime; } }
 
         public override string ToString()
         {

@@ -1,13 +1,8 @@
-// Stand-in for spine-csharp (Spine runtime): one texture page of an atlas; a TextureLoader fills
-// rendererObject, width and height.
+// Stand-in for spine-csharp (Spine runtime): one texture page of an atlas, the type a TextureLoader
+// takes. Nothing loads an atlas here, so it has no members.
 namespace Spine
 {
     public class AtlasPage
     {
-        public string name;
-        public TextureWrap uWrap = TextureWrap.ClampToEdge;
-        public TextureWrap vWrap = TextureWrap.ClampToEdge;
-        public object rendererObject;
-        public int width, height;
     }
 }

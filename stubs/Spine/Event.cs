@@ -5,16 +5,6 @@ namespace Spine
     {
         internal string name;
 
-        public EventData(string name)
-        {
-            this.name = name;
-        }
-
-        public string Name { get { return name; } }
-        public int Int { get; set; }
-        public float Float { get; set; }
-        public string String { get; set; }
-
         public override string ToString()
         {
             return name;
@@ -24,21 +14,6 @@ namespace Spine
     public class Event
     {
         internal EventData data;
-
-        public Event(float time, EventData data)
-        {
-            Time = time;
-            this.data = data;
-            Int = data.Int;
-            Float = data.Float;
-            String = data.String;
-        }
-
-        public EventData Data { get { return data; } }
-        public float Time { get; private set; }
-        public int Int { get; set; }
-        public float Float { get; set; }
-        public string String { get; set; }
 
         public override string ToString()
         {
@@ -53,18 +28,6 @@ namespace Spine
     {
         internal float[] frames;
         internal Event[] events;
-
-        public EventTimeline(int frameCount)
-        {
-            frames = new float[frameCount];
-            events = new Event[frameCount];
-        }
-
-        public void SetFrame(int frameIndex, Event e)
-        {
-            frames[frameIndex] = e.Time;
-            events[frameIndex] = e;
-        }
 
         public void Apply(Skeleton skeleton, float lastTime, float time, ExposedList<Event> firedEvents, float alpha)
         {

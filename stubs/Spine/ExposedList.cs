@@ -22,20 +22,6 @@ namespace Spine
             Items = new T[capacity < 1 ? 1 : capacity];
         }
 
-        public T this[int index]
-        {
-            get
-            {
-                if (index < 0 || index >= Count) throw new ArgumentOutOfRangeException("index");
-                return Items[index];
-            }
-            set
-            {
-                if (index < 0 || index >= Count) throw new ArgumentOutOfRangeException("index");
-                Items[index] = value;
-            }
-        }
-
         public void Add(T item)
         {
             if (Count == Items.Length)

@@ -1,6 +1,6 @@
 // Stand-in for spine-csharp (Spine runtime): skeleton setup data and its posed instance
-// (bones with local rotation, translation and scale; slots). Only what timelines and the
-// mesh generators reach.
+// (bones with local rotation, translation and scale; the slot type, which no skeleton here
+// has). Only what timelines and the mesh generators reach.
 namespace Spine
 {
     public class BoneData
@@ -8,20 +8,6 @@ namespace Spine
         internal string name;
         internal BoneData parent;
         internal float x, y, rotation, scaleX = 1, scaleY = 1;
-
-        public BoneData(string name, BoneData parent)
-        {
-            this.name = name;
-            this.parent = parent;
-        }
-
-        public string Name { get { return name; } }
-        public BoneData Parent { get { return parent; } }
-        public float X { get { return x; } set { x = value; } }
-        public float Y { get { return y; } set { y = value; } }
-        public float Rotation { get { return rotation; } set { rotation = value; } }
-        public float ScaleX { get { return scaleX; } set { scaleX = value; } }
-        public float ScaleY { get { return scaleY; } set { scaleY = value; } }
     }
 
     public class Bone
@@ -36,14 +22,6 @@ namespace Spine
             this.parent = parent;
             SetToSetupPose();
         }
-
-        public BoneData Data { get { return data; } }
-        public Bone Parent { get { return parent; } }
-        public float X { get { return x; } set { x = value; } }
-        public float Y { get { return y; } set { y = value; } }
-        public float Rotation { get { return rotation; } set { rotation = value; } }
-        public float ScaleX { get { return scaleX; } set { scaleX = value; } }
-        public float ScaleY { get { return scaleY; } set { scaleY = value; } }
 
         public void SetToSetupPose()
         {
@@ -62,22 +40,6 @@ namespace Spine
 
     public class Slot
     {
-        internal string name;
-        internal Bone bone;
-
-        public Slot(string name, Bone bone)
-        {
-            this.name = name;
-            this.bone = bone;
-        }
-
-        public string Name { get { return name; } }
-        public Bone Bone { get { return bone; } }
-
-        public override string ToString()
-        {
-            return name;
-        }
     }
 
     /// <summary>
@@ -87,10 +49,6 @@ namespace Spine
     {
         internal ExposedList<BoneData> bones = new ExposedList<BoneData>();
         internal ExposedList<Animation> animations = new ExposedList<Animation>();
-
-        public string Name { get; set; }
-        public ExposedList<BoneData> Bones { get { return bones; } }
-        public ExposedList<Animation> Animations { get { return animations; } }
 
         /// <summary>Null when no animation has that name.</summary>
         public Animation FindAnimation(string animationName)
@@ -107,7 +65,6 @@ namespace Spine
     {
         internal SkeletonData data;
         internal ExposedList<Bone> bones = new ExposedList<Bone>();
-        internal ExposedList<Slot> slots = new ExposedList<Slot>();
 
         public Skeleton(SkeletonData data)
         {
@@ -124,15 +81,6 @@ namespace Spine
                 }
                 bones.Add(new Bone(boneData, parent));
             }
-        }
-
-        public SkeletonData Data { get { return data; } }
-        public ExposedList<Bone> Bones { get { return bones; } }
-        public ExposedList<Slot> Slots { get { return slots; } }
-
-        public void SetBonesToSetupPose()
-        {
-            foreach (Bone bone in bones) bone.SetToSetupPose();
         }
     }
 }
