@@ -16,8 +16,6 @@ namespace Vuforia
         public enum Status
         {
             NOT_FOUND = -1,
-            UNKNOWN = 0,
-            UNDEFINED = 1,
             DETECTED = 2,
             TRACKED = 3,
             EXTENDED_TRACKED = 4
@@ -94,7 +92,6 @@ namespace Vuforia
     {
         public enum PIXEL_FORMAT
         {
-            UNKNOWN_FORMAT,
             RGB565,
             RGB888,
             GRAYSCALE,
@@ -102,8 +99,6 @@ namespace Vuforia
             RGBA8888
         }
 
-        public int Width;
-        public int Height;
         public int BufferWidth;
         public int BufferHeight;
         public PIXEL_FORMAT PixelFormat;
@@ -114,18 +109,7 @@ namespace Vuforia
     {
         public enum FocusMode
         {
-            FOCUS_MODE_NORMAL,
-            FOCUS_MODE_TRIGGERAUTO,
             FOCUS_MODE_CONTINUOUSAUTO,
-            FOCUS_MODE_INFINITY,
-            FOCUS_MODE_MACRO
-        }
-
-        public enum CameraDirection
-        {
-            CAMERA_DEFAULT,
-            CAMERA_BACK,
-            CAMERA_FRONT
         }
 
         static CameraDevice instance = new CameraDevice();
@@ -142,17 +126,8 @@ namespace Vuforia
             get { return instance; }
         }
 
-        public bool IsActive { get; private set; }
-        public FocusMode CurrentFocusMode { get; private set; }
-
-        public bool Init(CameraDirection direction) { return true; }
-        public bool Deinit() { IsActive = false; return true; }
-        public bool Start() { IsActive = true; return true; }
-        public bool Stop() { IsActive = false; return true; }
-
         public bool SetFocusMode(FocusMode mode)
         {
-            CurrentFocusMode = mode;
             return true;
         }
 
@@ -177,7 +152,7 @@ namespace Vuforia
         // Host side: the camera's current frame (e.g. width*height grayscale bytes for the QR reader).
         public void SetCameraFrame(byte[] pixels, int width, int height, Image.PIXEL_FORMAT format = Image.PIXEL_FORMAT.GRAYSCALE)
         {
-            frame = pixels == null ? null : new Image { Width = width, Height = height, BufferWidth = width, BufferHeight = height, PixelFormat = format, Pixels = pixels };
+            frame = pixels == null ? null : new Image { BufferWidth = width, BufferHeight = height, PixelFormat = format, Pixels = pixels };
         }
     }
 }

@@ -31,28 +31,21 @@ namespace Vuforia
     public interface Trackable
     {
         string Name { get; }
-        int ID { get; }
     }
 
     public class ImageTarget : Trackable
     {
-        static int nextId;
-
         public string Name { get; private set; }
-        public int ID { get; private set; }
-        public bool ExtendedTracking { get; private set; }
         internal DataSet DataSet;
 
         internal ImageTarget(string name, DataSet dataSet)
         {
             Name = name;
-            ID = ++nextId;
             DataSet = dataSet;
         }
 
         public bool StartExtendedTracking()
         {
-            ExtendedTracking = true;
             return true;
         }
     }
@@ -60,8 +53,6 @@ namespace Vuforia
     public class DataSet
     {
         readonly List<ImageTarget> targets = new List<ImageTarget>();
-
-        public string Path { get; private set; }
 
         // Reads the image targets named in a dataset XML file; false when it cannot be read.
         public bool Load(string path, VuforiaUnity.StorageType storageType)
@@ -86,7 +77,6 @@ namespace Vuforia
             {
                 return false;
             }
-            Path = file;
             targets.Clear();
             foreach (string name in names)
                 targets.Add(new ImageTarget(name, this));
@@ -181,11 +171,6 @@ namespace Vuforia
             return behaviours.ToList();
         }
 
-        public IEnumerable<TrackableBehaviour> GetActiveTrackableBehaviours()
-        {
-            return GetTrackableBehaviours().Where(b => b.IsFound).ToList();
-        }
-
         public void ReassociateTrackables()
         {
         }
@@ -239,11 +224,6 @@ namespace Vuforia
         public T GetTracker<T>() where T : Tracker
         {
             return objectTracker as T;
-        }
-
-        public T InitTracker<T>() where T : Tracker
-        {
-            return GetTracker<T>();
         }
 
         public StateManager GetStateManager()
