@@ -7,16 +7,9 @@ using UnityEngine;
 
 public class BaseFinger
 {
-    public int fingerIndex;
     public int touchCount;
-    public Vector2 startPosition;
     public Vector2 position;
-    public Vector2 deltaPosition;
-    public float actionTime;
-    public float deltaTime;
-    public Camera pickedCamera;
     public GameObject pickedObject;
-    public bool isGuiCamera;
     public bool isOverGui;
     public GameObject pickedUIElement;
 }
@@ -44,16 +37,15 @@ public class Gesture : BaseFinger
 public class ECamera
 {
     public Camera camera;
-    public bool guiCamera;
-    public ECamera(Camera cam, bool gui) { camera = cam; guiCamera = gui; }
+    public ECamera(Camera cam, bool gui) { camera = cam; }
 }
 
 public class EasyTouch : MonoBehaviour
 {
-    public enum GesturePriority { Tap, Slips }
-    public enum DoubleTapDetection { BySystem, ByTime }
-    public enum TwoFingerPickMethod { Finger, Average }
-    public enum SwipeDirection { None, Left, Right, Up, Down, UpLeft, UpRight, DownLeft, DownRight, Other, All }
+    public enum GesturePriority { Tap }
+    public enum DoubleTapDetection { BySystem }
+    public enum TwoFingerPickMethod { Finger }
+    public enum SwipeDirection { }
 
     public delegate void TouchCancelHandler(Gesture gesture);
     public delegate void Cancel2FingersHandler(Gesture gesture);
