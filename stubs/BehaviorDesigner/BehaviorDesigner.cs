@@ -15,7 +15,6 @@ namespace BehaviorDesigner.Runtime.Tasks
     public abstract class Task
     {
         public string FriendlyName = string.Empty;
-        public Behavior Owner;
         public virtual void OnStart() { }
         public virtual TaskStatus OnUpdate() { return TaskStatus.Success; }
         public virtual void OnEnd() { }
@@ -24,7 +23,7 @@ namespace BehaviorDesigner.Runtime.Tasks
 
 namespace BehaviorDesigner.Runtime
 {
-    public enum UpdateIntervalType { EveryFrame, SpecifySeconds, Manual }
+    public enum UpdateIntervalType { EveryFrame, SpecifySeconds }
 
     public class SharedVariable
     {
@@ -86,7 +85,7 @@ namespace BehaviorDesigner.Runtime
 
     public abstract class Behavior : MonoBehaviour
     {
-        public enum GizmoViewMode { Running, Always, Selected, Never }
+        public enum GizmoViewMode { Selected }
         public delegate void BehaviorHandler(Behavior behavior);
 
         public event BehaviorHandler OnBehaviorStart;
@@ -251,8 +250,8 @@ namespace BehaviorDesigner.Runtime
     public class BehaviorManager : MonoBehaviour
     {
         public delegate void BehaviorManagerHandler();
-        public enum ExecutionsPerTickType { NoDuplicates, Count }
-        public enum ThirdPartyObjectType { PlayMaker, uScript, DialogueSystem, uSequencer, ICode }
+        public enum ExecutionsPerTickType { NoDuplicates }
+        public enum ThirdPartyObjectType { }
 
         public class BehaviorTree
         {
