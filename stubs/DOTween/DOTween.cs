@@ -13,7 +13,6 @@ namespace DG.Tweening
 
     public enum Ease
     {
-        Linear,
         OutQuad,
         InOutQuad
     }
@@ -21,37 +20,16 @@ namespace DG.Tweening
     public abstract class Tween
     {
         internal float duration;
-        internal float delay;
         internal float elapsed;
         internal Ease ease = Ease.OutQuad;
         internal TweenCallback onComplete;
         internal bool active = true;
-
-        public void Kill(bool complete = false)
-        {
-            if (!active)
-                return;
-            if (complete)
-            {
-                elapsed = duration;
-                Finish();
-            }
-            active = false;
-        }
 
         // Advances by dt seconds; returns false once the tween is over.
         internal bool Step(float dt)
         {
             if (!active)
                 return false;
-            if (delay > 0f)
-            {
-                delay -= dt;
-                if (delay > 0f)
-                    return true;
-                dt = -delay;
-                delay = 0f;
-            }
             elapsed += dt;
             if (elapsed < duration)
             {
@@ -108,7 +86,7 @@ namespace DG.Tweening
 
         internal override void Apply(float t)
         {
-            // The start value is read when the tween first moves, after any delay.
+            // The start value is read when the tween first moves.
             if (!started)
             {
                 startValue = getter();
@@ -123,12 +101,6 @@ namespace DG.Tweening
         public static T SetEase<T>(this T t, Ease ease) where T : Tween
         {
             t.ease = ease;
-            return t;
-        }
-
-        public static T SetDelay<T>(this T t, float delay) where T : Tween
-        {
-            t.delay = delay;
             return t;
         }
 
