@@ -8,22 +8,13 @@ using UnityEngine;
 public enum UniWebViewTransitionEdge
 {
     None,
-    Top,
-    Left,
-    Bottom,
     Right
 }
 
 public class UniWebViewEdgeInsets
 {
-    public int top, left, bottom, right;
-
     public UniWebViewEdgeInsets(int aTop, int aLeft, int aBottom, int aRight)
     {
-        top = aTop;
-        left = aLeft;
-        bottom = aBottom;
-        right = aRight;
     }
 }
 
@@ -39,25 +30,19 @@ public static class UniWebViewHelper
 public struct UniWebViewMessage
 {
     public string rawMessage;
-    public string scheme;
-    public string path;
     public Dictionary<string, string> args;
 
     public UniWebViewMessage(string rawMessage)
     {
         this.rawMessage = rawMessage;
-        scheme = "";
-        path = "";
         args = new Dictionary<string, string>();
         string rest = rawMessage ?? "";
         int sep = rest.IndexOf("://", StringComparison.Ordinal);
         if (sep >= 0)
         {
-            scheme = rest.Substring(0, sep);
             rest = rest.Substring(sep + 3);
         }
         int q = rest.IndexOf('?');
-        path = q >= 0 ? rest.Substring(0, q) : rest;
         if (q < 0)
             return;
         foreach (string pair in rest.Substring(q + 1).Split('&'))
@@ -90,12 +75,10 @@ public class UniWebView : MonoBehaviour
     public bool backButtonEnable = true;
 
     readonly List<string> history = new List<string>();
-    readonly List<string> scripts = new List<string>();
     bool loadPending;
 
-    // Stand-in only: whether the view is shown, and the scripts the app asked the page to run.
+    // Stand-in only: whether the view is shown.
     public bool IsShowing { get; private set; }
-    public IList<string> EvaluatedScripts { get { return scripts; } }
 
     public void Load()
     {
@@ -141,10 +124,9 @@ public class UniWebView : MonoBehaviour
             finishAction();
     }
 
-    // No page runs scripts: each call is recorded and finishes with an empty result.
+    // No page runs scripts: each call finishes with an empty result.
     public void EvaluatingJavaScript(string javaScript)
     {
-        scripts.Add(javaScript);
         if (OnEvalJavaScriptFinished != null)
             OnEvalJavaScriptFinished(this, "");
     }
