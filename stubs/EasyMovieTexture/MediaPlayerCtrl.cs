@@ -10,9 +10,7 @@ public class MediaPlayerCtrl : MonoBehaviour
         READY,
         END,
         PLAYING,
-        PAUSED,
-        STOPPED,
-        ERROR
+        STOPPED
     }
 
     public delegate void VideoEnd();
@@ -46,12 +44,6 @@ public class MediaPlayerCtrl : MonoBehaviour
         if (state == MEDIAPLAYER_STATE.END || state == MEDIAPLAYER_STATE.STOPPED)
             frame = 0;
         state = MEDIAPLAYER_STATE.PLAYING;
-    }
-
-    public void Pause()
-    {
-        if (state == MEDIAPLAYER_STATE.PLAYING)
-            state = MEDIAPLAYER_STATE.PAUSED;
     }
 
     public void Stop()

@@ -13,11 +13,10 @@ public static class Everyplay
     public static event RecordingStoppedDelegate RecordingStopped;
 
     static bool recording;
-    static bool paused;
 
     static Everyplay()
     {
-        EngineHost.Resetting += () => recording = paused = false;
+        EngineHost.Resetting += () => recording = false;
     }
 
     public static bool IsRecordingSupported()
@@ -30,7 +29,6 @@ public static class Everyplay
         if (recording)
             return;
         recording = true;
-        paused = false;
         if (RecordingStarted != null)
             RecordingStarted();
     }
@@ -40,19 +38,16 @@ public static class Everyplay
         if (!recording)
             return;
         recording = false;
-        paused = false;
         if (RecordingStopped != null)
             RecordingStopped();
     }
 
     public static void PauseRecording()
     {
-        paused = recording;
     }
 
     public static void ResumeRecording()
     {
-        paused = false;
     }
 }
 

@@ -6,13 +6,11 @@ public class VideoPlayerHelper
 {
     public enum MediaState
     {
-        REACHED_END,
         PAUSED,
         STOPPED,
         PLAYING,
         READY,
         NOT_READY,
-        ERROR,
         PLAYING_FULLSCREEN
     }
 
