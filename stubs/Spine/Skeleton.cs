@@ -6,20 +6,17 @@ namespace Spine
     public class BoneData
     {
         internal string name;
-        internal BoneData parent;
         internal float x, y, rotation, scaleX = 1, scaleY = 1;
     }
 
     public class Bone
     {
         internal BoneData data;
-        internal Bone parent;
         internal float x, y, rotation, scaleX, scaleY;
 
-        public Bone(BoneData data, Bone parent)
+        public Bone(BoneData data)
         {
             this.data = data;
-            this.parent = parent;
             SetToSetupPose();
         }
 
@@ -63,23 +60,13 @@ namespace Spine
 
     public class Skeleton
     {
-        internal SkeletonData data;
         internal ExposedList<Bone> bones = new ExposedList<Bone>();
 
         public Skeleton(SkeletonData data)
         {
-            this.data = data;
             foreach (BoneData boneData in data.bones)
             {
-                Bone parent = null;
-                if (boneData.parent != null)
-                {
-                    foreach (Bone b in bones)
-                    {
-                        if (b.data == boneData.parent) parent = b;
-                    }
-                }
-                bones.Add(new Bone(boneData, parent));
+                bones.Add(new Bone(boneData));
             }
         }
     }

@@ -10,21 +10,11 @@ namespace Thrift.Protocol
 {
     public class TBinaryProtocol : TProtocol
     {
-        protected bool strictRead_ = false;
-        protected bool strictWrite_ = true;
-
         private readonly byte[] buf = new byte[8];
 
         public TBinaryProtocol(TTransport trans)
-            : this(trans, false, true)
-        {
-        }
-
-        public TBinaryProtocol(TTransport trans, bool strictRead, bool strictWrite)
             : base(trans)
         {
-            strictRead_ = strictRead;
-            strictWrite_ = strictWrite;
         }
 
         #region write

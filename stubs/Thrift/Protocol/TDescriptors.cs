@@ -7,10 +7,7 @@ namespace Thrift.Protocol
         public TStruct(string name)
             : this()
         {
-            Name = name;
         }
-
-        public string Name { get; set; }
     }
 
     public struct TField

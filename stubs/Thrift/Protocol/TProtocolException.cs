@@ -3,17 +3,13 @@ namespace Thrift.Protocol
 {
     public class TProtocolException : TException
     {
-        public const int UNKNOWN = 0;
         public const int INVALID_DATA = 1;
         public const int NEGATIVE_SIZE = 2;
         public const int DEPTH_LIMIT = 6;
 
-        protected int type_ = UNKNOWN;
-
         public TProtocolException(int type, string message)
             : base(message)
         {
-            type_ = type;
         }
     }
 }
