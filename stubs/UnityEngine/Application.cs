@@ -7,12 +7,12 @@ namespace UnityEngine
 {
     public enum RuntimePlatform
     {
-        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, OSXWebPlayer = 3, OSXDashboardPlayer = 4, WindowsWebPlayer = 5,
-        WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17
+        OSXPlayer = 1, WindowsPlayer = 2, OSXWebPlayer = 3, WindowsWebPlayer = 5,
+        IPhonePlayer = 8, Android = 11, WebGLPlayer = 17
     }
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-    public enum LogType { Error, Assert, Warning, Log, Exception }
-    public enum SystemLanguage { Chinese = 6, English = 10, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
+    public enum LogType { Error, Warning, Log, Exception }
+    public enum SystemLanguage { English = 10, ChineseSimplified = 40 }
 
     public static class Application
     {
@@ -61,7 +61,6 @@ namespace UnityEngine
         }
 
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-        public static bool isPlaying { get { return true; } }
         public static NetworkReachability internetReachability { get; set; }
         public static int targetFrameRate { get; set; }
         public static string version { get; set; }
@@ -77,8 +76,6 @@ namespace UnityEngine
         }
 
         public static void Quit() { Debug.Log("Application.Quit()"); var q = quitting; if (q != null) q(); EngineHost.QuitRequested = true; }
-        public static void OpenURL(string url) { Debug.Log("Application.OpenURL: " + url); }
-        internal static void RaiseFocus(bool f) { var h = focusChanged; if (h != null) h(f); }
 
         internal static void Emit(string condition, string stack, LogType type)
         {
@@ -106,32 +103,17 @@ namespace UnityEngine
         }
 
         public static void Log(object message) { Write(LogType.Log, message); }
-        public static void Log(object message, Object context) { Write(LogType.Log, message); }
         public static void LogFormat(string format, params object[] args) { Write(LogType.Log, string.Format(format, args)); }
-        public static void LogFormat(Object context, string format, params object[] args) { Write(LogType.Log, string.Format(format, args)); }
         public static void LogWarning(object message) { Write(LogType.Warning, message); }
-        public static void LogWarning(object message, Object context) { Write(LogType.Warning, message); }
         public static void LogWarningFormat(string format, params object[] args) { Write(LogType.Warning, string.Format(format, args)); }
-        public static void LogWarningFormat(Object context, string format, params object[] args) { Write(LogType.Warning, string.Format(format, args)); }
         public static void LogError(object message) { Write(LogType.Error, message); }
-        public static void LogError(object message, Object context) { Write(LogType.Error, message); }
         public static void LogErrorFormat(string format, params object[] args) { Write(LogType.Error, string.Format(format, args)); }
-        public static void LogErrorFormat(Object context, string format, params object[] args) { Write(LogType.Error, string.Format(format, args)); }
         public static void LogException(Exception exception) { Write(LogType.Exception, exception); }
-        public static void LogException(Exception exception, Object context) { Write(LogType.Exception, exception); }
-        public static void Assert(bool condition) { if (!condition) Write(LogType.Assert, "Assertion failed"); }
-        public static void Assert(bool condition, object message) { if (!condition) Write(LogType.Assert, message); }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
     }
 
     public static class Time
     {
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
@@ -141,13 +123,12 @@ namespace UnityEngine
         static Time() { ResetTime(); }
         internal static void ResetTime()
         {
-            deltaTime = unscaledDeltaTime = time = unscaledTime = realtimeSinceStartup = 0f;
+            deltaTime = time = unscaledTime = realtimeSinceStartup = 0f;
             frameCount = 0; timeScale = 1f;
         }
         internal static void Advance(float dt)
         {
             frameCount++;
-            unscaledDeltaTime = dt;
             deltaTime = dt * timeScale;
             time += deltaTime;
             unscaledTime += dt;

@@ -8,7 +8,7 @@ using System.Text;
 
 namespace UnityEngine
 {
-    public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7, DXT1 = 10, DXT5 = 12, BGRA32 = 14, ETC_RGB4 = 34, ETC2_RGBA8 = 47 }
+    public enum TextureFormat { RGB24 = 3, RGBA32 = 4 }
 
     public class Texture : Object
     {
@@ -21,17 +21,12 @@ namespace UnityEngine
     {
         byte[] m_Bytes;
         Color32[] m_Pixels;
-        public TextureFormat format { get; private set; }
-        public bool mipmap { get; private set; }
 
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
         public Texture2D(int width, int height, TextureFormat format, bool mipmap)
         {
-            m_Width = width; m_Height = height; this.format = format; this.mipmap = mipmap;
+            m_Width = width; m_Height = height;
         }
-        public Texture2D(int width, int height, TextureFormat format, bool mipmap, bool linear) : this(width, height, format, mipmap) { }
-
-        static Color32[] Fill(int n, Color32 c) { var a = new Color32[n]; for (int i = 0; i < n; i++) a[i] = c; return a; }
 
         /// <summary>The encoded bytes this texture was loaded from (stand-in accessor).</summary>
 
@@ -81,38 +76,12 @@ namespace UnityEngine
                 return m_Pixels;
             }
         }
-        public Color32[] GetPixels32() { return (Color32[])Pixels.Clone(); }
-        public Color32[] GetPixels32(int mip) { return GetPixels32(); }
-        public void SetPixels32(Color32[] colors) { Array.Copy(colors, Pixels, Math.Min(colors.Length, Pixels.Length)); m_Bytes = null; }
-        public void SetPixels32(Color32[] colors, int mip) { SetPixels32(colors); }
-        public Color[] GetPixels() { return Array.ConvertAll(Pixels, c => (Color)c); }
-        public Color[] GetPixels(int x, int y, int bw, int bh)
-        {
-            var r = new Color[bw * bh];
-            for (int j = 0; j < bh; j++) for (int i = 0; i < bw; i++) r[j * bw + i] = GetPixel(x + i, y + j);
-            return r;
-        }
-        public void SetPixels(Color[] colors) { SetPixels32(Array.ConvertAll(colors, c => (Color32)c)); }
-        public void SetPixels(int x, int y, int bw, int bh, Color[] colors)
-        {
-            for (int j = 0; j < bh; j++) for (int i = 0; i < bw; i++) SetPixel(x + i, y + j, colors[j * bw + i]);
-        }
-        public Color GetPixel(int x, int y)
-        {
-            if (m_Width == 0 || m_Height == 0) return Color.clear;
-            x = Mathf.Clamp(x, 0, m_Width - 1); y = Mathf.Clamp(y, 0, m_Height - 1);
-            return Pixels[y * m_Width + x];
-        }
         public void SetPixel(int x, int y, Color c)
         {
             if (x < 0 || y < 0 || x >= m_Width || y >= m_Height) return;
             Pixels[y * m_Width + x] = c; m_Bytes = null;
         }
         public void Apply() { }
-        public void Apply(bool updateMipmaps) { }
-        public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
-        public bool Resize(int w, int h) { m_Width = w; m_Height = h; m_Pixels = null; m_Bytes = null; return true; }
-        public bool Resize(int w, int h, TextureFormat f, bool hasMipMap) { format = f; return Resize(w, h); }
         public void ReadPixels(Rect source, int destX, int destY) { ReadPixels(source, destX, destY, false); }
         public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { m_Bytes = null; }
 
@@ -173,10 +142,7 @@ namespace UnityEngine
     public class RenderTexture : Texture
     {
         public static RenderTexture active { get; set; }
-        public int depth { get; set; }
-        bool m_Created;
-        public RenderTexture(int width, int height, int depth) { m_Width = width; m_Height = height; this.depth = depth; }
-        public bool Create() { m_Created = true; return true; }
+        public RenderTexture(int width, int height, int depth) { m_Width = width; m_Height = height; }
     }
 
     public struct WebCamDevice
@@ -188,36 +154,24 @@ namespace UnityEngine
     {
         public static WebCamDevice[] devices { get { return new[] { new WebCamDevice { name = "Camera 0" } }; } }
         public string deviceName { get; set; }
-        public bool isPlaying { get; private set; }
         public int requestedWidth { get; set; }
         public int requestedHeight { get; set; }
-        public float requestedFPS { get; set; }
         public WebCamTexture() : this("Camera 0", 640, 480, 30) { }
-        public WebCamTexture(string deviceName) : this(deviceName, 640, 480, 30) { }
-        public WebCamTexture(int w, int h) : this("Camera 0", w, h, 30) { }
-        public WebCamTexture(string deviceName, int w, int h) : this(deviceName, w, h, 30) { }
         public WebCamTexture(string deviceName, int w, int h, int fps)
         {
-            this.deviceName = deviceName; requestedWidth = w; requestedHeight = h; requestedFPS = fps;
+            this.deviceName = deviceName; requestedWidth = w; requestedHeight = h;
             m_Width = 16; m_Height = 16;
         }
-        public void Play() { isPlaying = true; m_Width = requestedWidth; m_Height = requestedHeight; }
-        public void Pause() { isPlaying = false; }
-        public void Stop() { isPlaying = false; }
-        public Color32[] GetPixels32() { return new Color32[width * height]; }
-        public Color[] GetPixels() { return new Color[width * height]; }
+        public void Play() { m_Width = requestedWidth; m_Height = requestedHeight; }
+        public void Stop() { }
     }
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-        public Vector2 pivot { get; private set; }
-        public float pixelsPerUnit { get; private set; }
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return Create(texture, rect, pivot, 100f); }
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
         {
-            return new Sprite { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit, m_Name = texture != null ? texture.name : "" };
+            return new Sprite { m_Name = texture != null ? texture.name : "" };
         }
     }
 
@@ -230,25 +184,11 @@ namespace UnityEngine
         public int channels { get; private set; }
         public int frequency { get; private set; }
         public float length { get { return frequency > 0 ? (float)samples / frequency : 0f; } }
-        internal byte[] m_Bytes;
-
-        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
-        {
-            return new AudioClip { m_Name = name, samples = lengthSamples, channels = channels, frequency = frequency };
-        }
-        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream, PCMReaderCallback reader)
-        {
-            return Create(name, lengthSamples, channels, frequency, stream);
-        }
-        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream, PCMReaderCallback reader, PCMSetPositionCallback setPos)
-        {
-            return Create(name, lengthSamples, channels, frequency, stream);
-        }
 
         /// <summary>Builds a clip from file bytes (a WAV header gives its length; anything else plays for 0 s).</summary>
         internal static AudioClip FromBytes(string name, byte[] data)
         {
-            var clip = new AudioClip { m_Name = name, m_Bytes = data, channels = 1, frequency = 44100 };
+            var clip = new AudioClip { m_Name = name, channels = 1, frequency = 44100 };
             if (data != null && data.Length > 44 && Encoding.ASCII.GetString(data, 0, 4) == "RIFF")
             {
                 clip.channels = BitConverter.ToInt16(data, 22);
@@ -286,24 +226,13 @@ namespace UnityEngine
             set { m_Offset = value; m_StartedAt = Time.time; }
         }
         public void Play() { m_Playing = true; m_Paused = false; m_Offset = 0f; m_StartedAt = Time.time; }
-        public void Play(ulong delay) { Play(); }
-        public void PlayOneShot(AudioClip c) { }
-        public void PlayOneShot(AudioClip c, float volumeScale) { }
         public void Stop() { m_Playing = false; m_Paused = false; m_Offset = 0f; }
         public void Pause() { if (m_Playing && !m_Paused) { m_Offset = time; m_Paused = true; } }
     }
 
-    public class AudioListener : Behaviour
-    {
-        public static float volume { get; set; }
-        public static bool pause { get; set; }
-    }
-
     public class Shader : Object
     {
-        static readonly Dictionary<string, int> s_Ids = new Dictionary<string, int>();
         public static Shader Find(string name) { return new Shader { m_Name = name }; }
-        public int renderQueue { get { return 2000; } }
     }
 
     public class Material : Object
@@ -317,32 +246,19 @@ namespace UnityEngine
             shader = source.shader; m_Name = source.name; renderQueue = source.renderQueue;
             foreach (var p in source.m_Props) m_Props[p.Key] = p.Value;
         }
-        public Material(string contents) { }
-        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
         /// <summary>True when the property was set, or when the material has a shader (the stand-in knows no shader's property list).</summary>
         public bool HasProperty(string name) { return m_Props.ContainsKey(name) || shader != null; }
-        public bool HasProperty(int id) { return true; }
         T Get<T>(string name, T def) { object v; return m_Props.TryGetValue(name, out v) && v is T ? (T)v : def; }
         public void SetFloat(string name, float v) { m_Props[name] = v; }
-        public float GetFloat(string name) { return Get(name, 0f); }
         public void SetInt(string name, int v) { m_Props[name] = (float)v; }
-        public int GetInt(string name) { return (int)Get(name, 0f); }
         public void SetColor(string name, Color v) { m_Props[name] = v; }
-        public Color GetColor(string name) { return Get(name, Color.white); }
         public void SetTexture(string name, Texture v) { m_Props[name] = v; }
         public Texture GetTexture(string name) { return Get<Texture>(name, null); }
     }
 
     public class Mesh : Object
     {
-        public Vector3[] vertices { get; set; }
-        public Vector2[] uv { get; set; }
-        public Color[] colors { get; set; }
-        public int[] triangles { get; set; }
-        public Mesh() { vertices = new Vector3[0]; triangles = new int[0]; }
-        public void Clear() { vertices = new Vector3[0]; triangles = new int[0]; uv = null; colors = null; }
-        public void Clear(bool keepVertexLayout) { Clear(); }
     }
 
     public class TextAsset : Object
@@ -365,12 +281,6 @@ namespace UnityEngine
 
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
-        public static ScriptableObject CreateInstance(string className)
-        {
-            var t = Resources.FindType(className);
-            return t == null ? null : CreateInstance(t);
-        }
         public static ScriptableObject CreateInstance(Type type)
         {
             var so = (ScriptableObject)Activator.CreateInstance(type, true);

@@ -31,7 +31,6 @@ namespace UnityEngine
         static int s_InFlight;
         static readonly AutoResetEvent s_NetSignal = new AutoResetEvent(false);
 
-        public static int FrameCount { get { return Time.frameCount; } }
         /// <summary>What will still happen by itself: running coroutines, one-shot invokes, web requests in flight.</summary>
         public static int Pending { get { return s_Coroutines.Count + s_Invokes.Count(i => i.Repeat <= 0f && !i.Owner.m_Destroyed) + Volatile.Read(ref s_InFlight); } }
 
@@ -101,11 +100,9 @@ namespace UnityEngine
         }
 
         public static void RaisePause(bool paused) { Broadcast("OnApplicationPause", paused); }
-        public static void RaiseFocus(bool focus) { Application.RaiseFocus(focus); Broadcast("OnApplicationFocus", focus); }
         public static void RaiseQuit() { Broadcast("OnApplicationQuit", null); QuitRequested = true; }
 
         // ---- input feeding (see Input) ----
-        public static void SetKey(KeyCode key, bool down) { Input.Feed(key, down); }
         /// <summary>Key down in the next frame, up in the frame after.</summary>
         public static void PressKey(KeyCode key) { Input.Feed(key, true); Input.m_ReleaseNext.Add(key); }
         public static void SetMouseButton(int button, bool down) { Input.Feed(KeyCode.Mouse0 + button, down); }
@@ -197,7 +194,6 @@ namespace UnityEngine
             s_Invokes.Add(new InvokeEntry { Owner = mb, Name = name, At = Time.time + time, Repeat = repeat });
         }
         internal static void CancelInvoke(MonoBehaviour mb, string name) { s_Invokes.RemoveAll(i => i.Owner == (object)mb && (name == null || i.Name == name)); }
-        internal static bool IsInvoking(MonoBehaviour mb, string name) { return s_Invokes.Any(i => i.Owner == (object)mb && (name == null || i.Name == name)); }
 
         static void RunInvokes()
         {
@@ -289,7 +285,7 @@ namespace UnityEngine
             }
         }
 
-        // ---- network bookkeeping (WWW / UnityWebRequest): a frame waits at most one DeltaTime for them ----
+        // ---- network bookkeeping (WWW): a frame waits at most one DeltaTime for them ----
         internal static void NetStarted() { Interlocked.Increment(ref s_InFlight); }
         internal static void NetFinished() { Interlocked.Decrement(ref s_InFlight); s_NetSignal.Set(); }
     }

@@ -16,15 +16,13 @@ namespace UnityEngine
     }
 
     public enum DeviceOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, FaceUp, FaceDown }
-    public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5, Landscape = 3 }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5 }
+    public enum TouchPhase { Began }
 
     public struct Touch
     {
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
-        public float deltaTime { get; set; }
         public int tapCount { get; set; }
         public TouchPhase phase { get; set; }
     }
@@ -40,7 +38,7 @@ namespace UnityEngine
 
     public static class Input
     {
-        static readonly HashSet<KeyCode> s_Held = new HashSet<KeyCode>(), s_Down = new HashSet<KeyCode>(), s_Up = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> s_Held = new HashSet<KeyCode>(), s_Down = new HashSet<KeyCode>();
         static readonly List<KeyValuePair<KeyCode, bool>> s_Pending = new List<KeyValuePair<KeyCode, bool>>();
         internal static readonly List<KeyCode> m_ReleaseNext = new List<KeyCode>();
         internal static Touch[] m_Touches = new Touch[0];
@@ -48,27 +46,11 @@ namespace UnityEngine
 
         public static Gyroscope gyro { get { return s_Gyro; } }
         public static Vector3 mousePosition { get; set; }
-        public static Vector3 acceleration { get; set; }
-        public static DeviceOrientation deviceOrientation { get; set; }
         public static Touch[] touches { get { return (Touch[])m_Touches.Clone(); } }
         public static int touchCount { get { return m_Touches.Length; } }
-        public static Touch GetTouch(int index) { return m_Touches[index]; }
 
-        public static bool GetKey(KeyCode key) { return s_Held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return s_Down.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return s_Up.Contains(key); }
-        public static bool GetKey(string name) { return GetKey(Parse(name)); }
-        public static bool GetKeyDown(string name) { return GetKeyDown(Parse(name)); }
-        public static bool GetKeyUp(string name) { return GetKeyUp(Parse(name)); }
-        public static bool GetMouseButton(int b) { return GetKey(KeyCode.Mouse0 + b); }
         public static bool GetMouseButtonDown(int b) { return GetKeyDown(KeyCode.Mouse0 + b); }
-        public static bool GetMouseButtonUp(int b) { return GetKeyUp(KeyCode.Mouse0 + b); }
-
-        static KeyCode Parse(string name)
-        {
-            KeyCode k;
-            return Enum.TryParse(name.Replace(" ", ""), true, out k) ? k : KeyCode.None;
-        }
 
         internal static void Feed(KeyCode key, bool down) { s_Pending.Add(new KeyValuePair<KeyCode, bool>(key, down)); }
 
@@ -77,24 +59,24 @@ namespace UnityEngine
             foreach (var p in s_Pending)
             {
                 if (p.Value && s_Held.Add(p.Key)) s_Down.Add(p.Key);
-                if (!p.Value && s_Held.Remove(p.Key)) s_Up.Add(p.Key);
+                if (!p.Value) s_Held.Remove(p.Key);
             }
             s_Pending.Clear();
         }
 
         internal static void EndFrame()
         {
-            s_Down.Clear(); s_Up.Clear();
+            s_Down.Clear();
             foreach (var k in m_ReleaseNext) Feed(k, false);
             m_ReleaseNext.Clear();
         }
 
         internal static void ResetInput()
         {
-            s_Held.Clear(); s_Down.Clear(); s_Up.Clear(); s_Pending.Clear(); m_ReleaseNext.Clear();
+            s_Held.Clear(); s_Down.Clear(); s_Pending.Clear(); m_ReleaseNext.Clear();
             m_Touches = new Touch[0];
             s_Gyro = new Gyroscope();
-            mousePosition = Vector3.zero; acceleration = Vector3.zero; deviceOrientation = DeviceOrientation.Portrait;
+            mousePosition = Vector3.zero;
         }
     }
 
@@ -122,10 +104,6 @@ namespace UnityEngine
         public static bool autorotateToLandscapeRight { get; set; }
         static Screen() { ResetScreen(); }
         internal static void ResetScreen() { width = 1080; height = 1920; s_Orientation = ScreenOrientation.Portrait; }
-    }
-
-    public static class SleepTimeout
-    {
     }
 
     public static class SystemInfo

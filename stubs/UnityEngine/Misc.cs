@@ -10,15 +10,12 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)] public sealed class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
     [AttributeUsage(AttributeTargets.Field)] public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
-    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public sealed class SpaceAttribute : Attribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
     {
-        public readonly Type m_Type0, m_Type1, m_Type2;
+        public readonly Type m_Type0;
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-        public RequireComponent(Type a, Type b) { m_Type0 = a; m_Type1 = b; }
-        public RequireComponent(Type a, Type b, Type c) { m_Type0 = a; m_Type1 = b; m_Type2 = c; }
     }
     [AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
     [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
@@ -34,7 +31,6 @@ namespace UnityEngine
     {
         public delegate void CameraCallback(Camera cam);
         public static CameraCallback onPreRender, onPostRender;
-        static readonly List<Camera> s_Cameras = new List<Camera>();
 
         public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, depth, orthographicSize = 5f;
         public bool orthographic;
@@ -42,29 +38,6 @@ namespace UnityEngine
         public RenderTexture targetTexture { get; set; }
         public int pixelWidth { get { return targetTexture != null ? targetTexture.width : Screen.width; } }
         public int pixelHeight { get { return targetTexture != null ? targetTexture.height : Screen.height; } }
-        public Camera() { lock (s_Cameras) s_Cameras.Add(this); }
-
-        /// <summary>The first enabled camera tagged "MainCamera", else the first enabled camera.</summary>
-        public static Camera main
-        {
-            get
-            {
-                Camera any = null;
-                foreach (var c in allCameras) { if (c.CompareTag("MainCamera")) return c; if (any == null) any = c; }
-                return any;
-            }
-        }
-        public static Camera[] allCameras
-        {
-            get
-            {
-                lock (s_Cameras)
-                {
-                    s_Cameras.RemoveAll(c => c.m_Destroyed);
-                    return s_Cameras.FindAll(c => c.m_GameObject != null && c.isActiveAndEnabled).ToArray();
-                }
-            }
-        }
 
         public void Render()
         {
@@ -119,7 +92,7 @@ namespace UnityEngine
     }
 
     // ---- animation (no clips: every state has length 0) ----
-    public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+    public enum WrapMode { Loop = 2 }
 
     public class AnimationState
     {
@@ -181,7 +154,6 @@ namespace UnityEngine
         int m_Mask;
         public int value { get { return m_Mask; } set { m_Mask = value; } }
         public static int NameToLayer(string name) { return string.IsNullOrEmpty(name) ? -1 : Array.IndexOf(s_Names, name); }
-        public static implicit operator int(LayerMask m) { return m.m_Mask; }
         public static implicit operator LayerMask(int i) { return new LayerMask { m_Mask = i }; }
     }
 

@@ -7,11 +7,6 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-    public class PlayerPrefsException : System.Exception
-    {
-        public PlayerPrefsException(string message) : base(message) { }
-    }
-
     public static class PlayerPrefs
     {
         static Dictionary<string, string[]> s_Values;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Resources, AssetBundle, AssetBundleManifest, Hash128.
+// Stand-in for the Unity engine: Resources, AssetBundle, AssetBundleManifest.
 //
 // Resources folder: <repo>/002_Mirenor/Resources. Resources.Load("a/b") takes the file a/b.<ext>:
 //   .txt .json .bytes .xml .csv .lua (any unknown ext) -> TextAsset; .png .jpg .jpeg -> Texture2D
@@ -26,16 +26,14 @@
 //
 // AssetBundleManifest: the asset "AssetBundleManifest" (e.g. entry AssetBundleManifest.txt in the
 // platform bundle "Android"): one line per bundle, `name` or `name: dep1 dep2` (direct deps,
-// space-separated), optionally followed by ` # <32 hex hash>`; blank lines and lines starting with
-// '#' are skipped. GetAllDependencies follows deps recursively; a bundle without an explicit hash
-// gets one computed from its line.
+// space-separated), optionally followed by ` # <32 hex hash>` (not read); blank lines and lines
+// starting with '#' are skipped. GetAllDependencies follows deps recursively.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
-using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json;
 
@@ -46,7 +44,6 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, Object> s_Cache = new Dictionary<string, Object>();
         static readonly Dictionary<string, Type> s_Types = new Dictionary<string, Type>();
-        static readonly string[] s_Text = { ".txt", ".json", ".bytes", ".xml", ".csv", ".lua", ".html", ".htm", ".yaml", ".fnt" };
         static readonly string[] s_Image = { ".png", ".jpg", ".jpeg" };
         static readonly string[] s_Audio = { ".wav", ".mp3", ".ogg" };
 
@@ -73,23 +70,6 @@ namespace UnityEngine
                 if (asset != null) { s_Cache[key] = asset; return asset; }
             }
             return null;
-        }
-
-
-        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
-        public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
-        public static Object[] LoadAll(string path, Type type)
-        {
-            var dir = Path.Combine(Application.resourcesPath, path ?? "");
-            if (!Directory.Exists(dir)) return new Object[0];
-            var list = new List<Object>();
-            foreach (var f in Directory.GetFiles(dir, "*", SearchOption.AllDirectories).OrderBy(f => f, StringComparer.Ordinal))
-            {
-                var rel = Path.GetRelativePath(Application.resourcesPath, f).Replace('\\', '/');
-                var o = Load(Path.Combine(Path.GetDirectoryName(rel), AssetName(Path.GetFileName(rel))).Replace('\\', '/'), type);
-                if (o != null && !list.Contains(o)) list.Add(o);
-            }
-            return list.ToArray();
         }
 
         public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Complete(); return op; }
@@ -249,17 +229,6 @@ namespace UnityEngine
         }
     }
 
-    public class AssetBundleCreateRequest : AsyncOperation
-    {
-        public AssetBundle assetBundle { get; internal set; }
-    }
-
-    public class AssetBundleRequest : AsyncOperation
-    {
-        public Object asset { get; internal set; }
-        public Object[] allAssets { get; internal set; }
-    }
-
     public class AssetBundle : Object
     {
         static readonly List<AssetBundle> s_Loaded = new List<AssetBundle>();
@@ -271,7 +240,6 @@ namespace UnityEngine
         AssetBundle() { }
 
         public static AssetBundle LoadFromFile(string path) { return LoadFromFile(path, 0u, 0ul); }
-        public static AssetBundle LoadFromFile(string path, uint crc) { return LoadFromFile(path, crc, 0ul); }
         public static AssetBundle LoadFromFile(string path, uint crc, ulong offset)
         {
             var local = path == null ? null : HttpCore.LocalPath(path);
@@ -296,14 +264,6 @@ namespace UnityEngine
             var b = binary == null ? null : Open(binary, "");
             if (b == null) Debug.LogError("Failed to read data for the AssetBundle.");
             return b;
-        }
-        public static AssetBundleCreateRequest LoadFromFileAsync(string path) { return LoadFromFileAsync(path, 0u, 0ul); }
-        public static AssetBundleCreateRequest LoadFromFileAsync(string path, uint crc) { return LoadFromFileAsync(path, crc, 0ul); }
-        public static AssetBundleCreateRequest LoadFromFileAsync(string path, uint crc, ulong offset)
-        {
-            var r = new AssetBundleCreateRequest { assetBundle = LoadFromFile(path, crc, offset) };
-            r.Complete();
-            return r;
         }
 
         internal static void UnloadAll() { AssetBundle[] all; lock (s_Loaded) all = s_Loaded.ToArray(); foreach (var b in all) b.Unload(false); }
@@ -336,11 +296,6 @@ namespace UnityEngine
             return m_Paths.FirstOrDefault(p => string.Equals(Resources.AssetName(Path.GetFileName(p)), want, StringComparison.OrdinalIgnoreCase));
         }
 
-        public bool Contains(string name) { return EntryFor(name) != null; }
-        public string[] GetAllAssetNames() { return m_Paths.Select(p => p.ToLowerInvariant()).ToArray(); }
-        public Object mainAsset { get { return m_Paths.Count > 0 ? LoadAsset(m_Paths[0]) : null; } }
-
-        public Object LoadAsset(string name) { return LoadAsset(name, typeof(Object)); }
         public T LoadAsset<T>(string name) where T : Object { return LoadAsset(name, typeof(T)) as T; }
         public Object LoadAsset(string name, Type type)
         {
@@ -355,18 +310,6 @@ namespace UnityEngine
             if (o != null) m_Assets[key] = o;
             return o;
         }
-        public AssetBundleRequest LoadAssetAsync(string name) { return LoadAssetAsync(name, typeof(Object)); }
-        public AssetBundleRequest LoadAssetAsync<T>(string name) { return LoadAssetAsync(name, typeof(T)); }
-        public AssetBundleRequest LoadAssetAsync(string name, Type type)
-        {
-            var a = LoadAsset(name, type);
-            var r = new AssetBundleRequest { asset = a, allAssets = a == null ? new Object[0] : new[] { a } };
-            r.Complete();
-            return r;
-        }
-        public Object[] LoadAllAssets() { return LoadAllAssets(typeof(Object)); }
-        public T[] LoadAllAssets<T>() where T : Object { return LoadAllAssets(typeof(T)).Cast<T>().ToArray(); }
-        public Object[] LoadAllAssets(Type type) { return m_Paths.Select(p => LoadAsset(p, type)).Where(o => o != null).ToArray(); }
 
         public void Unload(bool unloadAllLoadedObjects)
         {
@@ -380,8 +323,6 @@ namespace UnityEngine
     public class AssetBundleManifest : Object
     {
         readonly Dictionary<string, string[]> m_Deps = new Dictionary<string, string[]>(StringComparer.OrdinalIgnoreCase);
-        readonly Dictionary<string, Hash128> m_Hashes = new Dictionary<string, Hash128>(StringComparer.OrdinalIgnoreCase);
-        readonly List<string> m_Order = new List<string>();
 
         internal AssetBundleManifest(string text)
         {
@@ -389,19 +330,15 @@ namespace UnityEngine
             {
                 var line = raw.Trim();
                 if (line.Length == 0 || line.StartsWith("#")) continue;
-                string hash = null;
                 int h = line.IndexOf('#');
-                if (h >= 0) { hash = line.Substring(h + 1).Trim(); line = line.Substring(0, h).Trim(); }
+                if (h >= 0) line = line.Substring(0, h).Trim();
                 int colon = line.IndexOf(':');
                 var name = (colon >= 0 ? line.Substring(0, colon) : line).Trim();
                 var deps = colon >= 0 ? line.Substring(colon + 1).Split(new[] { ' ', '\t', ',' }, StringSplitOptions.RemoveEmptyEntries) : new string[0];
-                if (!m_Deps.ContainsKey(name)) m_Order.Add(name);
                 m_Deps[name] = deps;
-                m_Hashes[name] = hash != null ? Hash128.Parse(hash) : Hash128.Compute(raw.Trim());
             }
         }
 
-        public string[] GetAllAssetBundles() { return m_Order.ToArray(); }
         public string[] GetDirectDependencies(string assetBundleName)
         {
             string[] d;
@@ -420,32 +357,5 @@ namespace UnityEngine
             }
             return result.ToArray();
         }
-        public Hash128 GetAssetBundleHash(string assetBundleName)
-        {
-            Hash128 h;
-            return m_Hashes.TryGetValue(assetBundleName ?? "", out h) ? h : new Hash128();
-        }
-    }
-
-    public struct Hash128
-    {
-        readonly uint m0, m1, m2, m3;
-        public Hash128(uint u32_0, uint u32_1, uint u32_2, uint u32_3) { m0 = u32_0; m1 = u32_1; m2 = u32_2; m3 = u32_3; }
-        public static Hash128 Parse(string hashString)
-        {
-            var s = (hashString ?? "").Trim().PadRight(32, '0');
-            Func<int, uint> part = i => { uint v; return uint.TryParse(s.Substring(i * 8, 8), System.Globalization.NumberStyles.HexNumber, null, out v) ? v : 0u; };
-            return new Hash128(part(0), part(1), part(2), part(3));
-        }
-        public static Hash128 Compute(string data)
-        {
-            var b = MD5.HashData(Encoding.UTF8.GetBytes(data ?? ""));
-            return new Hash128(BitConverter.ToUInt32(b, 0), BitConverter.ToUInt32(b, 4), BitConverter.ToUInt32(b, 8), BitConverter.ToUInt32(b, 12));
-        }
-        public override string ToString() { return m0.ToString("x8") + m1.ToString("x8") + m2.ToString("x8") + m3.ToString("x8"); }
-        public static bool operator ==(Hash128 a, Hash128 b) { return a.m0 == b.m0 && a.m1 == b.m1 && a.m2 == b.m2 && a.m3 == b.m3; }
-        public static bool operator !=(Hash128 a, Hash128 b) { return !(a == b); }
-        public override bool Equals(object o) { return o is Hash128 && this == (Hash128)o; }
-        public override int GetHashCode() { return (int)(m0 ^ m1 ^ m2 ^ m3); }
     }
 }

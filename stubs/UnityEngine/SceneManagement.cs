@@ -14,15 +14,9 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         internal int m_Handle;
-        internal string m_Name;
         internal int m_Index;
-        public string name { get { return m_Name; } }
-        public string path { get { return m_Name == null ? null : "Assets/Scenes/" + m_Name + ".unity"; } }
         public int buildIndex { get { return m_Index; } }
-        public int handle { get { return m_Handle; } }
-        public bool isLoaded { get { int h = m_Handle; return h != 0 && SceneManager.s_Loaded.Any(s => s.m_Handle == h); } }
         public bool IsValid() { return m_Handle != 0; }
-        public GameObject[] GetRootGameObjects() { return GameObject.s_All.Where(g => g.transform.parent == null && !g.m_DontDestroy).ToArray(); }
         public static bool operator ==(Scene a, Scene b) { return a.m_Handle == b.m_Handle; }
         public static bool operator !=(Scene a, Scene b) { return a.m_Handle != b.m_Handle; }
         public override bool Equals(object o) { return o is Scene && (Scene)o == this; }
@@ -45,8 +39,6 @@ namespace UnityEngine.SceneManagement
         /// <summary>Stand-in API: adds a scene to the build list; build creates its objects.</summary>
         public static void RegisterScene(string name, Action build) { s_Scenes.Add(new KeyValuePair<string, Action>(name, build)); }
 
-        public static Scene GetActiveScene() { return s_Active; }
-
         static int IndexOf(string name)
         {
             int i = s_Scenes.FindIndex(s => s.Key == name || name != null && name.EndsWith("/" + s.Key + ".unity"));
@@ -55,15 +47,10 @@ namespace UnityEngine.SceneManagement
         }
 
         public static void LoadScene(string sceneName) { LoadScene(IndexOf(sceneName), LoadSceneMode.Single); }
-        public static void LoadScene(string sceneName, LoadSceneMode mode) { LoadScene(IndexOf(sceneName), mode); }
         public static void LoadScene(int sceneBuildIndex) { LoadScene(sceneBuildIndex, LoadSceneMode.Single); }
         public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) { Queue(sceneBuildIndex, mode); }
         public static AsyncOperation LoadSceneAsync(string sceneName) { return Queue(IndexOf(sceneName), LoadSceneMode.Single); }
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { return Queue(IndexOf(sceneName), mode); }
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return Queue(sceneBuildIndex, LoadSceneMode.Single); }
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode) { return Queue(sceneBuildIndex, mode); }
-        public static AsyncOperation UnloadSceneAsync(string sceneName) { var op = new AsyncOperation(); s_Loaded.RemoveAll(s => s.m_Name == sceneName); op.Complete(); return op; }
-        public static AsyncOperation UnloadSceneAsync(Scene scene) { return UnloadSceneAsync(scene.name); }
 
         static AsyncOperation Queue(int index, LoadSceneMode mode)
         {
@@ -82,7 +69,7 @@ namespace UnityEngine.SceneManagement
         {
             foreach (var p in s_Pending.ToArray())
             {
-                if (!p.Op.allowSceneActivation) { p.Op.m_Progress = 0.9f; continue; }
+                if (!p.Op.allowSceneActivation) continue;
                 s_Pending.Remove(p);
                 Load(p.Index, p.Mode);
                 p.Op.Complete();
@@ -98,7 +85,7 @@ namespace UnityEngine.SceneManagement
                 foreach (var s in s_Loaded.ToArray()) if (sceneUnloaded != null) sceneUnloaded(s);
                 s_Loaded.Clear();
             }
-            var scene = new Scene { m_Handle = s_NextHandle++, m_Name = s_Scenes[index].Key, m_Index = index };
+            var scene = new Scene { m_Handle = s_NextHandle++, m_Index = index };
             s_Loaded.Add(scene);
             var old = s_Active;
             if (mode == LoadSceneMode.Single || !s_Active.IsValid()) s_Active = scene;

@@ -52,7 +52,7 @@ namespace UnityEngine
         }
     }
 
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
+    public enum RenderMode { ScreenSpaceCamera, WorldSpace }
 
     public class Canvas : Behaviour
     {
@@ -74,8 +74,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> m_Calls = new List<UnityAction>();
         public void AddListener(UnityAction call) { m_Calls.Add(call); }
-        public void RemoveListener(UnityAction call) { m_Calls.Remove(call); }
-        public void RemoveAllListeners() { m_Calls.Clear(); }
         public void Invoke() { foreach (var c in m_Calls.ToArray()) c(); }
     }
 
@@ -84,9 +82,7 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction<T0>> m_Calls = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> call) { m_Calls.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { m_Calls.Remove(call); }
         public void RemoveAllListeners() { m_Calls.Clear(); }
-        public void Invoke(T0 arg0) { foreach (var c in m_Calls.ToArray()) c(arg0); }
     }
 }
 
@@ -94,16 +90,13 @@ namespace UnityEngine.EventSystems
 {
     public enum EventTriggerType
     {
-        PointerEnter = 0, PointerExit = 1, PointerDown = 2, PointerUp = 3, PointerClick = 4, Drag = 5, Drop = 6, Scroll = 7,
-        UpdateSelected = 8, Select = 9, Deselect = 10, Move = 11, InitializePotentialDrag = 12, BeginDrag = 13, EndDrag = 14,
-        Submit = 15, Cancel = 16
+        PointerClick = 4
     }
 
     public class UIBehaviour : MonoBehaviour { }
 
     public class BaseEventData
     {
-        public BaseEventData(EventSystem eventSystem) { }
     }
 
     /// <summary>current is the most recently enabled EventSystem still alive.</summary>
@@ -158,8 +151,8 @@ namespace UnityEngine.UI
 
     public class CanvasScaler : UIBehaviour
     {
-        public enum ScaleMode { ConstantPixelSize, ScaleWithScreenSize, ConstantPhysicalSize }
-        public enum ScreenMatchMode { MatchWidthOrHeight, Expand, Shrink }
+        public enum ScaleMode { }
+        public enum ScreenMatchMode { }
         public ScaleMode uiScaleMode;
         public ScreenMatchMode screenMatchMode;
         public Vector2 referenceResolution = new Vector2(800, 600);
