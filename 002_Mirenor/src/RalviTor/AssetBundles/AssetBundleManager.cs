@@ -8,28 +8,13 @@ using Object = UnityEngine.Object;
 namespace RalviTor.AssetBundles
 {
 	/// <summary>
-	/// A bundle in memory and how many explicit loads hold it.
-	/// </summary>
-	public class LoadedAssetBundle
-	{
-		public AssetBundle m_AssetBundle;
-		public int m_ReferencedCount;
-
-		public LoadedAssetBundle(AssetBundle assetBundle)
-		{
-			m_AssetBundle = assetBundle;
-			m_ReferencedCount = 1;
-		}
-	}
-
-	/// <summary>
 	/// Loads bundles from the folder set by SetSourceAssetBundleURL (the bundle name is its path
 	/// under that folder, matched without regard to case) together with the dependencies that the
 	/// manifest of the bundle's folder lists: the platform manifest ("Android") for top-level
 	/// bundles, and each book's manifest ("books/&lt;book&gt;/Android", read by LoadManifest) for the
 	/// bundles under that book. Names are kept in lower case. The component drives the operations
 	/// handed out by the async calls, one step per frame; a failed load ends its operation with a
-	/// null asset and leaves the reason in GetLoadedAssetBundle's error.
+	/// null asset and logs the reason.
 	/// </summary>
 	public class AssetBundleManager : MonoBehaviour
 	{
@@ -37,8 +22,7 @@ namespace RalviTor.AssetBundles
 
 		static AssetBundleManager s_Instance;
 		static string s_BaseDownloadingURL = "";
-		static Dictionary<string, LoadedAssetBundle> s_LoadedAssetBundles = new Dictionary<string, LoadedAssetBundle>();
-		static Dictionary<string, string> s_Errors = new Dictionary<string, string>();
+		static Dictionary<string, AssetBundle> s_LoadedAssetBundles = new Dictionary<string, AssetBundle>();
 		static Dictionary<string, AssetBundleManifest> s_Manifests = new Dictionary<string, AssetBundleManifest>();
 		static List<AssetBundleLoadOperation> s_InProgressOperations = new List<AssetBundleLoadOperation>();
 
@@ -88,11 +72,11 @@ namespace RalviTor.AssetBundles
 		/// </summary>
 		public static bool LoadManifest(string manifestPath)
 		{
-			LoadedAssetBundle loaded;
+			AssetBundle loaded;
 			AssetBundle bundle = null;
 			if (s_LoadedAssetBundles.TryGetValue(Key(manifestPath), out loaded))
 			{
-				bundle = loaded.m_AssetBundle;
+				bundle = loaded;
 			}
 			else
 			{
@@ -139,8 +123,8 @@ namespace RalviTor.AssetBundles
 		}
 
 		/// <summary>
-		/// Loads the bundle now (with its dependencies unless it is a manifest bundle) and counts one
-		/// more reference on each. Returns null on failure; the error is kept for the bundle.
+		/// Loads the bundle now (with its dependencies unless it is a manifest bundle) if it is not
+		/// in memory. Returns null on failure, which is logged.
 		/// </summary>
 		public static AssetBundle LoadAssetBundleSync(string assetBundleName, bool isLoadingAssetBundleManifest)
 		{
@@ -148,41 +132,10 @@ namespace RalviTor.AssetBundles
 			{
 				foreach (string dep in GetAllDependencies(assetBundleName))
 				{
-					LoadBundle(dep, true);
+					LoadBundle(dep);
 				}
 			}
-			LoadedAssetBundle loaded = LoadBundle(assetBundleName, true);
-			return loaded != null ? loaded.m_AssetBundle : null;
-		}
-
-		/// <summary>
-		/// The loaded bundle once it and all its dependencies are in memory; null while any is
-		/// missing. error names the first bundle of them that failed.
-		/// </summary>
-		public static LoadedAssetBundle GetLoadedAssetBundle(string assetBundleName, out string error)
-		{
-			string key = Key(assetBundleName);
-			if (s_Errors.TryGetValue(key, out error))
-			{
-				return null;
-			}
-			LoadedAssetBundle loaded;
-			if (!s_LoadedAssetBundles.TryGetValue(key, out loaded))
-			{
-				return null;
-			}
-			foreach (string dep in GetAllDependencies(key))
-			{
-				if (s_Errors.TryGetValue(dep, out error))
-				{
-					return null;
-				}
-				if (!s_LoadedAssetBundles.ContainsKey(dep))
-				{
-					return null;
-				}
-			}
-			return loaded;
+			return LoadBundle(assetBundleName);
 		}
 
 		/// <summary>
@@ -190,7 +143,7 @@ namespace RalviTor.AssetBundles
 		/// </summary>
 		public static T LoadAsset<T>(string assetBundleName, string assetName, Type type) where T : Object
 		{
-			AssetBundle bundle = EnsureLoaded(assetBundleName);
+			AssetBundle bundle = LoadAssetBundleSync(assetBundleName, false);
 			if (bundle == null)
 			{
 				return null;
@@ -230,8 +183,7 @@ namespace RalviTor.AssetBundles
 		}
 
 		/// <summary>
-		/// Drops one reference from the bundle and each dependency; one with none left, or every one
-		/// when force is set, is unloaded (force also destroys the assets loaded from it).
+		/// Unloads the bundle and each dependency (force also destroys the assets loaded from them).
 		/// </summary>
 		public static void UnloadAssetBundle(string assetBundleName, bool force)
 		{
@@ -244,12 +196,11 @@ namespace RalviTor.AssetBundles
 
 		public static void ForceUnloadAll()
 		{
-			foreach (LoadedAssetBundle loaded in s_LoadedAssetBundles.Values)
+			foreach (AssetBundle loaded in s_LoadedAssetBundles.Values)
 			{
-				loaded.m_AssetBundle.Unload(true);
+				loaded.Unload(true);
 			}
 			s_LoadedAssetBundles.Clear();
-			s_Errors.Clear();
 		}
 
 		/// <summary>
@@ -260,62 +211,35 @@ namespace RalviTor.AssetBundles
 			return s_LoadedAssetBundles.ContainsKey(Key(assetBundleName)) ? 1f : 0f;
 		}
 
-		/// <summary>
-		/// Loads the bundle and its dependencies if they are not in memory, without adding a
-		/// reference to those already loaded.
-		/// </summary>
-		internal static AssetBundle EnsureLoaded(string assetBundleName)
-		{
-			foreach (string dep in GetAllDependencies(assetBundleName))
-			{
-				LoadBundle(dep, false);
-			}
-			LoadedAssetBundle loaded = LoadBundle(assetBundleName, false);
-			return loaded != null ? loaded.m_AssetBundle : null;
-		}
-
-		static LoadedAssetBundle LoadBundle(string assetBundleName, bool addReference)
+		static AssetBundle LoadBundle(string assetBundleName)
 		{
 			string key = Key(assetBundleName);
-			LoadedAssetBundle loaded;
+			AssetBundle loaded;
 			if (s_LoadedAssetBundles.TryGetValue(key, out loaded))
 			{
-				if (addReference)
-				{
-					loaded.m_ReferencedCount++;
-				}
 				return loaded;
 			}
-			s_Errors.Remove(key);
 			string file = FindFile(key);
 			AssetBundle bundle = file != null ? AssetBundle.LoadFromFile(file) : null;
 			if (bundle == null)
 			{
-				string error = file == null ? "AssetBundle not found: " + BaseDownloadingURL + assetBundleName
-					: "AssetBundle could not be read: " + file;
-				s_Errors[key] = error;
-				Debug.LogError(error);
+				Debug.LogError(file == null ? "AssetBundle not found: " + BaseDownloadingURL + assetBundleName
+					: "AssetBundle could not be read: " + file);
 				return null;
 			}
-			loaded = new LoadedAssetBundle(bundle);
-			s_LoadedAssetBundles[key] = loaded;
-			return loaded;
+			s_LoadedAssetBundles[key] = bundle;
+			return bundle;
 		}
 
 		static void UnloadBundle(string key, bool force)
 		{
-			s_Errors.Remove(key);
-			LoadedAssetBundle loaded;
+			AssetBundle loaded;
 			if (!s_LoadedAssetBundles.TryGetValue(key, out loaded))
 			{
 				return;
 			}
-			loaded.m_ReferencedCount--;
-			if (force || loaded.m_ReferencedCount <= 0)
-			{
-				loaded.m_AssetBundle.Unload(force);
-				s_LoadedAssetBundles.Remove(key);
-			}
+			loaded.Unload(force);
+			s_LoadedAssetBundles.Remove(key);
 		}
 
 		static string Key(string assetBundleName)
@@ -407,7 +331,7 @@ namespace RalviTor.AssetBundles
 	}
 
 	/// <summary>
-	/// Loads a bundle (counting a reference, as LoadAssetBundleSync does) on its first step, then
+	/// Loads a bundle (as LoadAssetBundleSync does) on its first step, then
 	/// the asset from it.
 	/// </summary>
 	public class AssetBundleLoadAssetOperationFull : AssetBundleLoadAssetOperation
@@ -415,7 +339,6 @@ namespace RalviTor.AssetBundles
 		protected string m_AssetBundleName;
 		protected string m_AssetName;
 		protected Type m_Type;
-		protected string m_DownloadingError;
 		protected Object m_Asset;
 		bool m_Done;
 
@@ -424,11 +347,6 @@ namespace RalviTor.AssetBundles
 			m_AssetBundleName = bundleName;
 			m_AssetName = assetName;
 			m_Type = type;
-		}
-
-		public string Error
-		{
-			get { return m_DownloadingError; }
 		}
 
 		public override T GetAsset<T>()
@@ -442,21 +360,19 @@ namespace RalviTor.AssetBundles
 			{
 				return false;
 			}
-			AssetBundleManager.LoadAssetBundleSync(m_AssetBundleName, false);
-			LoadedAssetBundle bundle = AssetBundleManager.GetLoadedAssetBundle(m_AssetBundleName, out m_DownloadingError);
+			AssetBundle bundle = AssetBundleManager.LoadAssetBundleSync(m_AssetBundleName, false);
 			if (bundle != null)
 			{
 				if (m_Type == typeof(AssetBundle) || m_AssetName == null)
 				{
-					m_Asset = bundle.m_AssetBundle;
+					m_Asset = bundle;
 				}
 				else
 				{
-					m_Asset = bundle.m_AssetBundle.LoadAsset(m_AssetName, m_Type);
+					m_Asset = bundle.LoadAsset(m_AssetName, m_Type);
 					if (m_Asset == null)
 					{
-						m_DownloadingError = "No asset " + m_AssetName + " in " + m_AssetBundleName;
-						Debug.LogError(m_DownloadingError);
+						Debug.LogError("No asset " + m_AssetName + " in " + m_AssetBundleName);
 					}
 				}
 			}
@@ -478,7 +394,6 @@ namespace RalviTor.AssetBundles
 		protected string m_AssetBundleName;
 		protected string m_LevelName;
 		protected bool m_IsAdditive;
-		protected string m_DownloadingError;
 		protected AsyncOperation m_Request;
 		bool m_Failed;
 
@@ -489,19 +404,13 @@ namespace RalviTor.AssetBundles
 			m_IsAdditive = isAdditive;
 		}
 
-		public string Error
-		{
-			get { return m_DownloadingError; }
-		}
-
 		public override bool Update()
 		{
 			if (m_Request != null || m_Failed)
 			{
 				return false;
 			}
-			AssetBundleManager.LoadAssetBundleSync(m_AssetBundleName, false);
-			if (AssetBundleManager.GetLoadedAssetBundle(m_AssetBundleName, out m_DownloadingError) == null)
+			if (AssetBundleManager.LoadAssetBundleSync(m_AssetBundleName, false) == null)
 			{
 				m_Failed = true;
 				return false;
@@ -509,8 +418,7 @@ namespace RalviTor.AssetBundles
 			m_Request = SceneManager.LoadSceneAsync(m_LevelName, m_IsAdditive ? LoadSceneMode.Additive : LoadSceneMode.Single);
 			if (m_Request == null)
 			{
-				m_DownloadingError = "Scene " + m_LevelName + " could not be loaded";
-				Debug.LogError(m_DownloadingError);
+				Debug.LogError("Scene " + m_LevelName + " could not be loaded");
 				m_Failed = true;
 			}
 			return false;
