@@ -7,7 +7,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Text;
 using Thrift;
 using Thrift.Collections;
 using Thrift.Protocol;
@@ -429,85 +428,6 @@ namespace Mirenor.TalnoDex.Hssd {
       }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
-    }
-
-    public override string ToString() {
-      StringBuilder __sb = new StringBuilder("ARPageSD(");
-      bool __first = true;
-      if (__isset.entryId) {
-        if(!__first) { __sb.Append(", "); }
-        __first = false;
-        __sb.Append("EntryId: ");
-        __sb.Append(EntryId);
-      }
-      if (__isset.role) {
-        if(!__first) { __sb.Append(", "); }
-        __first = false;
-        __sb.Append("Role: ");
-        __sb.Append(Role);
-      }
-      if (ArTaget != null && __isset.arTaget) {
-        if(!__first) { __sb.Append(", "); }
-        __first = false;
-        __sb.Append("ArTaget: ");
-        __sb.Append(ArTaget);
-      }
-      if (Prefab != null && __isset.prefab) {
-        if(!__first) { __sb.Append(", "); }
-        __first = false;
-        __sb.Append("Prefab: ");
-        __sb.Append(Prefab);
-      }
-      if (AssetBundles != null && __isset.assetBundles) {
-        if(!__first) { __sb.Append(", "); }
-        __first = false;
-        __sb.Append("AssetBundles: ");
-        __sb.Append(AssetBundles);
-      }
-      if (DownlowdFiles != null && __isset.downlowdFiles) {
-        if(!__first) { __sb.Append(", "); }
-        __first = false;
-        __sb.Append("DownlowdFiles: ");
-        __sb.Append(DownlowdFiles);
-      }
-      if (UvRegion != null && __isset.uvRegion) {
-        if(!__first) { __sb.Append(", "); }
-        __first = false;
-        __sb.Append("UvRegion: ");
-        __sb.Append(UvRegion);
-      }
-      if (__isset.trackType) {
-        if(!__first) { __sb.Append(", "); }
-        __first = false;
-        __sb.Append("TrackType: ");
-        __sb.Append(TrackType);
-      }
-      if (__isset.playType) {
-        if(!__first) { __sb.Append(", "); }
-        __first = false;
-        __sb.Append("PlayType: ");
-        __sb.Append(PlayType);
-      }
-      if (__isset.destroyOnLost) {
-        if(!__first) { __sb.Append(", "); }
-        __first = false;
-        __sb.Append("DestroyOnLost: ");
-        __sb.Append(DestroyOnLost);
-      }
-      if (__isset.photoBtnPos) {
-        if(!__first) { __sb.Append(", "); }
-        __first = false;
-        __sb.Append("PhotoBtnPos: ");
-        __sb.Append(PhotoBtnPos);
-      }
-      if (__isset.trialPage) {
-        if(!__first) { __sb.Append(", "); }
-        __first = false;
-        __sb.Append("TrialPage: ");
-        __sb.Append(TrialPage);
-      }
-      __sb.Append(")");
-      return __sb.ToString();
     }
 
   }

@@ -7,7 +7,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Text;
 using Thrift;
 using Thrift.Collections;
 using Thrift.Protocol;
@@ -152,31 +151,6 @@ namespace Mirenor.TalnoDex.Hssd {
       }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
-    }
-
-    public override string ToString() {
-      StringBuilder __sb = new StringBuilder("GuideQueuesSD(");
-      bool __first = true;
-      if (__isset.entryId) {
-        if(!__first) { __sb.Append(", "); }
-        __first = false;
-        __sb.Append("EntryId: ");
-        __sb.Append(EntryId);
-      }
-      if (Name != null && __isset.name) {
-        if(!__first) { __sb.Append(", "); }
-        __first = false;
-        __sb.Append("Name: ");
-        __sb.Append(Name);
-      }
-      if (Steps != null && __isset.steps) {
-        if(!__first) { __sb.Append(", "); }
-        __first = false;
-        __sb.Append("Steps: ");
-        __sb.Append(Steps);
-      }
-      __sb.Append(")");
-      return __sb.ToString();
     }
 
   }

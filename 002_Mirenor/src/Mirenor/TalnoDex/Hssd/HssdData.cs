@@ -7,7 +7,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Text;
 using Thrift;
 using Thrift.Collections;
 using Thrift.Protocol;
@@ -438,61 +437,6 @@ namespace Mirenor.TalnoDex.Hssd {
       }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
-    }
-
-    public override string ToString() {
-      StringBuilder __sb = new StringBuilder("HssdData(");
-      bool __first = true;
-      if (Books != null && __isset.books) {
-        if(!__first) { __sb.Append(", "); }
-        __first = false;
-        __sb.Append("Books: ");
-        __sb.Append(Books);
-      }
-      if (Roles != null && __isset.roles) {
-        if(!__first) { __sb.Append(", "); }
-        __first = false;
-        __sb.Append("Roles: ");
-        __sb.Append(Roles);
-      }
-      if (Arpages != null && __isset.arpages) {
-        if(!__first) { __sb.Append(", "); }
-        __first = false;
-        __sb.Append("Arpages: ");
-        __sb.Append(Arpages);
-      }
-      if (Tasks != null && __isset.tasks) {
-        if(!__first) { __sb.Append(", "); }
-        __first = false;
-        __sb.Append("Tasks: ");
-        __sb.Append(Tasks);
-      }
-      if (Taskevents != null && __isset.taskevents) {
-        if(!__first) { __sb.Append(", "); }
-        __first = false;
-        __sb.Append("Taskevents: ");
-        __sb.Append(Taskevents);
-      }
-      if (Taskqueues != null && __isset.taskqueues) {
-        if(!__first) { __sb.Append(", "); }
-        __first = false;
-        __sb.Append("Taskqueues: ");
-        __sb.Append(Taskqueues);
-      }
-      if (Guidequeuess != null && __isset.guidequeuess) {
-        if(!__first) { __sb.Append(", "); }
-        __first = false;
-        __sb.Append("Guidequeuess: ");
-        __sb.Append(Guidequeuess);
-      }
-      if (Guidesteps != null && __isset.guidesteps) {
-        if(!__first) { __sb.Append(", "); }
-        __first = false;
-        __sb.Append("Guidesteps: ");
-        __sb.Append(Guidesteps);
-      }
-      __sb.Append(")");
-      return __sb.ToString();
     }
 
   }

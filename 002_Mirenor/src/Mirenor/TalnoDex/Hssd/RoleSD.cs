@@ -7,7 +7,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Text;
 using Thrift;
 using Thrift.Collections;
 using Thrift.Protocol;
@@ -297,67 +296,6 @@ namespace Mirenor.TalnoDex.Hssd {
       }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
-    }
-
-    public override string ToString() {
-      StringBuilder __sb = new StringBuilder("RoleSD(");
-      bool __first = true;
-      if (__isset.entryId) {
-        if(!__first) { __sb.Append(", "); }
-        __first = false;
-        __sb.Append("EntryId: ");
-        __sb.Append(EntryId);
-      }
-      if (__isset.roleId) {
-        if(!__first) { __sb.Append(", "); }
-        __first = false;
-        __sb.Append("RoleId: ");
-        __sb.Append(RoleId);
-      }
-      if (AssetBundle != null && __isset.assetBundle) {
-        if(!__first) { __sb.Append(", "); }
-        __first = false;
-        __sb.Append("AssetBundle: ");
-        __sb.Append(AssetBundle);
-      }
-      if (Prefab != null && __isset.prefab) {
-        if(!__first) { __sb.Append(", "); }
-        __first = false;
-        __sb.Append("Prefab: ");
-        __sb.Append(Prefab);
-      }
-      if (__isset.muvScale) {
-        if(!__first) { __sb.Append(", "); }
-        __first = false;
-        __sb.Append("MuvScale: ");
-        __sb.Append(MuvScale);
-      }
-      if (CardShowUrl != null && __isset.cardShowUrl) {
-        if(!__first) { __sb.Append(", "); }
-        __first = false;
-        __sb.Append("CardShowUrl: ");
-        __sb.Append(CardShowUrl);
-      }
-      if (AbScene != null && __isset.abScene) {
-        if(!__first) { __sb.Append(", "); }
-        __first = false;
-        __sb.Append("AbScene: ");
-        __sb.Append(AbScene);
-      }
-      if (AbPrefab != null && __isset.abPrefab) {
-        if(!__first) { __sb.Append(", "); }
-        __first = false;
-        __sb.Append("AbPrefab: ");
-        __sb.Append(AbPrefab);
-      }
-      if (IntroSound != null && __isset.introSound) {
-        if(!__first) { __sb.Append(", "); }
-        __first = false;
-        __sb.Append("IntroSound: ");
-        __sb.Append(IntroSound);
-      }
-      __sb.Append(")");
-      return __sb.ToString();
     }
 
   }

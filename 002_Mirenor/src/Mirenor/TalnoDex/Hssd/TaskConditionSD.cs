@@ -7,7 +7,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Text;
 using Thrift;
 using Thrift.Collections;
 using Thrift.Protocol;
@@ -152,31 +151,6 @@ namespace Mirenor.TalnoDex.Hssd {
       }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
-    }
-
-    public override string ToString() {
-      StringBuilder __sb = new StringBuilder("TaskConditionSD(");
-      bool __first = true;
-      if (__isset.@event) {
-        if(!__first) { __sb.Append(", "); }
-        __first = false;
-        __sb.Append("Event: ");
-        __sb.Append(Event);
-      }
-      if (__isset.varGoal) {
-        if(!__first) { __sb.Append(", "); }
-        __first = false;
-        __sb.Append("VarGoal: ");
-        __sb.Append(VarGoal);
-      }
-      if (ObjectArgs != null && __isset.objectArgs) {
-        if(!__first) { __sb.Append(", "); }
-        __first = false;
-        __sb.Append("ObjectArgs: ");
-        __sb.Append(ObjectArgs);
-      }
-      __sb.Append(")");
-      return __sb.ToString();
     }
 
   }

@@ -7,7 +7,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Text;
 using Thrift;
 using Thrift.Collections;
 using Thrift.Protocol;
@@ -108,25 +107,6 @@ namespace Mirenor.TalnoDex.Hssd {
       }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
-    }
-
-    public override string ToString() {
-      StringBuilder __sb = new StringBuilder("TaskEventSD(");
-      bool __first = true;
-      if (__isset.entryId) {
-        if(!__first) { __sb.Append(", "); }
-        __first = false;
-        __sb.Append("EntryId: ");
-        __sb.Append(EntryId);
-      }
-      if (__isset.eventId) {
-        if(!__first) { __sb.Append(", "); }
-        __first = false;
-        __sb.Append("EventId: ");
-        __sb.Append(EventId);
-      }
-      __sb.Append(")");
-      return __sb.ToString();
     }
 
   }

@@ -7,7 +7,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Text;
 using Thrift;
 using Thrift.Collections;
 using Thrift.Protocol;
@@ -136,31 +135,6 @@ namespace Mirenor.TalnoDex.Hssd {
       }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
-    }
-
-    public override string ToString() {
-      StringBuilder __sb = new StringBuilder("TaskSD(");
-      bool __first = true;
-      if (__isset.entryId) {
-        if(!__first) { __sb.Append(", "); }
-        __first = false;
-        __sb.Append("EntryId: ");
-        __sb.Append(EntryId);
-      }
-      if (__isset.taskId) {
-        if(!__first) { __sb.Append(", "); }
-        __first = false;
-        __sb.Append("TaskId: ");
-        __sb.Append(TaskId);
-      }
-      if (Condition != null && __isset.condition) {
-        if(!__first) { __sb.Append(", "); }
-        __first = false;
-        __sb.Append("Condition: ");
-        __sb.Append(Condition== null ? "<null>" : Condition.ToString());
-      }
-      __sb.Append(")");
-      return __sb.ToString();
     }
 
   }
