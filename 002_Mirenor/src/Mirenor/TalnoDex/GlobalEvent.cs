@@ -52,11 +52,6 @@ namespace Mirenor.TalnoDex
             Dispatch((int)eventId, data);
         }
 
-        public void Dispatch(EventKey eventId, object data = null)
-        {
-            Dispatch((int)eventId, data);
-        }
-
         /// <summary>
         /// AR tracking ids. FOUND_TARGET_MODEL carries the target name and is the same number as
         /// EGlobalEvent.TrackableFound and the task event GlobalEventId.SHOW_ALL_AR_TASK.

@@ -39,8 +39,6 @@ namespace Mirenor.TalnoDex.I18n
             }
         }
 
-        public static bool IsLoaded { get { return _loaded; } }
-
         public static void Load()
         {
             if (_loaded)
