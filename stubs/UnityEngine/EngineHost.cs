@@ -25,14 +25,14 @@ namespace UnityEngine
         static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
         static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
         static readonly List<KeyValuePair<Object, float>> s_DestroyQueue = new List<KeyValuePair<Object, float>>();
-        class InvokeEntry { public MonoBehaviour Owner; public string Name; public float At; public float Repeat; }
+        class InvokeEntry { public MonoBehaviour Owner; public string Name; public float At; }
         static readonly List<InvokeEntry> s_Invokes = new List<InvokeEntry>();
         static readonly Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
         static int s_InFlight;
         static readonly AutoResetEvent s_NetSignal = new AutoResetEvent(false);
 
         /// <summary>What will still happen by itself: running coroutines, one-shot invokes, web requests in flight.</summary>
-        public static int Pending { get { return s_Coroutines.Count + s_Invokes.Count(i => i.Repeat <= 0f && !i.Owner.m_Destroyed) + Volatile.Read(ref s_InFlight); } }
+        public static int Pending { get { return s_Coroutines.Count + s_Invokes.Count(i => !i.Owner.m_Destroyed) + Volatile.Read(ref s_InFlight); } }
 
         public static void Frame()
         {
@@ -189,9 +189,9 @@ namespace UnityEngine
         }
 
         // ---- invoke ----
-        internal static void AddInvoke(MonoBehaviour mb, string name, float time, float repeat)
+        internal static void AddInvoke(MonoBehaviour mb, string name, float time)
         {
-            s_Invokes.Add(new InvokeEntry { Owner = mb, Name = name, At = Time.time + time, Repeat = repeat });
+            s_Invokes.Add(new InvokeEntry { Owner = mb, Name = name, At = Time.time + time });
         }
         internal static void CancelInvoke(MonoBehaviour mb, string name) { s_Invokes.RemoveAll(i => i.Owner == (object)mb && (name == null || i.Name == name)); }
 
@@ -200,9 +200,9 @@ namespace UnityEngine
             foreach (var inv in s_Invokes.ToArray())
             {
                 if (inv.At > Time.time || !s_Invokes.Contains(inv)) continue;
-                if (inv.Repeat > 0f) inv.At += inv.Repeat; else s_Invokes.Remove(inv);
-                if (inv.Owner.m_Destroyed) { s_Invokes.Remove(inv); continue; }
-                if (inv.Owner.m_GameObject.activeInHierarchy || inv.Repeat <= 0f) CallMethod(inv.Owner, inv.Name, null, false);
+                s_Invokes.Remove(inv);
+                if (inv.Owner.m_Destroyed) continue;
+                CallMethod(inv.Owner, inv.Name, null, false);
             }
         }
 

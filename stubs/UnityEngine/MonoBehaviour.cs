@@ -42,7 +42,7 @@ namespace UnityEngine
         public void StopAllCoroutines() { EngineHost.StopCoroutines(this, null); }
 
         // ---- invoke ----
-        public void Invoke(string methodName, float time) { EngineHost.AddInvoke(this, methodName, time, -1f); }
+        public void Invoke(string methodName, float time) { EngineHost.AddInvoke(this, methodName, time); }
         public void CancelInvoke() { EngineHost.CancelInvoke(this, null); }
     }
 
