@@ -62,7 +62,7 @@ namespace Mirenor.Tests
             Assert.True(EngineHost.RunUntil(() => !ARPage.IsDownLoading(), 3000), "page not downloaded");
             Do("track " + page.ArTaget);
             Transform target = GameObject.Find(page.ArTaget).transform;
-            Assert.True(EngineHost.RunUntil(() => target.childCount > 0 && target.GetChild(0).gameObject.activeSelf, 300), "model not shown");
+            Assert.True(EngineHost.RunUntil(() => target.Cast<Transform>().Any(c => c.gameObject.activeSelf), 300), "model not shown");
 
             // The region capture hands its texture on; the capture page saves it as a card.
             Assert.NotNull(VuforiaARHandler.Instance.UVCapture.GetUVTexture());
