@@ -17,20 +17,17 @@ namespace cn.sharesdk.unity3d
 
     public enum ResponseState
     {
-        Begin,
         Success,
-        Fail,
-        Cancel
+        Fail
     }
 
     public class ShareContent
     {
         public string Title;
-        public string Text;
         public string ImagePath;
 
         public void SetTitle(string title) { Title = title; }
-        public void SetText(string text) { Text = text; }
+        public void SetText(string text) { }
         public void SetImagePath(string path) { ImagePath = path; }
     }
 
