@@ -9,7 +9,6 @@ public class Region_Capture : MonoBehaviour
 {
     public bool MaskVisible;
     public GameObject ImageTarget;
-    public Rect ClipRegion;
 
     // The target's region counts as in view while a target object is set and active.
     public bool MarkerUVIsIN
@@ -20,7 +19,6 @@ public class Region_Capture : MonoBehaviour
     public void SetImageTargetObj(GameObject imageTarget, Rect clipRegion)
     {
         ImageTarget = imageTarget;
-        ClipRegion = clipRegion;
     }
 
     void LateUpdate()
