@@ -63,8 +63,7 @@ namespace MirenorHost
                     return Report(GRoot.inst.Input(arg, rest));
                 case "tap":
                     Vector2 at = new Vector2(float.Parse(arg), float.Parse(rest));
-                    EngineHost.SetTouches(new Touch { fingerId = 0, position = at, phase = TouchPhase.Began, tapCount = 1 });
-                    EngineHost.SetMousePosition(at);
+                    EngineHost.SetTouches(new Touch { position = at });
                     EngineHost.SetMouseButton(0, true);
                     EngineHost.Frame();
                     EngineHost.SetTouches();

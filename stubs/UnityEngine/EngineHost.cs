@@ -106,7 +106,6 @@ namespace UnityEngine
         /// <summary>Key down in the next frame, up in the frame after.</summary>
         public static void PressKey(KeyCode key) { Input.Feed(key, true); Input.m_ReleaseNext.Add(key); }
         public static void SetMouseButton(int button, bool down) { Input.Feed(KeyCode.Mouse0 + button, down); }
-        public static void SetMousePosition(Vector3 p) { Input.mousePosition = p; }
         public static void SetTouches(params Touch[] touches) { Input.m_Touches = touches ?? new Touch[0]; }
         public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
 

@@ -17,14 +17,10 @@ namespace UnityEngine
 
     public enum DeviceOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, FaceUp, FaceDown }
     public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5 }
-    public enum TouchPhase { Began }
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public int tapCount { get; set; }
-        public TouchPhase phase { get; set; }
     }
 
     public class Gyroscope
@@ -45,7 +41,6 @@ namespace UnityEngine
         static Gyroscope s_Gyro = new Gyroscope();
 
         public static Gyroscope gyro { get { return s_Gyro; } }
-        public static Vector3 mousePosition { get; set; }
         public static Touch[] touches { get { return (Touch[])m_Touches.Clone(); } }
         public static int touchCount { get { return m_Touches.Length; } }
 
@@ -76,7 +71,6 @@ namespace UnityEngine
             s_Held.Clear(); s_Down.Clear(); s_Pending.Clear(); m_ReleaseNext.Clear();
             m_Touches = new Touch[0];
             s_Gyro = new Gyroscope();
-            mousePosition = Vector3.zero;
         }
     }
 
