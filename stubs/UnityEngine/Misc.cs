@@ -180,7 +180,7 @@ namespace UnityEngine
     // ---- Android bridge: there is no device; calls are logged and answer default values, except that
     // a Java object asked for is one more such object (named after where it came from), so calls on it
     // go on; checkSelfPermission's default 0 is Android's PERMISSION_GRANTED ----
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         readonly string m_ClassName;
         public AndroidJavaObject(string className, params object[] args) { m_ClassName = className; Log("new", args); }
@@ -200,7 +200,6 @@ namespace UnityEngine
         public T CallStatic<T>(string methodName, params object[] args) { Log(methodName, args); return Answer<T>(methodName); }
         public T Get<T>(string fieldName) { Log("get " + fieldName, null); return Answer<T>(fieldName); }
         public T GetStatic<T>(string fieldName) { Log("get " + fieldName, null); return Answer<T>(fieldName); }
-        public void Dispose() { }
     }
 
     public class AndroidJavaClass : AndroidJavaObject
