@@ -1,26 +1,17 @@
 // Stand-in for Apache Thrift 0.9.3 (C# library): the synchronous protocol API that generated
 // structs read and write through. A concrete protocol (TBinaryProtocol) chooses the encoding.
-using System;
 using System.Text;
 using Thrift.Transport;
 
 namespace Thrift.Protocol
 {
-    public abstract class TProtocol : IDisposable
+    public abstract class TProtocol
     {
         protected TTransport trans;
 
         protected TProtocol(TTransport trans)
         {
             this.trans = trans;
-        }
-
-        public void Dispose()
-        {
-            if (trans != null)
-            {
-                trans.Dispose();
-            }
         }
 
         public abstract void WriteStructBegin(TStruct struc);

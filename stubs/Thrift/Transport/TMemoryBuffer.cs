@@ -29,13 +29,5 @@ namespace Thrift.Transport
         {
             byteStream.Write(buf, off, len);
         }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing)
-            {
-                byteStream.Dispose();
-            }
-        }
     }
 }

@@ -1,9 +1,8 @@
 // Stand-in for Apache Thrift 0.9.3 (C# library): the byte channel a protocol reads and writes.
-using System;
 
 namespace Thrift.Transport
 {
-    public abstract class TTransport : IDisposable
+    public abstract class TTransport
     {
         public abstract int Read(byte[] buf, int off, int len);
 
@@ -27,15 +26,5 @@ namespace Thrift.Transport
         }
 
         public abstract void Write(byte[] buf, int off, int len);
-
-        public void Dispose()
-        {
-            Dispose(true);
-            GC.SuppressFinalize(this);
-        }
-
-        protected virtual void Dispose(bool disposing)
-        {
-        }
     }
 }
