@@ -68,11 +68,6 @@ namespace Spine
             }
             return lo * step;
         }
-
-        public override string ToString()
-        {
-            return name;
-        }
     }
 
     /// <summary>

@@ -4,11 +4,6 @@ namespace Spine
     public class EventData
     {
         internal string name;
-
-        public override string ToString()
-        {
-            return name;
-        }
     }
 
     public class Event

@@ -1,13 +1,12 @@
 // Stand-in for spine-csharp (Spine runtime): a growable list whose backing array Items is public,
 // so timelines index it directly (skeleton.bones.Items[i]).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace Spine
 {
     [Serializable]
-    public class ExposedList<T> : IEnumerable<T>
+    public class ExposedList<T>
     {
         public T[] Items;
         public int Count;
@@ -43,11 +42,6 @@ namespace Spine
             {
                 yield return Items[i];
             }
-        }
-
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return GetEnumerator();
         }
     }
 }

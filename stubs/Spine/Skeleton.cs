@@ -5,7 +5,6 @@ namespace Spine
 {
     public class BoneData
     {
-        internal string name;
         internal float x, y, rotation, scaleX = 1, scaleY = 1;
     }
 
@@ -27,11 +26,6 @@ namespace Spine
             rotation = data.rotation;
             scaleX = data.scaleX;
             scaleY = data.scaleY;
-        }
-
-        public override string ToString()
-        {
-            return data.name;
         }
     }
 
