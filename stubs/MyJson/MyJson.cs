@@ -87,10 +87,5 @@ public class MyJson
                 return kind == JsonValueKind.True;
             return bool.Parse(text);
         }
-
-        public override string ToString()
-        {
-            return text ?? kind.ToString();
-        }
     }
 }
