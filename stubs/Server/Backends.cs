@@ -21,7 +21,7 @@ namespace MirenorServer
     public class Catalog { public Goods[] goods; public TaskDef[] tasks; public Notice[] notifications; public Banner[] banners; public Activity[] activities; }
 
     class User { public int Uid; public string Mobile, Password, Nickname; public bool Guest; }
-    class Order { public string Id, PayType, TradeNo; public int Uid; public Goods Goods; public bool Paid; }
+    class Order { public string Id, TradeNo; public int Uid; public Goods Goods; public bool Paid; }
     class GalleryItem { public int Id, Uid, BookId, RoleId, ThumbsUp, Report; public string Src; }
 
     public static class Backends
@@ -309,7 +309,7 @@ namespace MirenorServer
             string payType = type == "WX_APP" ? "wxpay" : type;
             if (payType != "wxpay" && payType != "alipay" && payType != "mirenor" && payType != "apple")
                 return Fail(ArgsInvalid, "unknown pay_type");
-            var o = new Order { Id = "MO" + (nextOrder++).ToString("D8"), Uid = u.Uid, Goods = g, PayType = payType, TradeNo = r["trade_no"] };
+            var o = new Order { Id = "MO" + (nextOrder++).ToString("D8"), Uid = u.Uid, Goods = g, TradeNo = r["trade_no"] };
             orders[o.Id] = o;
             var data = new Dictionary<string, object> { { "goods_id", g.id }, { "price", g.price }, { "order_id", o.Id }, { "product_id", g.product_id }, { "pay_type", payType } };
             if (payType == "wxpay")

@@ -16,7 +16,7 @@ namespace MirenorServer
     /// <summary>One parsed request: query and body fields together (first value wins), uploaded files.</summary>
     public class Req
     {
-        public string Method, Path, Host, Body;
+        public string Method, Path, Host;
         public readonly List<KeyValuePair<string, string>> Fields = new List<KeyValuePair<string, string>>();
         public readonly Dictionary<string, byte[]> Files = new Dictionary<string, byte[]>();
         public readonly Dictionary<string, string> FileNames = new Dictionary<string, string>();
@@ -157,8 +157,7 @@ namespace MirenorServer
                 ParseMultipart(req, body, type.Substring(type.IndexOf("boundary=") + 9).Trim('"'));
             else
             {
-                req.Body = Encoding.UTF8.GetString(body);
-                string text = req.Body.Trim();
+                string text = Encoding.UTF8.GetString(body).Trim();
                 if (text.StartsWith("{"))
                 {
                     using (var doc = JsonDocument.Parse(text))
