@@ -159,17 +159,28 @@ namespace Mirenor.Tests
         }
 
         [Fact]
-        public void TheGuestButtonGivesATmpSession()
+        public void TheGuestButtonOnTheShelfsLoginPanelGivesATmpSessionAndTheShelfAsksForItsMessages()
         {
-            App.Start();
+            // The program from its start: the shelf's silent visitor login, then the user's guest button.
+            Assert.NotNull(TestEnv.Server);
             PassportDataMgr.Instance.CleanCache();
-            PassportUIPanel.OpenWnd(PassportUITemplate.LoginPanel);
+            PlayerPrefs.SetInt("kintropageshowed", 1);
+            EngineHost.Reset();
+            MirenorHost.Player.Start();
+            App.Tap("MainPage.btn_personCenter");
+            var log = new System.Collections.Generic.List<string>();
+            Application.LogCallback onLog = (text, stack, type) => log.Add(text);
+            Application.logMessageReceived += onLog;
             App.Tap("login_panel.visitor_btn");
             Assert.True(EngineHost.RunUntil(() => PageMgr.Instance.GetPage<PassportUIPanel>() == null, 600), GRoot.inst.DumpTree());
             var session = PassportDataMgr.Instance.Data;
             Assert.True(session.Tmp);
             Assert.Equal(LocalLanguage.VISOTOR + "_" + session.UId, session.Nickname);
             Assert.True(new PassportDataMgr().Data.Tmp);
+            // MainPage's login handler asks for the messages: the reply lists the server's notices.
+            EngineHost.RunUntil(() => log.Exists(l => l.Contains("\"title\":\"Welcome\"")), 300);
+            Application.logMessageReceived -= onLog;
+            Assert.Contains(log, l => l.Contains("\"title\":\"Welcome\""));
         }
 
         [Fact]

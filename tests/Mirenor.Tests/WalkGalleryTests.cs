@@ -276,6 +276,24 @@ namespace Mirenor.Tests
         }
 
         [Fact]
+        public void AfterTheCreationSceneADoubleBackPressOnTheShelfQuits()
+        {
+            StartToBook4();
+            OpenStudio(true);
+            ClickGuided("PhotoStudioPage", "button_creation");
+            Do("key Escape");
+            Assert.False(PhotoStudioPage.isShowCreationScene);
+            Do("click PhotoStudioPage.top.button_back");
+            var log = new List<string>();
+            Application.LogCallback onLog = (text, stack, type) => log.Add(text);
+            Application.logMessageReceived += onLog;
+            Do("key Escape");
+            Do("key Escape");
+            Application.logMessageReceived -= onLog;
+            Assert.Contains(log, l => l.Contains("AOSToolActivity.CloseGame"));
+        }
+
+        [Fact]
         public void AGuideLiftsItsButtonUntilTappedAndAResetStepShowsAgainAfterARestart()
         {
             Directory.CreateDirectory(ResPathsDefine.GuideSaveFilePath);

@@ -13,8 +13,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
-using Cheater = RalviTor.PTCheater.PTSingletonComponent<RalviTor.PTCheater.PTCheater>;
-using ControlCenter = RalviTor.PTControlCenter.PTSingletonComponent<RalviTor.PTControlCenter.PTControlCenter>;
 
 namespace Mirenor.Tests
 {
@@ -237,45 +235,74 @@ namespace Mirenor.Tests
         }
 
         [Fact]
-        public void TheCheatCodeBlackSheepWallRebootsIntoSceneZeroOnlyAfterTheSecretTaps()
+        public void TheCheatCodeBlackSheepWallRebootsTheGameOnlyAfterTheSecretTapsAndNoOldPageListensOn()
         {
-            int loaded = -1;
-            UnityEngine.Events.UnityAction<Scene, LoadSceneMode> onLoaded = (scene, mode) => loaded = scene.buildIndex;
-            // Scene 0 for this test only: the stand-in's build list is set aside and restored, so
-            // other tests keep their build indexes.
-            var scenes = (System.Collections.IList)typeof(SceneManager).GetField("s_Scenes", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
-            var before = new System.Collections.ArrayList(scenes);
-            scenes.Clear();
-            SceneManager.RegisterScene("WeiduTestsReboot", null);
+            var loaded = new List<int>();
+            var log = new List<string>();
+            UnityEngine.Events.UnityAction<Scene, LoadSceneMode> onLoaded = (scene, mode) => loaded.Add(scene.buildIndex);
+            Application.LogCallback onLog = (text, stack, type) => log.Add(text);
+            // The program from its start, a phone user on the account page (which listens for 2001).
+            PlayerPrefs.SetInt("kintropageshowed", 1);
+            Singleton<Mirenor.TalnoDex.TaskManager>.Instance.Reset();
+            EngineHost.Reset();
+            MirenorHost.Player.Start();
+            App.LogInNewUser();
+            // The gift notice shows once a process, after the login's requests.
+            MirenorHost.Player.Do("frames 300");
+            if (App.Shown("GiftNoticeWnd"))
+                App.Tap("GiftNoticeWnd.closeBtn");
+            App.Tap("MainPage.btn_personCenter");
+            App.Tap("MenuPage.configBtn");
+            Assert.True(App.Shown("AccountPage"), FairyGUI.GRoot.inst.DumpTree());
             SceneManager.sceneLoaded += onLoaded;
+            Application.logMessageReceived += onLog;
             try
             {
-                // As Loading registers it when start-up ends.
-                Cheater.Instance.Init(811481148);
-                Cheater.Instance.RegisterCheatFunc("black sheep wall", () => ControlCenter.Instance.RebootGame());
                 Action<string> enter = code => { GUI.TypedText = code; GUI.PressedButton = "输入"; EngineHost.RunFrames(2); GUI.TypedText = GUI.PressedButton = null; };
 
                 enter("black sheep wall");
-                Assert.Equal(-1, loaded);
-                foreach (char c in "811481148")
+                Assert.Empty(loaded);
+                Action taps = () =>
                 {
-                    int d = c - '1';
-                    EngineHost.SetTouches(new Touch { position = new Vector2((d % 3 + 0.5f) * Screen.width / 3, (d / 3 + 0.5f) * Screen.height / 3) });
-                    EngineHost.Frame();
-                    EngineHost.SetTouches();
-                    EngineHost.Frame();
-                }
+                    foreach (char c in "811481148")
+                    {
+                        int d = c - '1';
+                        EngineHost.SetTouches(new Touch { position = new Vector2((d % 3 + 0.5f) * Screen.width / 3, (d / 3 + 0.5f) * Screen.height / 3) });
+                        EngineHost.Frame();
+                        EngineHost.SetTouches();
+                        EngineHost.Frame();
+                    }
+                };
+                taps();
                 enter("show me the monkey");
-                Assert.Equal(-1, loaded);
+                Assert.Empty(loaded);
                 enter("black sheep wall");
-                Assert.Equal(0, loaded);
+                Assert.Equal(0, loaded[0]);
+
+                // One game after the restart, and the old account page no longer answers the goods list.
+                MirenorHost.Player.Do("frames 900");
+                Assert.Single(UnityEngine.Object.FindObjectsOfType<Mirenor.TalnoDex.PageMgr>());
+                Assert.True(App.Shown("MainPage"), FairyGUI.GRoot.inst.DumpTree());
+                log.Clear();
+                MirenorHost.Player.Do("scroll MainPage.BookShowPage.book_list 0");
+                MirenorHost.Player.Do("click book1");
+                Assert.True(App.Shown("OwnedBook"), FairyGUI.GRoot.inst.DumpTree());
+                Assert.DoesNotContain(log, l => l.StartsWith("AccountPage-GoodsListRsp"));
+                Assert.False(App.Shown("WaitingNetWorkRspPanel"));
+                Assert.Empty(EngineHost.Exceptions);
+
+                // The new game's cheat box reboots again.
+                loaded.Clear();
+                taps();
+                enter("black sheep wall");
+                Assert.Equal(0, loaded[0]);
+                MirenorHost.Player.Do("frames 900");
+                Assert.Single(UnityEngine.Object.FindObjectsOfType<Mirenor.TalnoDex.PageMgr>());
             }
             finally
             {
                 SceneManager.sceneLoaded -= onLoaded;
-                scenes.Clear();
-                foreach (object scene in before)
-                    scenes.Add(scene);
+                Application.logMessageReceived -= onLog;
                 GUI.TypedText = GUI.PressedButton = null;
             }
         }

@@ -437,10 +437,10 @@ namespace Mirenor.TalnoDex
                     // true marks this session as a guest account.
                     var d = new PassportData(uid, nickName, token, expireTime, refreshToken, true);
                     PassportDataMgr.Instance.CacheToLocal(d);
+                    Close();
                     GlobalEvent.Instance.Dispatch(6001, null);
                     HttpManager.Instance.Enable = true;
                     Singleton<TaskManager>.Instance.Reset();
-                    Close();
                     success = true;
                     ShowMask(false);
                 }

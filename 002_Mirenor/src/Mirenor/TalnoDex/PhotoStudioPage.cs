@@ -377,7 +377,8 @@ namespace Mirenor.TalnoDex
             PageMgr.Instance.GetPage<PhotoStudioPage>().Hide();
 
             //特殊处理返回事件
-            Utils.RegisterBackKeyListener(PageMgr.Instance.GetPage<PhotoStudioPage>(), () =>
+            creationBackKeyPage = PageMgr.Instance.GetPage<PhotoStudioPage>();
+            Utils.RegisterBackKeyListener(creationBackKeyPage, () =>
             {
                 // Back leaves the creation scene only while it is open and no guide is running.
                 // The Lua scene is destroyed before switching away.
@@ -438,7 +439,7 @@ namespace Mirenor.TalnoDex
         /// </summary>
         public static void CloseCreationScene()
         {
-            Utils.UnRegisterBackKeyListener(PageMgr.Instance.GetPage<PhotoStudioPage>());
+            Utils.UnRegisterBackKeyListener(creationBackKeyPage);
 
             ScreenAdaptive.SetScreenOrientation(ScreenAdaptive.eScreenOriType.Portrait_Lock);
             PageMgr.Instance.FadeSwitch(null);
@@ -457,5 +458,7 @@ namespace Mirenor.TalnoDex
         }
 
         public static GameObject creationObject;
+        // The page the creation scene's back entry is registered with; it is disposed while the scene is open.
+        static PhotoStudioPage creationBackKeyPage;
     }
 }
