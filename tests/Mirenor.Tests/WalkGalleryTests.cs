@@ -280,6 +280,8 @@ namespace Mirenor.Tests
         {
             StartToBook4();
             OpenStudio(true);
+            Do("click PhotoStudioPage.button_help");
+            Do("click PhotoStudioPage.tutorial_ar.button_close");
             ClickGuided("PhotoStudioPage", "button_creation");
             Do("key Escape");
             Assert.False(PhotoStudioPage.isShowCreationScene);

@@ -317,6 +317,7 @@ namespace Mirenor.TalnoDex
         /// </summary>
         private void OnBtnHelp()
         {
+            Utils.UnRegisterBackKeyListener(this);
             Utils.RegisterBackKeyListener(this, OnHelpPanelClose);
             string resName = "tutorial_ar";
             int pageCount = 4;
