@@ -316,6 +316,8 @@ namespace RalviTor.WeiDu
                         if (mWWWTaskQue[0].retryCount < mRetryCount)
                         {
                             Debug.Log("纬度重复推送----------");
+                            www.Dispose();
+                            www = null;
                             // Retries go out at once with no delay between attempts.
                             StartCoroutine(SendToServerCustom());
                         }
