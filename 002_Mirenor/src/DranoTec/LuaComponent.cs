@@ -348,7 +348,7 @@ namespace DranoTec
                                     // Lua arrays start at 1, hence j + 1. Only an exact
                                     // LuaComponent is swapped for its module; a subclass is stored
                                     // as the component itself.
-                                    if (so.obj[j].GetType() == typeof(LuaComponent))
+                                    if (so.obj[j] != null && so.obj[j].GetType() == typeof(LuaComponent))
                                         table[j + 1] = (so.obj[j] as LuaComponent).LuaModule;
                                     else
                                         table[j + 1] = so.obj[j];
