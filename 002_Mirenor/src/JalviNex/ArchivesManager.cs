@@ -128,7 +128,18 @@ namespace JalviNex
             if (File.Exists(path))
             {
                 var filestr = File.ReadAllText(path);
-                BookData data2 = JsonUtility.FromJson<BookData>(filestr);
+                BookData data2 = null;
+                try
+                {
+                    data2 = JsonUtility.FromJson<BookData>(filestr);
+                }
+                catch (System.ArgumentException)
+                {
+                }
+                if (data2 == null)
+                {
+                    return;
+                }
                 BookData data;
                 if (bookInfos.ContainsKey(bookname))
                 {
