@@ -116,6 +116,9 @@ public class ConfigKitchenGoodsTool : MonoBehaviour
             File.Delete(partData);
         }
         File.WriteAllText(partData, jsonData);
+#if UNITY_EDITOR
+        UnityEditor.AssetDatabase.Refresh();
+#endif
 
         LoadData();
 
