@@ -140,6 +140,9 @@ namespace Mirenor.Passport
 					}
 				}
 				Data = JsonUtility.FromJson<PassportData>(jsonDataString);
+				if (Data == null) {
+					return false;
+				}
 			} catch (Exception e) {
 				Debug.LogError ("Message:" + e.Message);
 				return false;
