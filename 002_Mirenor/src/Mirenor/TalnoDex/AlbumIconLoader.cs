@@ -28,6 +28,11 @@ namespace Mirenor.TalnoDex
             // path; a null here fails once a download is needed.
             _goodsInfo = Singleton<GoodsListMsgCacheParser>.Instance.GetGoodsInfo(bookId, goodsId);
             _iconSize = iconSize;
+            if (_iconHttpRequest != null)
+            {
+                _iconHttpRequest.Abort();
+                _iconHttpRequest = null;
+            }
 
             NTexture tmp = Singleton<AlbumIconCache>.Instance.GetAlbumIconFromCache(bookId,
                 goodsId);
