@@ -76,6 +76,7 @@ namespace Mirenor.TalnoDex
 
             _buyBtn.visible = false;
             _downloadBtn = _root.GetChild("download_btn").asButton;
+            _downloadBtn.RemoveEventListeners();
             _downloadBtn.onClick.Add(DownLoadBtnEvent);
             _downloadBtn.visible = false;
 
