@@ -161,7 +161,7 @@ namespace Mirenor.TalnoDex
                 if (_httpDataDownLoader != null)
                 {
                     // 在下载状态下
-                    if (filePath == _httpDataDownLoader.SavePath)
+                    if (filePath == _httpDataDownLoader.SavePath && !_httpDataDownLoader.IsDone)
                     {
                         // 点击同一个去下载，不动作
                         return;
