@@ -347,10 +347,14 @@ namespace Mirenor.TalnoDex
 				if(String.IsNullOrEmpty(response.ErrorMsg))
 				{
 					// The server's data.source_url becomes the root for every later file URL. If
-					// it is empty the callback is never invoked, so callers wait forever.
+					// it is empty the callback reports failure.
 					string download_url = (string)response.JsonFormatData["data"]["source_url"];
 					if (string.IsNullOrEmpty (download_url)) {
 						Debug.LogError ("request book assets url failed!");
+						if (callback != null)
+						{
+							callback(false);
+						}
 						return;
 					}
 					_url = download_url+"/";
@@ -433,13 +437,18 @@ namespace Mirenor.TalnoDex
 		/// <returns>The manifest.</returns>
 		public IEnumerator DownloadManifest()
 		{
-			// The file named after the platform is the AssetBundle manifest itself. There is no
-			// timeout here, unlike the resconfig download.
+			// The file named after the platform is the AssetBundle manifest itself. It uses the
+			// same timeout as the resconfig download.
+			float timer = 0f;
 			using (WWW www = new WWW(_url + ABUtility.GetPlatformName()))		// 下载download目录，下载download目录下的manifest文件
 			{
 				while (!www.isDone && Application.internetReachability != NetworkReachability.NotReachable)
 				{
 					yield return null;
+					timer += Time.deltaTime;
+					if (timer > timeOut) {
+						break;
+					}
 				}
 				if (!www.isDone || !string.IsNullOrEmpty(www.error))
 				{
