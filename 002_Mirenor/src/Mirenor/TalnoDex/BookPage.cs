@@ -315,7 +315,7 @@ namespace Mirenor.TalnoDex
                         // refilled in place, and a copy showing the old task plays the fade-out
                         // state on top.
                         Task nextTask = TaskManager.Instance.getCurrentTask(Singleton<BookManager>.Instance.CurBookID, (TaskCategorySD)(index + 1));
-                        if (nextTask != null && nextTask.TaskSD.TaskId != task.TaskSD.TaskId)
+                        if (nextTask != null && nextTask.Info != null && nextTask.TaskSD.TaskId != task.TaskSD.TaskId)
                         {
                             if (nextTask.IsDone)
                             {
