@@ -175,6 +175,12 @@ namespace Mirenor.TalnoDex
                 type = clientInfo._imageType;
             }
             Debug.Log("点击card --- type == " + type.ToString());
+            // A card whose image has not loaded has no texture to preview; only the add slot goes
+            // on without one.
+            if (CardTextue == null && type != GalleryImageInfo.ImageType.AR_CARD)
+            {
+                return;
+            }
             // In book 4 every card, the add slot included, opens the AR preview. In other books
             // the add slot opens the UV scan instead.
             if (Singleton<BookManager>.Instance.CurBookID == 4)
