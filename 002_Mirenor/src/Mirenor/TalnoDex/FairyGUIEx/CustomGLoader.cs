@@ -71,11 +71,22 @@ namespace Mirenor.TalnoDex.FairyGUIEx
             }
 
             // At most three requests are sent in all, since _requestNum counts sends from zero.
-            // After the third timeout the response is processed as it is.
+            // After the third timeout the load is reported as failed.
             if (response.IsTimeOut && _requestNum < 3)
             {
                 UnityEngine.Debug.Log("网络超时－－－－－－－－－");
                 SendRequest();
+                return;
+            }
+
+            if (response.IsTimeOut || !string.IsNullOrEmpty(response.ErrorMsg))
+            {
+                UnityEngine.Debug.Log(response.ErrorMsg);
+                onExternalLoadFailed();
+                if (_callback != null)
+                {
+                    _callback(false);
+                }
                 return;
             }
 
@@ -283,6 +294,7 @@ namespace Mirenor.TalnoDex.FairyGUIEx
         /// </summary>
         public void LoadAlbumIcon(int bookId, int goodsId, Vector2 iconSize)
         {
+            Abort();
             _goodsInfo = Singleton<GoodsListMsgCacheParser>.Instance.GetGoodsInfo(bookId, goodsId);
             if (_goodsInfo == null)
             {
