@@ -315,7 +315,7 @@ namespace Mirenor.TalnoDex.GuideStructs
 		/// 还原显示层级
 		/// </summary>
 		private void UnMaskFariyGUI(){
-			if (targetObject != null && config.ShowTarget)
+			if (targetObject != null && config.UseMask && config.ShowTarget)
 			{
                 targetObject.RemoveFromParent();
 				if (targetObjectParent != null)
@@ -364,9 +364,12 @@ namespace Mirenor.TalnoDex.GuideStructs
 				c.renderMode = rootCanvasUGUI.renderMode;
 				c.worldCamera = rootCanvasUGUI.worldCamera;
 				c.sortingOrder = 103;
-				olddepth = c.worldCamera.depth;
-				// The shared camera's depth is changed here, so UnMaskUGUI must run to restore it.
-				c.worldCamera.depth = 103; 
+				if (c.worldCamera != null)
+				{
+					olddepth = c.worldCamera.depth;
+					// The shared camera's depth is changed here, so UnMaskUGUI must run to restore it.
+					c.worldCamera.depth = 103; 
+				}
 				r.sizeDelta = rootCanvasRect.sizeDelta;
 				r.anchoredPosition = rootCanvasRect.anchoredPosition;
 				tmpUGUI = t;
@@ -406,7 +409,9 @@ namespace Mirenor.TalnoDex.GuideStructs
 				}
 				if (tmpUGUI!=null)
 				{
-					tmpUGUI.GetComponent<Canvas>().worldCamera.depth = olddepth;
+					Camera cam = tmpUGUI.GetComponent<Canvas>().worldCamera;
+					if (cam != null)
+						cam.depth = olddepth;
 					UnityEngine.Object.Destroy(tmpUGUI);
 				}
 				if (UGUIHand != null)
