@@ -121,9 +121,8 @@ namespace Mirenor.TalnoDex.Http{
         /// </summary>
         public bool IsDone() {
             if(this.dataType == HttpDataType.Text){             
-                // Text requests finish only when the WWW completes; the isTimeOut flag is returned
-                // only for an unknown data type.
-                return clientWWW != null && clientWWW.isDone;
+                // Text requests finish when the WWW completes or the timeout period has passed.
+                return isTimeOut || (clientWWW != null && clientWWW.isDone);
             }else if(dataType == HttpDataType.Bytes){  
                 if(downloader != null){
                     return downloader.IsDone;
