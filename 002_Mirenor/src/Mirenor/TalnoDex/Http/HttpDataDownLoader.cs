@@ -100,7 +100,12 @@ namespace Mirenor.TalnoDex.Http
                 this.Success = true;
                 if (save) {
                     var dataBytes = this.downloadOperation.bytes;
-                    File.WriteAllBytes(localPath, dataBytes);
+                    try {
+                        File.WriteAllBytes(localPath, dataBytes);
+                    } catch (Exception e) {
+                        this.Success = false;
+                        this.ErrorMsg = e.Message;
+                    }
                 } else {
                     var dataLength = downloadOperation.bytes.Length;                    
                     this.Result = new byte[dataLength];
