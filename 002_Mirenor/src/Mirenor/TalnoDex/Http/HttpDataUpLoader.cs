@@ -51,8 +51,13 @@ namespace Mirenor.TalnoDex.Http
 
         public void UploadDataCompleted(object sender, UploadDataCompletedEventArgs e) {
             if (e.Error == null) {
-                var text = Encoding.UTF8.GetString(e.Result);
-                Result = JsonMapper.ToObject(text);
+                try {
+                    var text = Encoding.UTF8.GetString(e.Result);
+                    Result = JsonMapper.ToObject(text);
+                } catch (Exception ex) {
+                    ErrorMessage = ex.Message;
+                    Result = JsonMapper.ToObject("{\"error\":\"Network error!\",\"error_code\":-1}");
+                }
             } else {
                 // Any transport failure becomes a JSON object with error_code -1, so Result is
                 // non-null after completion in both cases.
