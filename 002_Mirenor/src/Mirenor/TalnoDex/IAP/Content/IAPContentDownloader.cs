@@ -142,6 +142,9 @@ namespace Mirenor.TalnoDex.IAP.Content
             }
             else
             {
+                preDownloadPool.Remove(new ContentFileId(parser.BookId, parser.GoodsId));
+                int[] inParam = { parser.BookId, parser.GoodsId };
+                GlobalEvent.Instance.Dispatch(Event_Id.IAPType_DownloadFailed, inParam);
                 FairyGUIUtils.ShowConfirmTipsPanel(parser.ErrorMsg);
             }
         }
