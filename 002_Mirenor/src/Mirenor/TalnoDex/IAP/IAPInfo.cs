@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using LitJson;
 using UnityEngine;
 using System;
+using System.Globalization;
 using Mirenor.TalnoDex.I18n;
 
 namespace Mirenor.TalnoDex.IAP
@@ -191,9 +192,9 @@ namespace Mirenor.TalnoDex.IAP
             pi.GoodsId = (int)jsonData["good_id"];
             string priceStr = (string)jsonData["price"];
             pi.BuyCount = (int)jsonData["buy_count"];
-            // double.Parse uses the current culture, so a decimal point may fail or misread under
-            // a comma-decimal locale.
-            pi.Price = double.Parse(priceStr);
+            // double.Parse uses the invariant culture, so a decimal point parses under any
+            // device locale.
+            pi.Price = double.Parse(priceStr, CultureInfo.InvariantCulture);
             pi.Title = (string)jsonData["title"];
             int musicCount = jsonData["music_v2s"].Count;
 
