@@ -199,10 +199,10 @@ namespace Mirenor.TalnoDex
                 return;
             }
 
-            // The "as" cast yields null when the current component is not the UV kind, and the
-            // next line then throws.
+            // The "as" cast yields null when the current component is not the UV kind, which is
+            // treated like a missing texture.
             var uvComponent = curArPage.CurComponent as ARPageCom_UV;
-            if (uvComponent.uvTexture != null)
+            if (uvComponent != null && uvComponent.uvTexture != null)
             {
                 curArPage.Hide();
                 CapturePage.ShowUVCapture(uvComponent.uvTexture, () =>
