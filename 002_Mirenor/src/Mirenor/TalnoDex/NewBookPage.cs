@@ -20,20 +20,20 @@ namespace Mirenor.TalnoDex
         {
             _topCom = _rootCom.GetChild("top").asCom;
 
-            _rootCom.GetChild("musics_btn").onClick.Add(delegate {
+            _rootCom.GetChild("musics_btn").onClick.Set(delegate {
                 Debug.Log("NewBookPage--->");
                 Hide();
                 StoryAlbumUIPanel panel = PageMgr.Instance.ShowPage<StoryAlbumUIPanel>("StoryAlbum", "StoryAlbumUIPanel");
                 panel.SetBookId(Singleton<BookManager>.Instance.CurBookID);
             });
 
-            _topCom.GetChild("button_back").onClick.Add(() => BackBtnEvent());
+            _topCom.GetChild("button_back").onClick.Set(() => BackBtnEvent());
             FairyGUIUtils.UpdateTopLabel(_topCom, I18nMgr.Localized(Singleton<BookManager>.Instance.CurBookSd.Name));
             GObject book = FairyGUIUtils.CreateObject("BookSlides", I18nMgr.Localized(Singleton<BookManager>.Instance.CurBookSd.IntroPageURL), _rootCom, 1);
             book.name = "book_slide";
             book.SetSize(_rootCom.width, _rootCom.height);
             book.AddRelation(_rootCom, RelationType.Size);
-            _rootCom.GetChild("button_buy").asButton.onClick.Add(() =>
+            _rootCom.GetChild("button_buy").asButton.onClick.Set(() =>
             {
                 // An empty buy link only logs a warning, and nothing opens.
                 if (!string.IsNullOrEmpty(Singleton<BookManager>.Instance.CurBookSd.BuyBookUrl))
