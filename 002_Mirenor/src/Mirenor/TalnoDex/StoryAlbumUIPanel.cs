@@ -172,9 +172,8 @@ namespace Mirenor.TalnoDex
                     // bought item, the first bought one is picked instead.
                     int curTime = PlayerPrefs.GetInt(PlayerPrefsKeys.GetStoryMusicPlayRecordKey(_bookId), 1);
                     GoodsInfo info = Singleton<GoodsListMsgCacheParser>.Instance.GetGoodsInfo(_bookId, curTime);
-                    // The offline path reads info.user_goods without a null check, so a cached
-                    // list must contain the recorded or default id.
-                    if (!info.user_goods)
+                    // A missing recorded or default id is treated like an item that was not bought.
+                    if (info == null || !info.user_goods)
                     {
                         info = null;
                         // 没有上次记录的故事，默认选择已购的第一个
@@ -203,7 +202,7 @@ namespace Mirenor.TalnoDex
             if (parser.GoodsDataList.Count > 0)
             {
                 // The online default is the first item's id, but the loop below then replaces the
-                // choice with the first bought item whenever one exists.
+                // choice with the first bought item when the recorded one is not bought.
                 RefreshItems(parser.GoodsDataList);
                 // 取出上次播放的一集
                 int curTime = PlayerPrefs.GetInt(PlayerPrefsKeys.GetStoryMusicPlayRecordKey(_bookId), parser.GoodsDataList[0].id);
@@ -214,7 +213,10 @@ namespace Mirenor.TalnoDex
                 {
                     if (parser.GoodsDataList[i].user_goods)
                     {
-                        info = parser.GoodsDataList[i];
+                        if (info == null || !info.user_goods)
+                        {
+                            info = parser.GoodsDataList[i];
+                        }
                         hasUserGoods = true;
                         break;
                     }
