@@ -170,6 +170,7 @@ namespace Mirenor.TalnoDex
 
             // Recorded clips are read from sessions subfolders under the temporary cache.
             string everyPlayDir = Application.temporaryCachePath + "/sessions";
+            DateTime newestClipTime = DateTime.MinValue;
             if (Directory.Exists(everyPlayDir))
             {
                 string[] pathDirs = Directory.GetDirectories(everyPlayDir);
@@ -181,10 +182,11 @@ namespace Mirenor.TalnoDex
                         string[] files = Directory.GetFiles(item);
                         foreach (var item2 in files)
                         {
-                            // Every .mp4 found is copied to the same target path, so with several
-                            // clips the last one copied remains.
-                            if (item2.EndsWith(".mp4"))
+                            // An .mp4 is copied to the target path only when it is newer than any
+                            // clip copied before, so with several clips the newest one remains.
+                            if (item2.EndsWith(".mp4") && File.GetLastWriteTime(item2) >= newestClipTime)
                             {
+                                newestClipTime = File.GetLastWriteTime(item2);
                                 // 原本用move,目前Android 11.0不知道move命令是否不能用了。先改成copy
                                 if(File.Exists(files_path))
 								{
