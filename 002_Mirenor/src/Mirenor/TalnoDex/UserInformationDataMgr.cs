@@ -306,8 +306,8 @@ namespace Mirenor.TalnoDex
         private Action _onVisitorCallBack;
 
         /// <summary>
-        /// This is guarded by visitorRequested, which VisitorResponse resets only on its final
-        /// path. An early return there leaves the flag set, and later calls are ignored.
+        /// This is guarded by visitorRequested, which VisitorResponse resets on every path,
+        /// including its early returns.
         /// </summary>
         public void VisitorLogin(Action onVisitorCallBack = null)
         {
@@ -328,9 +328,10 @@ namespace Mirenor.TalnoDex
             if (data != null)
             {
                 JsonData _data = data as JsonData;
-                // Returns early without resetting visitorRequested.
+                // Returns early after resetting visitorRequested.
                 if (!string.IsNullOrEmpty(errorMsg))
                 {
+                    visitorRequested = false;
                     FairyGUIUtils.ShowToast(errorMsg);
                     if (_onVisitorCallBack != null)
 					{
@@ -347,13 +348,14 @@ namespace Mirenor.TalnoDex
 
                     try
                     {
-                        // A uid that is not numeric aborts the login. This also leaves
-                        // visitorRequested set.
+                        // A uid that is not numeric aborts the login. This also resets
+                        // visitorRequested.
                         id = Int32.Parse(strId);
                     }
                     catch (Exception ex)
                     {
                         Debug.LogError(ex.Message);
+                        visitorRequested = false;
                         FairyGUIUtils.ShowToast(errorMsg);
                         if (_onVisitorCallBack != null)
                         {
