@@ -80,8 +80,10 @@ public class NetWorkOperation : SingletonComponent<NetWorkOperation>
 		if (string.IsNullOrEmpty(www.error))
 		{
 			// 将下载的数据写入纹理中
-			Texture2D t2 = new Texture2D(www.texture.width, www.texture.height, TextureFormat.RGB24, false);
+			Texture2D src = www.texture;
+			Texture2D t2 = new Texture2D(src.width, src.height, TextureFormat.RGB24, false);
 			www.LoadImageIntoTexture(t2);
+			UnityEngine.Object.Destroy(src);
 
 			if (callback != null)
 			{
