@@ -29,6 +29,7 @@ public class SoundHandler : MonoBehaviour
     /// </summary>
     public void Play(AudioClip ac, int loop, Action<bool> callBack= null)
     {
+        StopAllCoroutines();
         audio.Stop();
         
         audio.clip = ac;
