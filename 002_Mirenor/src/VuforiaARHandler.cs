@@ -77,14 +77,25 @@ public class VuforiaARHandler : SingletonComponent<VuforiaARHandler>
   private Dictionary<string,DataSet> dataDic = new Dictionary<string, DataSet>();
   private bool _finishInit = false;
   private List<TrackableEventHandler> _trackableEventHandlers = new List<TrackableEventHandler>();
+  private Coroutine _sceneRoutine;
+  private void StopSceneRoutine()
+  {
+    if (_sceneRoutine != null)
+    {
+      StopCoroutine(_sceneRoutine);
+      _sceneRoutine = null;
+    }
+  }
   public void StartStoryScene()
   {
-    StartCoroutine(StartScene(eSceneType.Story));
+    StopSceneRoutine();
+    _sceneRoutine = StartCoroutine(StartScene(eSceneType.Story));
   }
 
   public void StartUVScene()
   {
-    StartCoroutine(StartScene(eSceneType.UVMode));
+    StopSceneRoutine();
+    _sceneRoutine = StartCoroutine(StartScene(eSceneType.UVMode));
   }
   
   eSceneType _sceneType = eSceneType.Null;
@@ -92,6 +103,7 @@ public class VuforiaARHandler : SingletonComponent<VuforiaARHandler>
   
   public void CloseScene()
   {
+    StopSceneRoutine();
     VRObjectTracker.Stop();
     _arCamera.SetActive(false);
     FreeRetainedTracker();
