@@ -51,6 +51,7 @@ namespace Mirenor.TalnoDex.Http
             this.IsTimeOut = false;  
             this.timeOut = timeout;
             this.CancelTaskWaiting = false;
+            this.SavePath = filepath;
             // Temporary path is the target path plus the current game time, e.g. "a.mp3_12.5".
             this.dataTmpPath = filepath+"_"+Time.time;
             downloader_mono.StartCoroutine(this.DownloadVideo(uri, filepath, save)); 
