@@ -263,6 +263,13 @@ namespace Mirenor.Tests
             {
                 GoodsInfo story = Goods(iap, 101);
                 Assert.False(story.user_goods);
+                // A first try that fails keeps no clip, and the next tap downloads it again.
+                string url = story.audition;
+                story.audition = TestEnv.Server + "/missing/goods_101_audition.mp3";
+                player.PlayMusic(story);
+                Assert.True(EngineHost.RunUntil(() => player.Progress >= 0 && player.Status == AlbumPlayer.PlayStatus.None, 600), "failed audition still downloading");
+                Assert.False(File.Exists(audition));
+                story.audition = url;
                 player.PlayMusic(story);
                 Assert.Equal(AlbumPlayer.PlayStatus.Download, player.Status);
                 Assert.True(EngineHost.RunUntil(() => player.Progress >= 0 && native.IsPlaying, 600), "audition not played");
