@@ -239,6 +239,11 @@ namespace Mirenor.Tests
                 App.Await(Event_Id.IAPType_DownloadSuccess, () => Do("click StoryAlbumUIPanel.item_listview.1.event_btn"));
                 Assert.Equal(102, PlayerPrefs.GetInt(PlayerPrefsKeys.GetStoryMusicPlayRecordKey(1)));
                 Do("click StoryAlbumUIPanel.top_bar.button_back");
+                // With the player stopped, the album opened again offers that story, not the first one owned.
+                SingletonComponent<MusicNativePlayer>.Instance.StopMusic();
+                Do("click story_board.button_storyMore");
+                Assert.Equal(Singleton<GoodsListMsgCacheParser>.Instance.GetGoodsInfo(1, 102).name, GRoot.inst.FindByPath("StoryAlbumUIPanel.play_control_panel.title").text);
+                Do("click StoryAlbumUIPanel.top_bar.button_back");
 
                 // Offline the album lists the owned goods kept under ProductsCache, with the icons kept in memory.
                 Application.internetReachability = NetworkReachability.NotReachable;
