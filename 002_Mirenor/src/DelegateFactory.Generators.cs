@@ -1,4 +1,4 @@
-// Completes DelegateFactory (DelegateFactory.cs, DelegateFactory.2.cs): the generator table that
+// Completes DelegateFactory (DelegateFactory.cs, DelegateFactory.Events.cs): the generator table that
 // Register fills, Init, the generators Register names that the first two parts lack, and their
 // _Event adapters, in the shape of the generated ones.
 using System;

@@ -1,5 +1,5 @@
-// The EasyTouch callbacks that EasyTouchWrap.Register names and EasyTouchWrap.cs-.5.cs do not hold,
-// in the shape of the ToLua-generated ones.
+// The EasyTouch callbacks that EasyTouchWrap.Register names and the other EasyTouchWrap parts do
+// not hold, in the shape of the ToLua-generated ones.
 using LuaInterface;
 using System;
 
