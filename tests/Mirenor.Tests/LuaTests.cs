@@ -10,7 +10,7 @@ using Xunit;
 namespace Mirenor.Tests
 {
     /// <summary>
-    /// The Lua bridge (job 64): the functions LuaBinder registered, called through the VM's stack
+    /// The Lua bridge: the functions LuaBinder registered, called through the VM's stack
     /// as a script would, and a LuaComponent driven by the frame loop.
     /// </summary>
     public class LuaTests

@@ -9,7 +9,7 @@ using Xunit;
 namespace Mirenor.Tests
 {
     /// <summary>
-    /// The event pairs whose sender and listeners use different id holders (jobs.md 9.2), each
+    /// The event pairs whose sender and listeners use different id holders, each
     /// driven from the program's start by the real sender and seen in the real listener's effect.
     /// </summary>
     public class WalkEventsTests

@@ -85,7 +85,7 @@ namespace Mirenor.Tests
             EngineHost.Frame();
         }
 
-        // ---- job 6: back key ----
+        // ---- back key ----
 
         [Fact]
         public void TheBackKeyRunsTheNewestPagesBackAndWithNoneASecondPressWithinASecondQuits()
@@ -121,7 +121,7 @@ namespace Mirenor.Tests
             Assert.DoesNotContain(log, l => l.Contains("AOSToolActivity.CloseGame"));
         }
 
-        // ---- job 15: ad splash ----
+        // ---- ad splash ----
 
         [Fact]
         public void ALaunchWithASessionFetchesTheBannerImageAndTheNextShowsItThenCountsDownToMainPage()
@@ -201,7 +201,7 @@ namespace Mirenor.Tests
             Assert.True(Shown("MainPage"));
         }
 
-        // ---- job 16: intro pages ----
+        // ---- intro pages ----
 
         [Fact]
         public void TheFirstRunShowsTheIntroWhoseDotFollowsTheSwipeAndCloseGoesToMainPage()
@@ -235,7 +235,7 @@ namespace Mirenor.Tests
             Assert.Null(GRoot.inst.Click("IntroPageCN.btn_close"));
         }
 
-        // ---- job 21: gift and coupon notice ----
+        // ---- gift and coupon notice ----
 
         [Fact]
         public void AGuestsGiftNoticeListsTheCouponAndGetClaimsItThenAsksForLogin()
@@ -282,7 +282,7 @@ namespace Mirenor.Tests
                     .SetValue(Singleton<UserInformationDataMgr>.Instance, false);
         }
 
-        // ---- job 29: owned-book detail ----
+        // ---- owned-book detail ----
 
         [Fact]
         public void AnOwnedBooksPageListsItsTasksAndCardsAndItsShopAndCardLinks()
@@ -352,7 +352,7 @@ namespace Mirenor.Tests
             Assert.True(Shown("OwnedBook"));
         }
 
-        // ---- job 30: new-book intro and activation entry ----
+        // ---- new-book intro and activation entry ----
 
         [Fact]
         public void ABookNotYetActivatedFoundInARShowsTheNewBookPageWhoseActivateOpensTheScanner()
@@ -382,7 +382,7 @@ namespace Mirenor.Tests
             Assert.True(Shown("MainPage"), GRoot.inst.DumpTree());
         }
 
-        // ---- job 31: unpublished book ----
+        // ---- unpublished book ----
 
         [Fact]
         public void AnUnpublishedBookShowsItsPublishTimeAndBackReturnsToTheShelf()
@@ -396,7 +396,7 @@ namespace Mirenor.Tests
             Assert.True(Shown("MainPage"));
         }
 
-        // ---- job 34: waiting / confirm modal ----
+        // ---- waiting / confirm modal ----
 
         [Fact]
         public void TheWaitingModalSpinsUntilTheReplyAndAFailedOrderLeavesAConfirmThatCloses()
