@@ -43,7 +43,7 @@ public class QRCodeScanner:BasePage
 
         Camera cam = SingletonComponent<VuforiaARHandler>.Instance.ARMainCamera;
         // Scan results arrive as event 700001 with the decoded code string as the payload.
-        GlobalEvent.Instance.AddListener(700001, ScannerGotResult, EPriority.Low);
+        GlobalEvent.Instance.AddListener((int)EGlobalEvent.EVENT_QR_CODE_SCAN_RESULT, ScannerGotResult, EPriority.Low);
     }
 
     public override void Update()
@@ -69,8 +69,8 @@ public class QRCodeScanner:BasePage
     /// </summary>
     private void BackBtnEvent()
     {
-        GlobalEvent.Instance.Dispatch(5002,false);
-        GlobalEvent.Instance.RemoveListener(700001, ScannerGotResult);
+        GlobalEvent.Instance.Dispatch((int)GlobalEventID.AR_SCAN_MODEL,false);
+        GlobalEvent.Instance.RemoveListener((int)EGlobalEvent.EVENT_QR_CODE_SCAN_RESULT, ScannerGotResult);
         SingletonComponent<VuforiaARHandler>.Instance.ReStartVuforiaDiscern();
         PageMgr.Instance.RemovePage<QRCodeScanner>();
         GameObject.Destroy(SingletonComponent<VuforiaARHandler>.Instance.ARCamera.
@@ -113,7 +113,7 @@ public class QRCodeScanner:BasePage
     {
         SingletonComponent<VuforiaARHandler>.Instance.ReStartVuforiaDiscern();
         // Event 700003 goes out together with the recognition restart.
-        GlobalEvent.Instance.Dispatch(700003, null);
+        GlobalEvent.Instance.Dispatch((int)EGlobalEvent.EVENT_QR_CODE_RESUME_SCANNER, null);
     }
 
     /// <summary>

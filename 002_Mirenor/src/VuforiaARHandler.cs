@@ -145,7 +145,7 @@ public class VuforiaARHandler : SingletonComponent<VuforiaARHandler>
   public void ModelShowed(TrackableEventHandler track)
   {
     _currentTrack = track;
-    GlobalEvent.Instance.Dispatch(5002, true);
+    GlobalEvent.Instance.Dispatch((int)GlobalEventID.AR_SCAN_MODEL, true);
   }
   
   public void ModelLosted(TrackableEventHandler track)
@@ -154,7 +154,7 @@ public class VuforiaARHandler : SingletonComponent<VuforiaARHandler>
     // so losing an older page does not hide the current one.
     if (_currentTrack == track || _currentTrack == null)
     {
-      GlobalEvent.Instance.Dispatch(5002, false);
+      GlobalEvent.Instance.Dispatch((int)GlobalEventID.AR_SCAN_MODEL, false);
     }
   }
   

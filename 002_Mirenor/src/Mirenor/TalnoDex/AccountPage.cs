@@ -99,7 +99,7 @@ namespace Mirenor.TalnoDex
 
             // Added here and removed in OnHide, so restore responses are handled only while the
             // page is shown.
-            GlobalEvent.Instance.AddListener(2001, GoodsListRsp, EPriority.Low);
+            GlobalEvent.Instance.AddListener(Event_Id.GetProductsInfo, GoodsListRsp, EPriority.Low);
 
             GComponent rewards = _accountCom.GetChild("item_rewards").asCom;
             GTextField scoreText = rewards.GetChild("text_number").asTextField;
@@ -126,7 +126,7 @@ namespace Mirenor.TalnoDex
         protected override void OnHide()
         {
             base.OnHide();
-            GlobalEvent.Instance.RemoveListener(2001, GoodsListRsp);
+            GlobalEvent.Instance.RemoveListener(Event_Id.GetProductsInfo, GoodsListRsp);
 
             Utils.UnRegisterBackKeyListener(this);
         }

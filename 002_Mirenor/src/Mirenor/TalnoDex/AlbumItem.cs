@@ -115,7 +115,7 @@ namespace Mirenor.TalnoDex
                 Singleton<AlbumPlayer>.Instance.PlayMusic(_freshGoodsInfo);
                 if (_freshGoodsInfo.user_goods == true)
                 {
-                    GlobalEvent.Instance.Dispatch(1006, _freshGoodsInfo.book_id +
+                    GlobalEvent.Instance.Dispatch(GlobalEventId.LISTEN_STORY_ENDED, _freshGoodsInfo.book_id +
                                                                             "#" + _freshGoodsInfo.id);
                 }
             }
@@ -309,7 +309,7 @@ namespace Mirenor.TalnoDex
                 else
                 {
                     MusicNativePlayer.Instance.PlayMusic(_freshGoodsInfo.book_id, _freshGoodsInfo.id, false);
-                    GlobalEvent.Instance.Dispatch(1006, _freshGoodsInfo.book_id + "#" +
+                    GlobalEvent.Instance.Dispatch(GlobalEventId.LISTEN_STORY_ENDED, _freshGoodsInfo.book_id + "#" +
                                                                             _freshGoodsInfo.id);
                 }
             }

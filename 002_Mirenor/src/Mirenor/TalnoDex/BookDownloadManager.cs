@@ -120,7 +120,7 @@ namespace Mirenor.TalnoDex {
             }
             else
             {
-                GlobalEvent.Instance.AddListener(6001, (obj) =>
+                GlobalEvent.Instance.AddListener(GlobalEventId.LOGIN_CHANGED, (obj) =>
                 {
                     CheckDownload();
                 }, EPriority.Low);

@@ -536,7 +536,7 @@ namespace Mirenor.TalnoDex
 						int percent = (int)((www.progress * item.size + downloadSize) * 100f / totalSize);
 						if (_downloadPercent != percent) {
 							Debug.Log(item.name + ": " + _downloadPercent + "%");
-							GlobalEvent.Instance.Dispatch (7001, this);
+							GlobalEvent.Instance.Dispatch ((int)DownloadEvent.DOWNLOAD_PROGRESS, this);
 							_downloadPercent = percent;
 						}
 						// The timeout counts only time without progress, so slow but moving
@@ -600,7 +600,7 @@ namespace Mirenor.TalnoDex
 
 		public void OnDownloadFinished()
 		{
-			GlobalEvent.Instance.Dispatch(7002, this);
+			GlobalEvent.Instance.Dispatch((int)DownloadEvent.DOWNLOAD_FINISH, this);
 			switch (_type) {
 			case DownloadType.Book:
 				SingletonComponent<BookDownloadManager> .Instance.SetBookDownloaded (_bookSD.BookId);
@@ -650,7 +650,7 @@ namespace Mirenor.TalnoDex
 
 		private void OnDownloadFailed()
 		{
-			GlobalEvent.Instance.Dispatch(7003, this);
+			GlobalEvent.Instance.Dispatch((int)DownloadEvent.DOWNLOAD_FAILED, this);
 			_downloading = false;
 			FairyGUIUtils.ShowToast(LocalLanguage.NETWORK_ERROR);
 		}
@@ -756,7 +756,7 @@ namespace Mirenor.TalnoDex
 			if (_downloadPercent < percent) {
 				_downloadPercent = percent;
 				Debug.Log(configItem.name + ": " + _downloadPercent + "%");
-				GlobalEvent.Instance.Dispatch (7001, this);
+				GlobalEvent.Instance.Dispatch ((int)DownloadEvent.DOWNLOAD_PROGRESS, this);
 			}
 		}
 

@@ -4,7 +4,7 @@ namespace Mirenor.TalnoDex
     {
         TrackableFound = 5010,                  // = GlobalEvent.EventId.FOUND_TARGET_MODEL
         TrackableLost = 5011,                   // = GlobalEvent.EventId.LOST_TARGET_MODEL
-        EVENT_QR_CODE_SCAN_RESULT = 700001,     // QRCodeScanner listens to 700001
-        EVENT_QR_CODE_RESUME_SCANNER = 700003,  // QRCodeScanner dispatches 700003
+        EVENT_QR_CODE_SCAN_RESULT = 700001,     // QRCodeScanner listens to it
+        EVENT_QR_CODE_RESUME_SCANNER = 700003,  // QRCodeScanner dispatches it
     }
 }

@@ -2,9 +2,9 @@ namespace Mirenor.TalnoDex
 {
     public enum ENetCallbackEvent
     {
-        UpdateDownloadProgress = 7001,  // BookDownloader dispatches 7001
-        DownloadFailed = 7003,          // BookDownloader dispatches 7003
-        WechatPayResult = 600001,       // IAPUnityHelper dispatches 600001
+        UpdateDownloadProgress = 7001,  // = DownloadEvent.DOWNLOAD_PROGRESS
+        DownloadFailed = 7003,          // = DownloadEvent.DOWNLOAD_FAILED
+        WechatPayResult = 600001,       // IAPUnityHelper dispatches it
         AliPayResult = 600002,
     }
 }

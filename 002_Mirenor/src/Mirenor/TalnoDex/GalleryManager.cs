@@ -272,7 +272,7 @@ namespace Mirenor.TalnoDex
                 imageInfo._imageType = GalleryImageInfo.ImageType.CARD_USED;
             }
             SaveImageInfos();
-            GlobalEvent.Instance.Dispatch(1005, imageInfo.roleID);
+            GlobalEvent.Instance.Dispatch(GlobalEventId.CHANGE_ROLE_SHAPE, imageInfo.roleID);
         }
 
         public void SetNetworkImageUsed(GalleryNetworkImageInfo networkImageInfo, Texture2D texture)
@@ -298,7 +298,7 @@ namespace Mirenor.TalnoDex
             _imageInfoList.Add(imageInfo);
             Singleton<PlayerPrefsManager>.Instance.SetUsedDefaultCard(networkImageInfo.book_id, networkImageInfo.role_id, false);
             SaveImageInfos();
-            GlobalEvent.Instance.Dispatch(1005, networkImageInfo.role_id);
+            GlobalEvent.Instance.Dispatch(GlobalEventId.CHANGE_ROLE_SHAPE, networkImageInfo.role_id);
         }
 
         public bool CheckImageUsed(GalleryImageInfo imageInfo)

@@ -9,9 +9,9 @@ namespace Mirenor.TalnoDex
         {
             PLAY_MUSIC_RECORD = 1006,       // = GlobalEventId.LISTEN_STORY_ENDED ("bookId#goodsId")
             GOODS_LIST_DATA = 2001,         // = Event_Id.GetProductsInfo
-            START_BOOK_DOWNLOAD = 7001,     // BookDownloader dispatches 7001 (progress)
-            BOOK_DOWNLOAD_FINISH = 7002,    // BookDownloader dispatches 7002
-            BOOK_DOWNLOAD_FAILED = 7003,    // BookDownloader dispatches 7003
+            START_BOOK_DOWNLOAD = 7001,     // = DownloadEvent.DOWNLOAD_PROGRESS
+            BOOK_DOWNLOAD_FINISH = 7002,    // = DownloadEvent.DOWNLOAD_FINISH
+            BOOK_DOWNLOAD_FAILED = 7003,    // = DownloadEvent.DOWNLOAD_FAILED
         }
     }
 }

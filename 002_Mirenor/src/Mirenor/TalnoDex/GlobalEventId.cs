@@ -6,10 +6,10 @@ namespace Mirenor.TalnoDex
     /// </summary>
     public static class GlobalEventId
     {
-        public const int CHANGE_ROLE_SHAPE = 1005;      // GalleryManager dispatches 1005 with the role id
-        public const int LISTEN_STORY_ENDED = 1006;     // AlbumItem dispatches 1006 with "bookId#goodsId"
+        public const int CHANGE_ROLE_SHAPE = 1005;      // GalleryManager dispatches it with the role id
+        public const int LISTEN_STORY_ENDED = 1006;     // AlbumItem dispatches it with "bookId#goodsId"
         public const int SHOW_ALL_AR_TASK = 5010;       // = GlobalEvent.EventId.FOUND_TARGET_MODEL (target name)
-        public const int LOGIN_CHANGED = 6001;          // PassportUIPanel dispatches 6001 on login
+        public const int LOGIN_CHANGED = 6001;          // PassportUIPanel dispatches it on login
     }
 
     /// <summary>
@@ -18,7 +18,7 @@ namespace Mirenor.TalnoDex
     /// </summary>
     public enum GlobalEventID
     {
-        AR_SCAN_MODEL = 5002,               // VuforiaARHandler/QRCodeScanner dispatch 5002 with a bool
+        AR_SCAN_MODEL = 5002,               // VuforiaARHandler/QRCodeScanner dispatch it with a bool
         AR_STORYSCENE_LOAD = 5005,          // = GlobalEvent.EventId.LOADING_TARGET_MODEL_RESOURCE
         OPEN_BOOK_DETAIL_NEW = 5006,        // = GlobalEvent.EventId.EVENT_SHOW_DOWNLOAD_PANEL (a BookSD)
         AR_STORYSCENE_TOUCH_BEGIN = 5007,

@@ -422,7 +422,7 @@ namespace Mirenor.TalnoDex
                 GiftNoticeWnd.OpenWnd();
             }
             // Removed in OnHide, so the login event only reaches this page while it is shown.
-            GlobalEvent.Instance.AddListener(6001, OnLoginSuccess, EPriority.Low);
+            GlobalEvent.Instance.AddListener(GlobalEventId.LOGIN_CHANGED, OnLoginSuccess, EPriority.Low);
             Singleton<DataCollectHandler>.Instance.Event("enter_mainpage");
             // With no account but a network connection, the mask blocks input until visitor login
             // returns. Offline or with an account already cached, book statuses are refreshed
@@ -446,7 +446,7 @@ namespace Mirenor.TalnoDex
 
         protected override void OnHide()
         {
-            GlobalEvent.Instance.RemoveListener(6001, OnLoginSuccess);
+            GlobalEvent.Instance.RemoveListener(GlobalEventId.LOGIN_CHANGED, OnLoginSuccess);
         }
 
         public void OnLoginSuccess(object obj)

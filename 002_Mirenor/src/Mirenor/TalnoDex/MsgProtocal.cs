@@ -11,7 +11,7 @@ namespace Mirenor.TalnoDex
         public const int DownLoadSuccess = 2004;        // = Event_Id.IAPType_DownloadSuccess
         public const int DownLoadFailed = 2005;         // = Event_Id.IAPType_DownloadFailed
         public const int UV_CaptureSuccess = 500002;
-        public const int WeChatPayResponse = 600001;    // IAPUnityHelper dispatches 600001
+        public const int WeChatPayResponse = 600001;    // = ENetCallbackEvent.WechatPayResult
         public const int OnScreenOriChange = 8001;      // = GlobalEvent.EventType.ON_SCREEN_SIZE_CHANGED
     }
 }

@@ -224,7 +224,7 @@ namespace Mirenor.TalnoDex
                 GA.ProfileSignIn(uid.ToString(), "account");
                 // Opens the profile-completion page and removes this page.
                 Close();
-                GlobalEvent.Instance.Dispatch(6001, null);
+                GlobalEvent.Instance.Dispatch(GlobalEventId.LOGIN_CHANGED, null);
                 PTAndroidInterface.Instance.ExecuteKeyboardAdjust();
                 // Undoes the pause that Init set on HttpManager, now that a session is stored.
                 HttpManager.Instance.Enable = true;
@@ -438,7 +438,7 @@ namespace Mirenor.TalnoDex
                     var d = new PassportData(uid, nickName, token, expireTime, refreshToken, true);
                     PassportDataMgr.Instance.CacheToLocal(d);
                     Close();
-                    GlobalEvent.Instance.Dispatch(6001, null);
+                    GlobalEvent.Instance.Dispatch(GlobalEventId.LOGIN_CHANGED, null);
                     HttpManager.Instance.Enable = true;
                     Singleton<TaskManager>.Instance.Reset();
                     success = true;

@@ -98,11 +98,11 @@ namespace Mirenor.TalnoDex
             // These three listeners are paired with RemoveListener calls in OnHide. Removal builds
             // new delegates, which still match because delegates to the same method on the same
             // target compare equal.
-            GlobalEvent.Instance.AddListener(7001
+            GlobalEvent.Instance.AddListener((int)DownloadEvent.DOWNLOAD_PROGRESS
                 , new Action<object>(bookDownloadUI.OndownloadProgress), EPriority.Low);
-            GlobalEvent.Instance.AddListener(7002
+            GlobalEvent.Instance.AddListener((int)DownloadEvent.DOWNLOAD_FINISH
                 , new Action<object>(bookDownloadUI.OnDownloadFinish), EPriority.Low);
-            GlobalEvent.Instance.AddListener(7003
+            GlobalEvent.Instance.AddListener((int)DownloadEvent.DOWNLOAD_FAILED
                 , new Action<object>(bookDownloadUI.OnDownloadFailed), EPriority.Low);
             if (!RalviTor.Core.PTUniInterface.HasCameraPermission())
             {
@@ -119,11 +119,11 @@ namespace Mirenor.TalnoDex
             SingletonComponent<GuideManager>.Instance.ResetCurStep("creation_guide", "创作按钮");      
             SingletonComponent<GuideManager>.Instance.ResetCurStep("photostudio_main", "AR入口介绍");
 
-            GlobalEvent.Instance.RemoveListener(7001
+            GlobalEvent.Instance.RemoveListener((int)DownloadEvent.DOWNLOAD_PROGRESS
                 , new Action<object>(bookDownloadUI.OndownloadProgress));
-            GlobalEvent.Instance.RemoveListener(7002
+            GlobalEvent.Instance.RemoveListener((int)DownloadEvent.DOWNLOAD_FINISH
                 , new Action<object>(bookDownloadUI.OnDownloadFinish));
-            GlobalEvent.Instance.RemoveListener(7003
+            GlobalEvent.Instance.RemoveListener((int)DownloadEvent.DOWNLOAD_FAILED
                 , new Action<object>(bookDownloadUI.OnDownloadFailed));
         }
 

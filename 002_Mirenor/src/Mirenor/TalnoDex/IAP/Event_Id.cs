@@ -1,8 +1,8 @@
 namespace Mirenor.TalnoDex.IAP
 {
     /// <summary>
-    /// Ids of the purchase events. The story album listens to the same numbers as MsgProtocal, the
-    /// book page as GlobalEventHelper.Event.GOODS_LIST_DATA and the account page as 2001.
+    /// Ids of the purchase events. The story album listens to the same numbers as MsgProtocal and
+    /// the book page to the goods list as GlobalEventHelper.Event.GOODS_LIST_DATA.
     /// </summary>
     public static class Event_Id
     {

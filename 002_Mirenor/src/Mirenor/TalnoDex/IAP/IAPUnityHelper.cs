@@ -93,7 +93,7 @@ namespace Mirenor.TalnoDex.IAP
             Debug.Log("IAPUnityHelper WechatPayResponse " + errCode);
 
             object[] outParam = { sucess, errCode };
-            GlobalEvent.Instance.Dispatch(600001, outParam);
+            GlobalEvent.Instance.Dispatch((int)ENetCallbackEvent.WechatPayResult, outParam);
         }
 
         public void StartWechatPay(PayOrderInfo requestProduct ){
