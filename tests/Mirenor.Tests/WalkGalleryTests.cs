@@ -165,6 +165,25 @@ namespace Mirenor.Tests
         }
 
         [Fact]
+        public void TheGalleryListsTheNewestCardFirstAndTheTimeSortTurnsTheOrder()
+        {
+            StartToBook4();
+            OpenStudio(true);
+            string older = SaveCard();
+            System.Threading.Thread.Sleep(1100);
+            string newer = SaveCard();
+            Do("click photo_list.2.photo_loader");
+            int olderIndex, newerIndex;
+            ListedCard(older, out olderIndex);
+            ListedCard(newer, out newerIndex);
+            Assert.True(newerIndex < olderIndex, "newest not first");
+
+            Do("click CardsPanel_ARPS.top.sort_card_menu_btn");
+            Do("click CardsPanel_ARPS.top.sort_card_menu_panel.sort_time");
+            Assert.True(CardIndex(c => c.clientInfo != null && c.clientInfo.imageName == older) < CardIndex(c => c.clientInfo != null && c.clientInfo.imageName == newer), "oldest not first");
+        }
+
+        [Fact]
         public void AnUploadedCardIsListedOnlineWhereItIsLikedReportedAndAppliedOnce()
         {
             StartToBook4();

@@ -480,7 +480,7 @@ namespace Mirenor.TalnoDex
             switch (sortType)
             {
                 case GalleryImageSort.TIME_DESC:
-                    dataList.Sort((x, y) =>
+                    dataList.Sort((y, x) =>
                     {
                         int result = x.createYear.CompareTo(y.createYear);
                         if (result == 0)
@@ -507,7 +507,7 @@ namespace Mirenor.TalnoDex
                     });
                     break;
                 case GalleryImageSort.TIME_ASC:
-                    dataList.Sort((y, x) =>
+                    dataList.Sort((x, y) =>
                     {
                         int result = x.createYear.CompareTo(y.createYear);
                         if (result == 0)
