@@ -275,6 +275,7 @@ namespace Mirenor.Tests
                 Assert.True(EngineHost.RunUntil(() => player.Progress >= 0 && native.IsPlaying, 600), "audition not played");
                 Assert.Equal("stand-in media goods_101_audition.mp3", File.ReadAllText(audition));
                 Assert.Equal(101, native.CurPlayMusicGoodsId);
+                Assert.Equal(MusicNativePlayer.PlayStatus.Play, native.Status);
                 Assert.False(File.Exists(full));
 
                 var order = (PayOrderMsgParser)App.Await(Event_Id.CreateProductOrder, () => iap.CreateProductOrder(101, PayChannel.AliPay));

@@ -89,6 +89,7 @@ namespace Mirenor.TalnoDex.IAP.Content
                 filePath = TalnoDex.SingletonComponent<IAPContentDownloader>.Instance.GetDownFilePath(bookId, goodsId);
             }
 
+            Status = PlayStatus.Load;
             // Only the same book and goods pair that is currently paused is resumed; any other
             // request restarts from the start of the chosen file.
             if (CurPlayMusicBookId == bookId && CurPlayMusicGoodsId == goodsId && IsPause)
@@ -101,10 +102,6 @@ namespace Mirenor.TalnoDex.IAP.Content
                 CurPlayMusicGoodsId = goodsId;
                 PlayMusic(filePath);
             }
-
-            // Runs after the play or resume branch, so Status ends as Load even though the inner
-            // calls set it to Play.
-            Status = PlayStatus.Load;
         }
 
 
