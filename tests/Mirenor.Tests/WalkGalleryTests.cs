@@ -304,6 +304,8 @@ namespace Mirenor.Tests
             ClickGuided("PhotoStudioPage", "button_creation");
             Do("key Escape");
             Assert.False(PhotoStudioPage.isShowCreationScene);
+            // The studio shown again holds the tutorial package that its help button creates from.
+            Assert.NotNull(UIPackage.GetByName("ARPhotoStudioTutorial"));
             Do("click PhotoStudioPage.top.button_back");
             var log = new List<string>();
             Application.LogCallback onLog = (text, stack, type) => log.Add(text);

@@ -447,12 +447,12 @@ namespace Mirenor.TalnoDex
 
             SingletonComponent<VuforiaARHandler>.Instance.CloseARCamera();
 
+            FairyGUIUtils.RemovePackage("ARPhotoStudioTutorial", true);
             //回到首页
             PageMgr.Instance.ShowPage<PhotoStudioPage>("ARPhotoStudio", "PhotoStudioPage", PageShowType.Normal);
             UnityCallMobel.SetStatusBarHidden(false);
 
             PageMgr.Instance.RemovePage<PhotoStudioTutorialPage>();
-            FairyGUIUtils.RemovePackage("ARPhotoStudioTutorial", true);
 
             isShowCreationScene = false;
             creationObject = null;
