@@ -20,6 +20,16 @@ namespace Mirenor.Tests
         }
 
         [Fact]
+        public void AParsedStoryProductIsWrittenToJsonWithItsData()
+        {
+            var products = Mirenor.TalnoDex.IAP.ProductsInfoParser.Parse(LitJson.JsonMapper.ToObject(
+                "{\"data\":[{\"good_id\":7,\"price\":\"1.5\",\"buy_count\":2,\"title\":\"Story\",\"music_v2s\":[{\"good_id\":7,\"music_id\":3,\"music_title\":\"Track\"}],\"user_goods_v2\":[]}]}"));
+            LitJson.JsonData json = LitJson.JsonMapper.ToObject(products.ToJson());
+            Assert.Equal("Story", (string)json["Products"][0]["Title"]);
+            Assert.Equal("Track", (string)json["Products"][0]["Musics"][0]["Title"]);
+        }
+
+        [Fact]
         public void ARequestSentWhileTheLoginPanelIsOpenIsDropped()
         {
             TestEnv.SyncBundles();

@@ -94,8 +94,8 @@ namespace Mirenor.TalnoDex.IAP
 
 
     /// <summary>
-    /// JsonUtility serializes only fields, not properties, so ToJson on these property-only classes
-    /// yields no data members.
+    /// JsonUtility serializes only fields, not properties, so ToJson on these property classes
+    /// goes through JsonMapper, which writes their properties.
     /// </summary>
     [Serializable]
     public class MusicInfo
@@ -106,7 +106,7 @@ namespace Mirenor.TalnoDex.IAP
 
         public string ToJson()
         {
-            return JsonUtility.ToJson(this);
+            return JsonMapper.ToJson(this);
         }
     }
 
@@ -121,7 +121,7 @@ namespace Mirenor.TalnoDex.IAP
 
         public string ToJson()
         {
-            return JsonUtility.ToJson(this);
+            return JsonMapper.ToJson(this);
         }
     }
 
@@ -139,7 +139,7 @@ namespace Mirenor.TalnoDex.IAP
         public int Rank { get; set; }
         public string ToJson()
         {
-            return JsonUtility.ToJson(this);
+            return JsonMapper.ToJson(this);
         }
     }
 
@@ -150,7 +150,7 @@ namespace Mirenor.TalnoDex.IAP
 
         public string ToJson()
         {
-            return JsonUtility.ToJson(this);
+            return JsonMapper.ToJson(this);
         }
     }
 
