@@ -54,10 +54,16 @@ namespace Mirenor.Tests
 
             // The login panel sends 6001; TaskManager (LOGIN_CHANGED) rebuilds the user's tasks.
             object tasks = Singleton<TaskManager>.Instance.getSignInTask();
+            Task guests = ((System.Collections.Generic.Dictionary<int, Task>)typeof(TaskManager).GetField("_tasks", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .GetValue(Singleton<TaskManager>.Instance))[14];
             Do("click MainPage.btn_personCenter");
             App.Register("secret4");
             App.Login("secret4");
             Assert.NotSame(tasks, Singleton<TaskManager>.Instance.getSignInTask());
+            // The guest's tasks no longer count: task 14 counts shared photos (event 1007).
+            string progress = guests.Serialize();
+            GlobalEvent.Instance.Dispatch(1007);
+            Assert.Equal(progress, guests.Serialize());
             Assert.False(PassportDataMgr.Instance.Data.Tmp);
             // Job 20: the closed panel hands over to CompleteInformationPage.OpenWnd, whose form is
             // never shown (IsCompleted is always true): it shows MainPage and the new user's gifts.

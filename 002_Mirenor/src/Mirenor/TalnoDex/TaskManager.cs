@@ -66,6 +66,13 @@ namespace Mirenor.TalnoDex
             }
         }
 
+        public void UnRegisterListener()
+        {
+            int eventId = TaskSD.Condition.Event;
+            var taskEventSD = Singleton<HssdManager>.Instance.Data.Taskevents[eventId];
+            GlobalEvent.Instance.RemoveListener(taskEventSD.EventId, onEvent);
+        }
+
         /// <summary>
         /// The base rule counts every event. For example, with VarGoal 3 the third event finishes
         /// the task and removes the listener. Progress is saved after each event.
@@ -256,13 +263,17 @@ namespace Mirenor.TalnoDex
 
         /// <summary>
         /// Rebuilds every task for the uid now cached and loads that user's saved progress.
-        /// Listeners of tasks built earlier are not removed here.
+        /// Listeners of tasks built earlier are removed first.
         /// </summary>
         private void OnLogin(object obj)
         {
             if (_tasks == null)
             {
                 _tasks = new Dictionary<int, Task>();
+            }
+            foreach (var oldTask in _tasks.Values)
+            {
+                oldTask.UnRegisterListener();
             }
             _tasks.Clear();
             var data = Singleton<HssdManager>.Instance.Data;
